@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class UIFlag : MonoBehaviour {
+
+	public int flag ;
+
+
+	void Start () {
+	
+	}
+
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Globe {
+	public static string loadName="Game";
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIPromptHandle : MonoBehaviour
+{
+    private GameObject m_PromptWindow = null;
+
+    private void Start()
+    {
+        
+    }
+}
