@@ -1,7 +1,6 @@
 using System.Text;
 using System.Net.Sockets;
 using UnityEngine;
-using LitJson;
 
 
 public class Login_Data

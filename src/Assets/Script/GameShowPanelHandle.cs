@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameShow_Data;
+using static GameShow_Data;
 using System;
 
 /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using Rank_Data;
+using static Rank_Data;
 
 public class RankViewHandle : MonoBehaviour
 {

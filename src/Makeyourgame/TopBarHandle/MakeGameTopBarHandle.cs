@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CreateGame_Data;
+using static CreateGame_Data;
 using mivetiaHeadFile;
 
 public class MakeGameTopBarHandle : MonoBehaviour

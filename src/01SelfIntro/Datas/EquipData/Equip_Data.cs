@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using MainScripts;
+using static MainScripts;
 using cn.sharesdk.unity3d;
 
 public class Equip_Data

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LitJson;
 using UnityEngine;
 
 public class Championships_Data

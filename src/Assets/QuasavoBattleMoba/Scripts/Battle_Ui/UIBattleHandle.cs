@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Battle_Data;
+using static Battle_Data;
 using UnityEngine;
 
 /// <summary>

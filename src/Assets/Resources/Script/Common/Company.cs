@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Staff_Data;
+using static Staff_Data;
 public class Company
 {
 	public CompanyInfo companyInfo;

@@ -1,4 +1,4 @@
-using Company_Data;
+using static Company_Data;
 using System.Collections.Generic;
 using UnityEngine;
 public class CompanyInfo {

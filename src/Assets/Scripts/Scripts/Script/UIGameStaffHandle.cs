@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Staff_Data;
+using static Staff_Data;
 using UnityEngine;
 
 /// <summary>

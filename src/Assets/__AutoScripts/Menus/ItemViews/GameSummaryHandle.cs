@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Company_Data;
+using static Company_Data;
 
 public class GameSummaryHandle : MonoBehaviour {
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 using System.Collections.Generic;
 //员工招聘
 public class StaffRecruitment_Data

@@ -1,0 +1,2 @@
+// Stand-in for NGUI: UILabel.
+public class UILabel { }

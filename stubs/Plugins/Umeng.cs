@@ -1,0 +1,2 @@
+// Stand-in for the Umeng analytics SDK.
+namespace Umeng { }

@@ -1,0 +1,2 @@
+// Stand-in for the Unity engine: UnityEngine.Object.
+namespace UnityEngine { public class Object { } }
