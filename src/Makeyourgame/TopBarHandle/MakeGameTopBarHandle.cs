@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using static CreateGame_Data;
-using mivetiaHeadFile;
 
 public class MakeGameTopBarHandle : MonoBehaviour
 {

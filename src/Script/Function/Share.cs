@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.UI;
 using System.Runtime.InteropServices;
 /// <summary>
 /// 分享

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using static MainScripts;
-using cn.sharesdk.unity3d;
 
 public class Equip_Data
 {

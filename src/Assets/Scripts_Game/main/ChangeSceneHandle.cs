@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ChangeScenes;//场景数据结构 
 
 public class ChangeSceneHandle : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SocketProtocol;
 using System.Collections.Generic;
 
 public class PurchasePowerHandle : MonoBehaviour

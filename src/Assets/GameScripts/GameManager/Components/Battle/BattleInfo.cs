@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using bo;
 /// <summary>
 /// 定义数据结构
 /// </summary>

@@ -1,0 +1,136 @@
+// Stand-in for NGUI's controls (UIToggle, UIInput, UIProgressBar, UISlider, UIScrollBar, UIScrollView, UIDragScrollView, UIGrid, UIButtonScale, UICamera) and its EventDelegate lists.
+using System.Collections.Generic;
+using UnityEngine;
+
+///<summary>a callback in a list that NGUI runs (a tween's onFinished, a control's onChange)</summary>
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    internal Callback callback;
+
+    public EventDelegate(Callback call) { callback = call; }
+
+    public void Execute() { if (callback != null) callback(); }
+
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
+    {
+        foreach (EventDelegate del in list) if (del.callback == callback) return del;
+        EventDelegate ed = new EventDelegate(callback);
+        list.Add(ed);
+        return ed;
+    }
+
+    public static bool Remove(List<EventDelegate> list, Callback callback)
+    {
+        return list.RemoveAll(del => del.callback == callback) > 0;
+    }
+
+    public static void Execute(List<EventDelegate> list)
+    {
+        foreach (EventDelegate del in list.ToArray()) del.Execute();
+    }
+}
+
+public class UIToggle : MonoBehaviour
+{
+    public bool value;
+
+    ///<summary>NGUI's older name of value</summary>
+    public bool isChecked { get { return value; } set { this.value = value; } }
+}
+
+public class UIInput : MonoBehaviour
+{
+    ///<summary>where the text shows: the label in the input, as the prefab wires it</summary>
+    public UILabel label;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
+    [SerializeField] string mValue = "";
+
+    ///<summary>the text typed; a change shows in the label and runs onChange</summary>
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            value = value ?? "";
+            if (mValue == value) return;
+            mValue = value;
+            if (label == null) label = GetComponentInChildren<UILabel>();
+            if (label != null) label.text = value;
+            EventDelegate.Execute(onChange);
+        }
+    }
+}
+
+public class UIProgressBar : MonoBehaviour
+{
+    ///<summary>the bar whose onChange is running</summary>
+    public static UIProgressBar current;
+
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public float alpha = 1f;
+    ///<summary>this game's own: the value goes no higher (a scheme bar's share of what is left)</summary>
+    public float MaxValue = 1f;
+
+    [SerializeField] float mValue = 1f;
+
+    ///<summary>0..1 (up to MaxValue); a change runs onChange</summary>
+    public float value
+    {
+        get { return mValue; }
+        set
+        {
+            float v = Mathf.Clamp(value, 0f, MaxValue);
+            if (mValue == v) return;
+            mValue = v;
+            if (current != null) return;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
+        }
+    }
+}
+
+public class UISlider : UIProgressBar { }
+
+public class UIScrollBar : UISlider { }
+
+public class UIScrollView : MonoBehaviour
+{
+    public delegate void OnDragNotification();
+
+    ///<summary>runs when a drag's movement ends; with no pointer nothing drags</summary>
+    [System.NonSerialized] public OnDragNotification onMoveFinished;
+    public UIProgressBar verticalScrollBar;
+
+    Vector3 mStartPos;
+
+    void Awake() { mStartPos = transform.localPosition; }
+
+    ///<summary>back to where the view started</summary>
+    public void ResetPosition() { transform.localPosition = mStartPos; }
+
+    public void MoveRelative(Vector3 relative) { transform.localPosition += relative; }
+
+    ///<summary>would move the view to the scroll bars' place and the bars to the view's; nothing here has bounds to measure</summary>
+    public void UpdatePosition() { }
+
+    public void UpdateScrollbars(bool recalculateBounds) { }
+}
+
+public class UIDragScrollView : MonoBehaviour { }
+
+public class UIGrid : MonoBehaviour { }
+
+public class UIButtonScale : MonoBehaviour { }
+
+public class UICamera : MonoBehaviour
+{
+    ///<summary>what the last touch hit: no pointer here, so nothing</summary>
+    public static RaycastHit lastHit;
+
+    ///<summary>no pointer here hovers over anything</summary>
+    public static bool IsHighlighted(GameObject go) { return false; }
+}

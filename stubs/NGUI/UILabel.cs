@@ -1,2 +1,0 @@
-// Stand-in for NGUI: UILabel.
-public class UILabel { }

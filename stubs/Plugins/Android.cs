@@ -1,0 +1,50 @@
+// Stand-in for the Android platform bridges (AndroidAgent: 91/360 pay, 360 id, Weibo/WeChat share; AndroidTool: Yijie pay) and their order book (AndroidOrderManger, AndroidOrder): no payment goes through, so no order is ever held.
+using UnityEngine;
+
+public class AndroidAgent
+{
+    ///<summary>would open the 91/360 pay screen; here no purchase goes through and nothing calls back</summary>
+    public static void startPay(int idx, int price, string goodName, string orderId, string userId)
+    {
+        Debug.Log("AndroidAgent.startPay " + idx + " " + price + " " + goodName + " " + orderId + " " + userId + ": unpaid");
+    }
+
+    public static void Set360Id(string qid, string buyCallBack) { Debug.Log("AndroidAgent.Set360Id " + qid + " " + buyCallBack); }
+
+    public static void ShareWeiBo(string description) { Debug.Log("AndroidAgent.ShareWeiBo " + description); }
+
+    public static void ShareWeixin(string description, string url) { Debug.Log("AndroidAgent.ShareWeixin " + description + " " + url); }
+}
+
+public class AndroidTool
+{
+    ///<summary>would open the Yijie pay screen; here no purchase goes through and nothing calls back</summary>
+    public static void Pay(int idx, string goodId, string goodName, int price, string orderId)
+    {
+        Debug.Log("AndroidTool.Pay " + idx + " " + goodId + " " + goodName + " " + price + " " + orderId + ": unpaid");
+    }
+
+    ///<summary>tells the SDK that the goods of a paid order were handed out</summary>
+    public static void NotificationgGetGood(string order, string goodId) { Debug.Log("AndroidTool.NotificationgGetGood " + order + " " + goodId); }
+}
+
+public class AndroidOrder
+{
+    ///<summary>a paid order whose goods are still to be handed out</summary>
+    public class AndroidOrderUnit
+    {
+        public string _order;
+        public string _goodId;
+    }
+}
+
+///<summary>the paid orders kept until the server has credited them; nothing is paid here, so it holds none</summary>
+public class AndroidOrderManger
+{
+    public static readonly AndroidOrderManger Instance = new AndroidOrderManger();
+
+    ///<summary>the paid order of that company still to be credited: none</summary>
+    public AndroidOrder.AndroidOrderUnit GetUnitByName(string name) { return null; }
+
+    public void Remove(string order) { }
+}
