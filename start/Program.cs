@@ -1,2 +1,145 @@
-// The program's start: does Unity's part (loads the scene, runs the frame loop).
-class Program { static void Main(string[] args) { } }
+// The program's start: does Unity's part (the server address, the Resources folder, the scene, the frame loop)
+// and reads the player's typed lines: send, type, tap, show, quit.
+// dotnet run --project start -- [server host, default 127.0.0.1] [folder with the Resources folders, default the repo's src/]
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    /// <summary>
+    /// 公告的http端口：服务器替身的默认端口
+    /// </summary>
+    const int HttpPort = 4813;
+
+    static void Main(string[] args)
+    {
+        string host = args.Length > 0 ? args[0] : "127.0.0.1";
+        ClientSocketData.serverIP = host;
+        NoticeHandle.url = "http://" + host + ":" + HttpPort + "/api.php";
+        //Resources目录所在：第二个参数，或者可执行文件所在的仓库的src/，或者当前目录下的src/
+        if (args.Length > 1 || EngineLoop.ResourcesRoot == null)
+        {
+            EngineLoop.ResourcesRoot = Path.GetFullPath(args.Length > 1 ? args[1] : "src");
+        }
+        GameScene.Load();
+
+        ConcurrentQueue<string> lines = new ConcurrentQueue<string>();
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                lines.Enqueue(line);
+            }
+            lines.Enqueue("quit");
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        //帧循环：每帧1/30秒(Time的步长)，与真实时间一致
+        while (!Application.quitRequested)
+        {
+            while (lines.TryDequeue(out string line))
+            {
+                try
+                {
+                    Run(line, Console.Out);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(line + ": " + e.Message);
+                }
+            }
+            EngineLoop.Frame();
+            Thread.Sleep(33);
+        }
+        EngineLoop.Reset();
+    }
+
+    /// <summary>
+    /// 一行输入：send 函数名 [参数]、type Anchor下的路径 文字、tap 场景对象的路径、show、quit
+    /// </summary>
+    public static void Run(string line, TextWriter screen)
+    {
+        string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+        {
+            return;
+        }
+        switch (words[0])
+        {
+            case "send":
+                //按钮的UIGameButtonMessage：向Anchor SendMessage函数名和它的index
+                MainScripts.GetAnchor.SendMessage(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
+                break;
+            case "type":
+                Type(words[1], words.Length > 2 ? words[2] : string.Empty);
+                break;
+            case "tap":
+                GameObject target = GameObject.Find(words[1]);
+                if (target == null)
+                {
+                    Debug.LogError("tap: no active object " + words[1]);
+                    return;
+                }
+                EngineLoop.Tap(target);
+                break;
+            case "show":
+                Show(screen);
+                break;
+            case "quit":
+                Application.Quit();
+                break;
+            default:
+                Debug.LogError("unknown line: " + line);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// 像玩家打字一样填Anchor下那个UIInput：文字进value，显示在它的Label里(NGUI预设的输入框下有Label)
+    /// </summary>
+    static void Type(string path, string text)
+    {
+        UIInput input = MainScripts.GetAnchor.transform.Find(path).GetComponent<UIInput>();
+        if (input == null)
+        {
+            Debug.LogError("type: no input at " + path);
+            return;
+        }
+        if (input.label == null)
+        {
+            input.label = input.transform.Find("Label").GetComponent<UILabel>();
+        }
+        input.value = text;
+    }
+
+    /// <summary>
+    /// 屏幕：激活的UILabel的文字，一行一个，前面是它的路径
+    /// </summary>
+    public static void Show(TextWriter screen)
+    {
+        foreach (GameObject go in EngineLoop.AllObjects)
+        {
+            if (!go.activeInHierarchy)
+            {
+                continue;
+            }
+            foreach (UILabel label in go.GetComponents<UILabel>())
+            {
+                if (label.enabled && !string.IsNullOrEmpty(label.text))
+                {
+                    screen.WriteLine(PathOf(go.transform) + ": " + label.text);
+                }
+            }
+        }
+    }
+
+    static string PathOf(Transform t)
+    {
+        return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+    }
+}

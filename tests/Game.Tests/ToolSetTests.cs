@@ -37,9 +37,10 @@ public class ToolSetTests
     public void RegularizationValueShowsTenThousandsAndHundredMillions()
     {
         Assert.Equal("9999", 9999L.RegularizationValue(2));
-        Assert.Equal("1万", 10000.RegularizationValue(2));
-        Assert.Equal("1.23万", 12345.RegularizationValue(2));
+        Assert.Equal("1万", 10000L.RegularizationValue(2));
+        Assert.Equal("1.23万", ToolSet.RegularizationValue(12345, 2));
         Assert.Equal("1.2万", ToolSet.RegularizationValue(12000L));
+        Assert.Equal("1.15万", 11500L.RegularizationValue(2));
         Assert.Equal("9999.99万", 99999999L.RegularizationValue(2));
         Assert.Equal("1.23亿", 123456789L.RegularizationValue(2));
         Assert.Equal("5万", 56789.RegularizationIntValue());
@@ -72,7 +73,7 @@ public class ToolSetTests
     [Fact]
     public void TextGetsItsNewLinesAndIsCutByUtf8Bytes()
     {
-        Assert.Equal("第一行\n第二行", "第一行\\n第二行".GetTextWithNewLine());
+        Assert.Equal("第一行\n第二行", ToolSet.GetTextWithNewLine("第一行\\n第二行"));
         Assert.Equal("游戏帝", ToolSet.bSubstring("游戏帝国", 10));
         Assert.Equal("ab游戏", ToolSet.bSubstring("ab游戏帝国", 10));
         Assert.Equal("abc", ToolSet.bSubstring("abc", 10));

@@ -435,7 +435,7 @@ public class UIActiveHandle : MonoBehaviour
             return;
         }
 
-        boxList[taskBox.boxId - 1] = 2;
+        this.boxList[taskBox.boxId - 1] = 2;
         ShowRewPanel(taskBox.boxId);
 
         UpdateBoxList();

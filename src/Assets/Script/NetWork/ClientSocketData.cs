@@ -563,4 +563,12 @@ public class ClientSocketData : MonoBehaviour {
             case Enum_Socket_Type.type_game: break;
         }
     }
+
+    /// <summary>
+    /// 消息的主码
+    /// </summary>
+    public static class MessageType
+    {
+        public const int Add_FriendType = (int)Cmd.CMD_FRIEND;
+    }
 }

@@ -15,6 +15,15 @@ public class WriteMessage
 ///</summary>
 public class ReadMessage
 {
+    /// <summary>
+    /// 消息的处理进度(已发送/已收到)
+    /// </summary>
+    public ProcessMessageType type;
+
+    /// <summary>
+    /// 消息是否已记录
+    /// </summary>
+    public MessageRecord record;
 }
 
 public static class SocketFunction

@@ -53,7 +53,6 @@ public class EffectHandle : MonoBehaviour
         {
             particle.Stop();
         }
-        enabled = false;
         gameObject.SetActive(false);
     }
 }

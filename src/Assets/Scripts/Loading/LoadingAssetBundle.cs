@@ -88,7 +88,8 @@ public class LoadingAssetBundle : MonoBehaviour
     }
 
     /// <summary>
-    /// 实例化已加载的资源，放到parent下，名字与资源名相同
+    /// 实例化已加载的资源(未加载的先加载)，放到parent下，名字与资源名相同；
+    /// 从Resources加载是同步的，不用显示加载条(isShowLoadBar)；preSetActiveIsTrue为真时先激活预设
     /// </summary>
     public GameObject InstanceObject(string name, Transform parent, Resource_Type type = Resource_Type.Resource_Windows,
         bool isShowLoadBar = false, bool preSetActiveIsTrue = false)
@@ -102,7 +103,8 @@ public class LoadingAssetBundle : MonoBehaviour
         {
             prefab.SetActive(true);
         }
-        GameObject obj = LoadingResourceType.InstanceUnder(prefab, parent);
+        GameObject obj = (GameObject)Instantiate(prefab);
+        obj.transform.SetParent(parent, false);
         obj.name = name;
         if (type == Resource_Type.Resource_Effect)
         {

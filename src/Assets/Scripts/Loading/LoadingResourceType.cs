@@ -12,22 +12,6 @@ public class LoadingResourceType
     private static List<GameObject> m_recordObj = new List<GameObject>();
 
     /// <summary>
-    /// 在parent下实例化prefab，保持它的本地位置、旋转和缩放
-    /// </summary>
-    public static GameObject InstanceUnder(GameObject prefab, Transform parent)
-    {
-        GameObject obj = (GameObject)Object.Instantiate(prefab);
-        if (parent != null)
-        {
-            obj.transform.parent = parent;
-            obj.transform.localPosition = prefab.transform.localPosition;
-            obj.transform.localRotation = prefab.transform.localRotation;
-            obj.transform.localScale = prefab.transform.localScale;
-        }
-        return obj;
-    }
-
-    /// <summary>
     /// 加载path的预设，实例化到parent下，名字为预设名；localPosition、localScale不为空时设置它们；
     /// isRecord为真时记录下来，CleanRecordObj一起关闭；preSetActiveIsTrue为真时先激活预设
     /// </summary>
@@ -39,7 +23,8 @@ public class LoadingResourceType
         {
             prefab.SetActive(true);
         }
-        obj = InstanceUnder(prefab, parent);
+        obj = (GameObject)Object.Instantiate(prefab);
+        obj.transform.SetParent(parent, false);
         obj.name = prefab.name;
         if (localPosition != null)
         {

@@ -19,20 +19,15 @@ public static class ToolSet
             return value.ToString();
         }
         string unit = "万";
-        double num = value / 10000d;
+        decimal num = value / 10000m;
         if (Math.Abs(value) >= 100000000)
         {
             unit = "亿";
-            num = value / 100000000d;
+            num = value / 100000000m;
         }
-        double pow = Math.Pow(10, decimals);
-        num = Math.Floor(num * pow) / pow;
-        return num.ToString("0." + new string('#', decimals)) + unit;
-    }
-
-    public static string RegularizationValue(this int value, int decimals = 2)
-    {
-        return ((long)value).RegularizationValue(decimals);
+        decimal pow = (decimal)Math.Pow(10, decimals);
+        num = Math.Truncate(num * pow) / pow;
+        return num.ToString("0." + new string('#', decimals), System.Globalization.CultureInfo.InvariantCulture) + unit;
     }
 
     /// <summary>
@@ -117,12 +112,7 @@ public static class ToolSet
     /// <summary>
     /// 时间戳(秒)转本地时间
     /// </summary>
-    public static DateTime FROM_UNIXTIME(this long timeStamp)
-    {
-        return CommonFunction.FROM_UNIXTIME(timeStamp);
-    }
-
-    public static DateTime FROM_UNIXTIME(this int timeStamp)
+    public static DateTime FROM_UNIXTIME(long timeStamp)
     {
         return CommonFunction.FROM_UNIXTIME(timeStamp);
     }
@@ -130,7 +120,7 @@ public static class ToolSet
     /// <summary>
     /// 到endTime的倒计时 "时:分:秒"，已到为 "00:00:00"
     /// </summary>
-    public static string CountDownTimeByEndTime(this DateTime endTime)
+    public static string CountDownTimeByEndTime(DateTime endTime)
     {
         TimeSpan left = endTime - DateTime.Now;
         if (left.TotalSeconds <= 0)
@@ -145,7 +135,7 @@ public static class ToolSet
     /// <summary>
     /// 表里的换行写作 "\n" 两个字符，换成真正的换行
     /// </summary>
-    public static string GetTextWithNewLine(this string text)
+    public static string GetTextWithNewLine(string text)
     {
         return text.Replace("\\n", "\n");
     }
@@ -153,7 +143,7 @@ public static class ToolSet
     /// <summary>
     /// 按UTF-8字节数截取：不超过byteLength个字节，不截断一个字
     /// </summary>
-    public static string bSubstring(this string str, int byteLength)
+    public static string bSubstring(string str, int byteLength)
     {
         int count = 0;
         for (int i = 0; i < str.Length; i++)
@@ -176,15 +166,13 @@ public static class ToolSet
     public static List<GameObject> setTextNumToPicture(GameObject template, string text, int space)
     {
         List<GameObject> list = new List<GameObject>();
-        UISprite templateSprite = template.GetComponent<UISprite>();
-        string prefix = templateSprite.spriteName == null || templateSprite.spriteName.Length == 0 ? string.Empty
-            : templateSprite.spriteName.Substring(0, templateSprite.spriteName.Length - 1);
+        string spriteName = template.GetComponent<UISprite>().spriteName;
+        string prefix = string.IsNullOrEmpty(spriteName) ? string.Empty : spriteName.Substring(0, spriteName.Length - 1);
         for (int i = 0; i < text.Length; i++)
         {
             GameObject obj = (GameObject)UnityEngine.Object.Instantiate(template);
+            obj.transform.SetParent(template.transform.parent, false);
             obj.name = template.name + i;
-            obj.transform.parent = template.transform.parent;
-            obj.transform.localScale = template.transform.localScale;
             obj.transform.localPosition = template.transform.localPosition + new Vector3(i * space, 0f, 0f);
             obj.GetComponent<UISprite>().spriteName = prefix + text[i];
             obj.SetActive(true);
@@ -264,15 +252,7 @@ public static class ToolSet
     /// </summary>
     public static List<Staff> getStaffList(StaffType staffType)
     {
-        List<Staff> list = new List<Staff>();
-        foreach (Staff staff in MainScripts.playDataManage.company.staffList.Values)
-        {
-            if (staff.staffType == staffType && staff.state == 0)
-            {
-                list.Add(staff);
-            }
-        }
-        return list;
+        return Staff.StaffInType(staffType).FindAll(staff => staff.state == 0);
     }
 
     /// <summary>
