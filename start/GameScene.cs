@@ -47,7 +47,7 @@ public static class GameScene
             anchor.AddComponent(type);
         }
 
-        //Main建在Anchor之后：Start按建立的顺序，登录的Handle先等着，MainScripts.Start再连接登录服务器
+        //Main建在Anchor之后(Start按建立的顺序)：登录的Handle先等连接，MainScripts.Start再连接登录服务器并挂上收消息的队列
         GameObject main = Root("Main");
         MainScripts mainScripts = main.AddComponent<MainScripts>();
         mainScripts.dataBase = main.AddComponent<DataBase>();

@@ -56,6 +56,11 @@ public static class Program
             EngineLoop.Frame();
             Thread.Sleep(33);
         }
+        //退出前Unity给所有对象发OnApplicationQuit(ClientSocketData在这里关掉连接)
+        foreach (GameObject go in EngineLoop.AllObjects)
+        {
+            go.SendMessage("OnApplicationQuit", SendMessageOptions.DontRequireReceiver);
+        }
         EngineLoop.Reset();
     }
 
@@ -104,7 +109,8 @@ public static class Program
     /// </summary>
     static void Type(string path, string text)
     {
-        UIInput input = MainScripts.GetAnchor.transform.Find(path).GetComponent<UIInput>();
+        Transform t = MainScripts.GetAnchor.transform.Find(path);
+        UIInput input = t == null ? null : t.GetComponent<UIInput>();
         if (input == null)
         {
             Debug.LogError("type: no input at " + path);

@@ -16,6 +16,8 @@ public class GameServerStandIn
 {
     public int LoginPort, GamePort, HttpPort;
     public string Notice = string.Empty;
+    /// <summary>The request frames received, in order (what the client sent).</summary>
+    public readonly List<byte[]> Requests = new List<byte[]>();
 
     private readonly Dictionary<(int, int), List<Write_Cache>> replies = new Dictionary<(int, int), List<Write_Cache>>();
     private readonly List<TcpListener> listeners = new List<TcpListener>();
@@ -180,6 +182,10 @@ public class GameServerStandIn
                 return;
             }
             cache.BeginRead(out int nMainCmd, out int nCmd);
+            lock (Requests)
+            {
+                Requests.Add(cache.m_Buffer);
+            }
             if (!replies.TryGetValue((nMainCmd, nCmd), out List<Write_Cache> frames))
             {
                 Console.Error.WriteLine("GameServer: no reply for request " + nMainCmd + " " + nCmd);
