@@ -23,8 +23,8 @@ public static class GameScene
         "PvpMakeGameTopBarHandle", "PvpResultSellGamePanel", "PvpSkillHandle", "RankViewHandle", "ResearchPanelHandle", "ResultSalesHandle",
         "RewardShareHandle", "RoleTalk", "SaleGamePaneHandle", "SelectChannelHandle", "Share", "ShopHandle", "SpringFestivalHandle", "StaffActionEvent",
         "StaffRecruitment", "StaffSellPanelHandle", "StaffSkillHandle", "StaffStateHandle", "StaffTeamSkillHandle", "SuitSkillHandle", "TaskDataHandle",
-        "UIActiveHandle", "UIBattleHandle", "UIBossFosterHandle", "UIGameLoginHandle", "UIGameMatchHandle", "UIGuideHandle", "UIIncidentHandle",
-        "UIOutsourcing", "UIRegisterCompanyHandle", "UIStaffFile", "UIStaffFosterHandle", "UIStaffHandle", "UITalkHandle", "UITaskHandle",
+        "UIActiveHandle", "UIBattleHandle", "UIBossFosterHandle", "UIGameLoginHandle", "UIGameMatchHandle", "UIGameStaffHandle", "UIGuideHandle", "UIIncidentHandle",
+        "UIOutsourcing", "UIRegisterCompanyHandle", "UIStaffFile", "UIStaffFosterHandle", "UIStaffHandle", "UIStaffManage", "UITalkHandle", "UITaskHandle",
         "UITaskNewHandle", "UiStoryHandle", "UserCenterPanelHandle", "VersionHandle", "VipHandle", "WelfareViewHandle",
     };
 
@@ -33,6 +33,8 @@ public static class GameScene
     /// </summary>
     public static void Load()
     {
+        EngineLoop.LevelLoaded -= LevelLoaded;
+        EngineLoop.LevelLoaded += LevelLoaded;
         GameObject systemRoot = Root("SystemRoot");
         GameObject uiCamera = Child(systemRoot, "Camera", typeof(Camera), typeof(UICamera));
         GameObject anchor = Child(uiCamera, "Anchor");
@@ -81,6 +83,21 @@ public static class GameScene
         {
             root.SetActive(true);
         }
+    }
+
+    /// <summary>
+    /// Application.LoadLevel(切换账号回到登录)：Unity销毁场景里的对象，再载入场景；这里只有这一个场景
+    /// </summary>
+    static void LevelLoaded(string name)
+    {
+        foreach (GameObject go in EngineLoop.AllObjects)
+        {
+            if (go.transform.parent == null)
+            {
+                UnityEngine.Object.DestroyImmediate(go);
+            }
+        }
+        Load();
     }
 
     static GameObject Root(string name)

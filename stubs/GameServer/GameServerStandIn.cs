@@ -47,6 +47,27 @@ public class GameServerStandIn
         }
     }
 
+    /// <summary>Closes every open connection and goes on listening: the connection drops, as a network does.</summary>
+    public void Drop()
+    {
+        lock (clients)
+        {
+            clients.ForEach(c => c.Close());
+            clients.Clear();
+        }
+    }
+
+    /// <summary>From now on answers the requests that the text lists with its lines instead (the server's answer has changed).</summary>
+    public void Replace(string replyText)
+    {
+        GameServerStandIn next = new GameServerStandIn();
+        next.Load(replyText);
+        foreach (KeyValuePair<(int, int), List<Write_Cache>> pair in next.replies)
+        {
+            replies[pair.Key] = pair.Value;
+        }
+    }
+
     private int Listen(int port, Action<Socket> serve)
     {
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);

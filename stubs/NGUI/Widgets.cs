@@ -79,7 +79,7 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
     public UIAtlas atlas;
-    public string spriteName;
+    public string spriteName = string.Empty;    //serialized as "" in a prefab, as Unity does
     public float fillAmount = 1f;
     public bool invert;
 }

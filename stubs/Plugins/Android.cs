@@ -11,16 +11,23 @@ public class AndroidAgent
 
     public static void Set360Id(string qid, string buyCallBack) { Debug.Log("AndroidAgent.Set360Id " + qid + " " + buyCallBack); }
 
-    public static void ShareWeiBo(string description) { Debug.Log("AndroidAgent.ShareWeiBo " + description); }
+    ///<summary>the last share handed to the platform ("WeiBo: text" or "Weixin: text url"); the SDK's answer comes back by ShareResult</summary>
+    public static string lastShare;
 
-    public static void ShareWeixin(string description, string url) { Debug.Log("AndroidAgent.ShareWeixin " + description + " " + url); }
+    public static void ShareWeiBo(string description) { lastShare = "WeiBo: " + description; Debug.Log("AndroidAgent.ShareWeiBo " + description); }
+
+    public static void ShareWeixin(string description, string url) { lastShare = "Weixin: " + description + " " + url; Debug.Log("AndroidAgent.ShareWeixin " + description + " " + url); }
 }
 
 public class AndroidTool
 {
+    ///<summary>the last purchase handed to the pay screen ("goodId goodName price orderId")</summary>
+    public static string lastPay;
+
     ///<summary>would open the Yijie pay screen; here no purchase goes through and nothing calls back</summary>
     public static void Pay(int idx, string goodId, string goodName, int price, string orderId)
     {
+        lastPay = goodId + " " + goodName + " " + price + " " + orderId;
         Debug.Log("AndroidTool.Pay " + idx + " " + goodId + " " + goodName + " " + price + " " + orderId + ": unpaid");
     }
 

@@ -53,7 +53,8 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        /// <summary>hits only the collider of the tapped object, while the tap lasts</summary>
+        internal static Transform Root(Transform t) { while (t.parent != null) t = t.parent; return t; }
+        /// <summary>hits only the collider of the tapped object, while the tap lasts (a camera's ray: only under that camera's root)</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -61,6 +62,7 @@ namespace UnityEngine
             hitInfo = default(RaycastHit);
             GameObject t = Input.tapTarget;
             if (t == null || (Input.tapStage != 1 && Input.tapStage != 2) || (layerMask & (1 << t.layer)) == 0) return false;
+            if (ray.viewRoot != null && Root(t.transform) != ray.viewRoot) return false;
             hitInfo.collider = t.GetComponent<Collider>();
             hitInfo.point = t.transform.position;
             hitInfo.distance = Vector3.Distance(ray.origin, hitInfo.point);
@@ -105,7 +107,7 @@ namespace UnityEngine
             float h = orthographicSize, w = h * aspect;
             return new Vector3((l.x / w + 1f) / 2f * Screen.width, (l.y / h + 1f) / 2f * Screen.height, l.z);
         }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.TransformDirection(Vector3.forward)); }
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, 0)), transform.TransformDirection(Vector3.forward)) { viewRoot = Physics.Root(transform) }; }
     }
 
     public class Shader : Object

@@ -151,7 +151,9 @@ namespace UnityEngine
     {
         public Vector3 origin { get; set; }
         public Vector3 direction { get; set; }
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; viewRoot = null; }
+        /// <summary>the root of the camera that cast it (ScreenPointToRay): it sees only the objects under that root (the UI's or the scene's)</summary>
+        internal Transform viewRoot;
     }
 
     public struct RaycastHit

@@ -175,7 +175,13 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-            if (placeholder && CanAdd(type)) return AddComponent(type);
+            if (placeholder && CanAdd(type))
+            {
+                //预制体上的游戏自己的脚本：检视器里设好的引用(未设的公有字段)给占位
+                Component made = AddComponent(type);
+                if (type.Assembly.GetName().Name == "Game") EngineLoop.FillNullFields(made);
+                return made;
+            }
             return null;
         }
         public Component GetComponent(string type)
@@ -242,6 +248,8 @@ namespace UnityEngine
     {
         internal Transform m_parent;
         internal readonly List<Transform> children = new List<Transform>();
+        /// <summary>names of children destroyed here: a placeholder does not make them again (in Unity they are gone)</summary>
+        internal readonly HashSet<string> gone = new HashSet<string>();
 
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
@@ -314,6 +322,7 @@ namespace UnityEngine
                 Transform next = t.children.FirstOrDefault(c => c.name == part);
                 if (next == null)
                 {
+                    if (t.gone.Contains(part)) return null;
                     var go = new GameObject(part, m_gameObject.asset) { placeholder = true, layer = m_gameObject.layer };
                     go.transform.SetParent(t, false);
                     next = go.transform;

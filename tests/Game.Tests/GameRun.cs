@@ -14,7 +14,10 @@ public sealed class GameRun : IDisposable
     public readonly GameServerStandIn Server;
     readonly string prefs = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
 
-    ///<summary>loads the scene; extraReplies: names of files under tests/Game.Tests/replies (without .txt)</summary>
+    ///<summary>
+    /// loads the scene; extraReplies: names of files under tests/Game.Tests/replies (without .txt).
+    /// loginPort 0: a free port, reached through the channel whose login port the code leaves to ClientSocketData.port
+    ///</summary>
     public GameRun(int loginPort = 4811, params string[] extraReplies)
     {
         EngineLoop.Reset();
@@ -27,13 +30,18 @@ public sealed class GameRun : IDisposable
             replies += "\n" + File.ReadAllText(Path.Combine(Repo(), "tests/Game.Tests/replies", name + ".txt"));
         }
         Server = GameServerStandIn.Start(replies, loginPort, 0, 0);
+        if (loginPort == 0)
+        {
+            ClientSocketData.channel = Channel.APPSTORE;
+            ClientSocketData.port = Server.LoginPort;
+        }
         GameScene.Load();
     }
 
     ///<summary>a new account logged in, its company founded, the main view shown</summary>
     public static GameRun AtMainView(params string[] extraReplies)
     {
-        GameRun run = new GameRun(4811, extraReplies);
+        GameRun run = new GameRun(0, extraReplies);
         if (!Until(() => Active("Anchor/RegisterCompany/ChooseBossPanel"), 3000))
         {
             throw new InvalidOperationException("company creation did not open");
@@ -56,6 +64,7 @@ public sealed class GameRun : IDisposable
         ClientSocketData.clientTcp = null;
         ClientSocketData.clientTcp_Game = null;
         ClientSocketData.platform = PlatformType.Android_Yijie;
+        ClientSocketData.channel = Channel.HUAWEI;
         UIGameLoginHandle.isAudoSelectChannel = true;
         if (Directory.Exists(prefs))
         {
@@ -91,6 +100,12 @@ public sealed class GameRun : IDisposable
         StringWriter screen = new StringWriter();
         Program.Run("show", screen);
         return screen.ToString();
+    }
+
+    ///<summary>a button whose UIGameButtonMessage passes itself (isPassTransform): SendMessage(function, the button) to the Anchor</summary>
+    public static void Press(string functionName, string path)
+    {
+        MainScripts.GetAnchor.SendMessage(functionName, GameObject.Find(path));
     }
 
     public static bool Active(string path)

@@ -36,6 +36,8 @@ public class NoticeHandle : MonoBehaviour
 
         NoticePostDate noticePostDate = new NoticePostDate(1);
         string date = JsonUtility.ToJson(noticePostDate);
+        //把表单POST到公告地址，完成后回调(Anchor上下载资源的脚本跑这个协程)
+        MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().StartCoroutine(ClientAsyncHttp.Post(url, GetKeyValueDate(), callBack));
     }
 
     public static WWWForm GetKeyValueDate()

@@ -162,6 +162,8 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 				if(MainScripts.GetAnchor.GetComponent<UIBossFosterHandle>().m_BossFosterPanel != null)
 				{			
 					MainScripts.GetAnchor.GetComponent<UIBossFosterHandle>().FosterSuccessHandle();								
+				}else if(GameObject.Find("StaffViewPanel") != null){
+					MainScripts.GetAnchor.GetComponent<UIGameStaffHandle>().FosterAfterHandle();
 				}else{
                 	MainScripts.GetAnchor.GetComponent<UIStaffFosterHandle>().FosterSuccessHandle();	
 				}                				
@@ -169,6 +171,9 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 					Umeng.Analytics.Event("button22");                				
                 break;
             case (int)Staff_Cmd.CMD_STAFFENTERMENU:
+                if(GameObject.Find("StaffManage") != null)
+                    MainScripts.GetAnchor.GetComponent<UIStaffManage>().StaffEnterHandle();
+                else
                 MainScripts.GetAnchor.GetComponent<StaffStateHandle>().StaffEnterHandle();
                 break;
 
@@ -332,6 +337,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 				MainScripts.GetAnchor.GetComponent<ChangeAccountHandle>().ChangeAccountEvent();
 				break;
 			case (int)CompanyCMD.CMD_PROP:	
+				MainScripts.GetAnchor.GetComponent<ChangeSceneHandle>().ChangeScene_Handle();
 				break;
 			case (int)CompanyCMD.changePowerInfo:
 				MainScripts.GetAnchor.GetComponent<PurchasePowerHandle>().PowerInfoChangeReturn();
@@ -454,6 +460,9 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 			MainScripts.GetAnchor.GetComponent<UITaskNewHandle>().UpdateTaskFinishMes();
 			break;		
 
+			case 6://领取活跃度宝箱
+			MainScripts.GetAnchor.GetComponent<UIActiveHandle>().GetBoxHandle();
+			break;
 			case (int)TaskNewCMD.outsourcingList:
 			//UI
 			MainScripts.GetAnchor.GetComponent<UIOutsourcing>().UpdateOutSourcingList();
@@ -574,6 +583,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 				if(addStaff != null)
 				{
 					MainScripts.playDataManage.company.AddNewStaff(addStaff.staffId,addStaff.baseId,addStaff.skillList.ToArray());
+					StaffGetTips.OpenStaffGetTips(addStaff.baseId);
 				}
                 break;
         }
@@ -837,6 +847,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
                 break;
 			case (int)EquipCMD.AddItemFull:
 				MainScripts.GetAnchor.GetComponent<EquipHandle>().ItemFullHandle();
+				MainScripts.GetAnchor.GetComponent<EquipHandle>().ItemFullTipsOpen();
 				break;
 			case (int)EquipCMD.GetItemFull:
 				MainScripts.GetAnchor.GetComponent<EquipHandle>().GetItemFullHandle();

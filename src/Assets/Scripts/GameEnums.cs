@@ -207,12 +207,12 @@ public enum MailSendType
 }
 
 /// <summary>
-/// 邮件已读
+/// 邮件已读 (Mail_Data.RefreshNoSeeNum：isRead小于2的算未读)
 /// </summary>
 public enum MailReadFlag
 {
     NoRead = 0,
-    Read = 1,
+    Read = 2,
 }
 
 /// <summary>
@@ -229,13 +229,13 @@ public enum MailEventType
 }
 
 /// <summary>
-/// 邮件附件的领取状态
+/// 邮件附件的领取状态 (goodState；MailPanelHandle：大于NoAccess的有附件，删除时1是没领的)
 /// </summary>
 public enum MailExtractState
 {
-    NoExtract = 0,
-    Extractd = 1,
-    NoAccess = 2,
+    NoAccess = 0,
+    NoExtract = 1,
+    Extractd = 2,
     VipAlreadyInvalid = 3,
     NoAccountBin = 4,
 }

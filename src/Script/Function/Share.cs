@@ -44,8 +44,13 @@ public class Share : MonoBehaviour {
 
 	public void OpenShareView(int id)
 	{
-
-
+		if (m_invitePanel == null)
+		{
+			LoadingResourceType.GetResourceLoad(out m_invitePanel, "Windows/Share/SharePanel", MainScripts.GetAnchor.transform, true);
+		}
+		//微信、微博按钮分享这一条(WeChateShareById、SinaShareById)
+		m_invitePanel.transform.FindChild("WeChat").GetComponent<UIGameButtonMessage>().index = id;
+		m_invitePanel.transform.FindChild("Sina").GetComponent<UIGameButtonMessage>().index = id;
 	}
 
 

@@ -134,7 +134,7 @@ public enum CompanyCMD
     CMD_UPTGAMEINFO = (int)NetWorkType.CMD_FETCH_COMPANY_GAMES_S,
     CMD_UPTSTAFFINFO = (int)NetWorkType.CMD_FETCH_COMPANY_ADDITIONAL_INFO_S,
     changeAccountInfo = (int)NetWorkType.CMD_CHANGE_PLAY_ACCOUNT_S,
-    CMD_PROP = (int)NetWorkType.CMD_CHANGE_SCENE_S,         //选定: 两边都不读字段
+    CMD_PROP = (int)NetWorkType.CMD_CHANGE_SCENE_S,         //切换场景的回包(ChangeScene_Read): ChangeSceneHandle.ChangeScene_Handle
     changePowerInfo = (int)NetWorkType.CMD_FETCH_COMPANY_POWER_INFO_S,
     buyPowerReturn = (int)NetWorkType.CMD_POWER_PURCHASE_S,
     changeSceneReturn = (int)NetWorkType.CMD_CHANGE_SEAT_LIST_S,

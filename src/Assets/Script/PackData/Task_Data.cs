@@ -515,6 +515,9 @@ public class Task_Data {
 
                 break;
 
+            case 6://领取活跃度宝箱的结果
+                taskBoxGet_Read.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
+                break;
             case (int)GAME_CMD.S_C_OUTTASK_LIST://外包任务信息返回
                 taskOutSourcing_Read.Read(ClientSocketData.clientTcp_Game.clientTcp.readCache);
                 break;

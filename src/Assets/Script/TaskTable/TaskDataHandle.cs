@@ -55,6 +55,7 @@ public class TaskDataHandle : MonoBehaviour
         }
 
         MainScripts.GetAnchor.GetComponent<UITaskNewHandle>().FinishTaskHandle(task.taskId);
+        MainScripts.GetAnchor.GetComponent<UITaskHandle>().UpdateTaskPanel(task.taskId);
         MainScripts.GetAnchor.GetComponent<MainViewHandle>().UpdateAllShowBotton();
         //新手引导的任务都领取后请求下一章的任务
         MainScripts.GetAnchor.GetComponent<UITaskHandle>().CheckSectionZeroList();

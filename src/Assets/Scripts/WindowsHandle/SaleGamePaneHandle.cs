@@ -834,7 +834,7 @@ public class SaleGamePaneHandle : MonoBehaviour {
 					break;
 				}
 			}
-			StartCoroutine(playRiseEffect());
+			StartCoroutine("playRiseEffect");
 		}
 	}
 
@@ -843,7 +843,7 @@ public class SaleGamePaneHandle : MonoBehaviour {
 	{
 		if(m_SaleGamePane != null && continueType > 0)
 		{
-			StartCoroutine(playRiseEffect());
+			StartCoroutine("playRiseEffect");
 		}
 	}
 	public void showSaleEvent(int theSale)

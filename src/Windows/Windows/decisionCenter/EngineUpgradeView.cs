@@ -227,6 +227,7 @@ public class EngineUpgradeViewhHandle : MonoBehaviour
         if (m_enginePanel == null) { return; }
         currentEngineId = ClientSocketData.decisionData.engineInfo_Read.CurrentEnergyId;
         currentEngineId++;
+        totalEngine = 0;
         for (int i = 1; i < currentEngineId; i++)
         {
             BaseEngineTemplate engineData = MainScripts.GetDataBase.engine[i];

@@ -363,7 +363,7 @@ public class StaffSkillHandle : MonoBehaviour
 	{
 		Dictionary<int, Role> sceneStaffList = MainScripts.playDataManage.company.sceneStaffList;
 		Role role = sceneStaffList[suitActive.startStaff];
-		CreateGame_Data.BreakOutList_Read.BreakOutStaff breakOutStaff = default(CreateGame_Data.BreakOutList_Read.BreakOutStaff);
+		CreateGame_Data.BreakOutList_Read.BreakOutStaff breakOutStaff = new CreateGame_Data.BreakOutList_Read.BreakOutStaff();
 		breakOutStaff.staffId = suitActive.startStaff;
 		if (suitActive.changeVaule.Length > 0)
 		{
@@ -892,7 +892,7 @@ public class StaffSkillHandle : MonoBehaviour
 		{
 			if (role.staff.staffType != StaffType.Boss && role.staff.staffType != StaffType.Market)
 			{
-				CreateGame_Data.BreakOutList_Read.BreakOutStaff breakOutStaff = default(CreateGame_Data.BreakOutList_Read.BreakOutStaff);
+				CreateGame_Data.BreakOutList_Read.BreakOutStaff breakOutStaff = new CreateGame_Data.BreakOutList_Read.BreakOutStaff();
 				breakOutStaff.staffId = role.staff.m_SerialId;
 				breakOutStaff.type = (byte)((int)role.staff.staffType - 1);
 				int addValue = 0;

@@ -606,6 +606,7 @@ public class CommentGameHandle : MonoBehaviour {
 
 	void ShowShareGradePanel()
 	{
+		m_CommentGamePanel.transform.FindChild("contents/SharePanel").gameObject.SetActive(true);
 	}
 
 	/* 

@@ -146,6 +146,7 @@ public class Company_Data
 			break;
 
 		case (int)NetWorkType.CMD_CHANGE_SCENE_S:
+			changeScene_Read.Read (ClientSocketData.clientTcp_Game.clientTcp.readCache);
 			break;
 
 		case (int)NetWorkType.CMD_FETCH_COMPANY_POWER_INFO_S:

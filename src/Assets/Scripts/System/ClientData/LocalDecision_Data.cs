@@ -253,6 +253,7 @@ public class Decision_Data
 			int lenght = SocketFunction.GetLenght(0, 0, 1, 0, new object[]{});
 			cache.BeginWrite(lenght,nMainCmd, nCmd);
 			cache.WriteInt(typeOrThemeId);
+			cache.EndWrite(lenght);
 			ClientSocketData.clientTcp_Game.clientTcp.AsyncSendMessage(cache.m_Buffer);
 		}
 	}

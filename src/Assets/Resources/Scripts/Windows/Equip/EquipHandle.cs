@@ -177,7 +177,7 @@ public class EquipHandle : MonoBehaviour
 			i_num++;
 		}
 		chooseStaffNum = 0;
-		nowHandleStaff = staffList[ChooseStaffList[chooseStaffNum].m_SerialId];
+		nowHandleStaff = ChooseStaffList.Count > 0 ? staffList[ChooseStaffList[chooseStaffNum].m_SerialId] : null;
 	}
 	private void UpdateStaffInfo(Transform head,Staff staff){
 		Transform headInfo =head;
@@ -1501,7 +1501,7 @@ public class EquipHandle : MonoBehaviour
 		}
 		Transform OpenPackTip = ItemFullTips.transform.FindChild("btn/OpenPick");
 		if(ClientSocketData.equip_Data.equitList_Read.row >= 15){
-			OpenPackTip.gameObject.SetActive(true);
+			OpenPackTip.gameObject.SetActive(false);
 			ClientSocketData.equip_Data.pickFull_Read = new Equip_Data.PickFull_Read();
 			return;
 		}

@@ -21,7 +21,10 @@ public class UserCenterPanelHandle : MonoBehaviour {
     }
     void OpenUserCenterPanel()
     {
-        
+        if (MainScripts.isEditor)
+            UserCenterPanel_editor();
+        else
+            StartCoroutine(UserCenterPanel_Ie());
     }
 
     void UserCenterPanel_editor()

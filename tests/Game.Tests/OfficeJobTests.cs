@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameRun;
+
+///<summary>issue 17: entering the office, the main view, the office scene, moving, leaving and reconnecting (replies/office.txt)</summary>
+[Collection("Engine")]
+public class OfficeJobTests
+{
+    const string Seats = "SceneRoot/Scene/seat/seat/";
+    const string SceneUI = "SceneRoot/Scene/senceUI(Clone)/";
+
+    [Fact]
+    public void EnteringShowsTheLoadingBarThenTheOfficeWithTheStaffAtTheirDesks()
+    {
+        using GameRun run = AtMainView("office");
+        Assert.Contains("Anchor/LoadingPanel/loadingPan/Label: 0%", Screen());
+        Assert.True(Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200));
+        Assert.False(Active("SystemRoot/Camera/Anchor/LinkLoading"));
+        //老板在老板位，有任务的策划在2_1；座位牌：名字，按等级未开的位置
+        Assert.True(Active(Seats + "seatBoss/staff001") && Active(Seats + "seat2_1/staff002"));
+        string screen = Screen();
+        Assert.Contains(SceneUI + "uiseat1_0/staffInfo/name: [555351]老板", screen);
+        Assert.Contains(SceneUI + "uiseat2_1/staffInfo/name: [555351]林小策", screen);
+        Assert.Contains(SceneUI + "uiseat5_2/lock/Label: 2级开启", screen);
+        Assert.True(Active(SceneUI + "unlockBtn/unlock4_2"));
+        Assert.False(Active(SceneUI + "unlockBtn/unlock3_2"));
+    }
+
+    [Fact]
+    public void TheMainViewShowsTheUnreadMailsAndItsButtonsOpenTheOtherWindows()
+    {
+        using GameRun run = AtMainView("office");
+        Assert.True(Until(() => Screen().Contains("Btns/newsBtn/newMessage/newMessageLabel: 2"), 100));
+        Send("send decisionBtnClick");
+        Assert.True(Active("Anchor/MainPane/Buttom-Left-Btns/Btns/DecisionPane"));
+        Send("send clickDecisionMask");
+        Assert.True(Until(() => !Active("Anchor/MainPane/Buttom-Left-Btns/Btns/DecisionPane"), 30));
+        //剧情已过100001：决策开放
+        Until(() => MainScripts.playDataManage.taskManage.taskList.ContainsKey(100002), 100);
+        Send("send OpenDecisionView");
+        Assert.True(Active("Anchor/DecisionPanel"));
+        Send("send centerBtnClick");
+        Assert.True(Until(() => run.Sent().Contains((13, 5)), 100));
+        Assert.True(Active("Anchor/MainPane/maskBg"));
+    }
+
+    [Fact]
+    public void TappingTheOfficeBuysASeatAndOpensTheBossAndTheShop()
+    {
+        using GameRun run = AtMainView("office");
+        Until(() => Active(SceneUI + "unlockBtn/unlock4_2"), 100);
+        Send("tap " + SceneUI + "unlockBtn/unlock4_2");
+        Assert.True(Until(() => Screen().Contains("Anchor/SenceBuy/info/info: 0解锁该位置"), 10));
+        Send("send SureBuySeat");
+        Assert.True(Until(() => run.Sent().Contains((13, 12)) && !Active("Anchor/SenceBuy"), 100));
+        //买下第3个位置：解锁牌收起，资金按回包刷新
+        Assert.True(Until(() => !Active(SceneUI + "unlockBtn/unlock4_2"), 200));
+        Assert.True(MainScripts.GetAnchor.GetComponent<ChangeSceneHandle>().SeatIsUnlock(4, 2));
+        Assert.True(Until(() => Screen().Contains("Top-Left-Btns/gold-btn/num: 4200"), 100));
+
+        //场景里的老板桌和商店台(场景内容：占位对象)
+        MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/boss");
+        MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/shopTable");
+        Send("tap SceneRoot/Scene/scene/sence/boss");
+        Assert.True(Until(() => Active("Anchor/BossFosterPanel"), 10));
+        Send("tap SceneRoot/Scene/scene/sence/shopTable");
+        Assert.True(Until(() => Active("Anchor/shopPanel"), 10));
+    }
+
+    [Fact]
+    public void MovingToTheBiggerOfficeBringsTheStaffInThroughTheDoor()
+    {
+        using GameRun run = AtMainView("office");
+        Until(() => Active(Seats + "seatBoss/staff001"), 100);
+        Send("send SendChangeScene");
+        Assert.True(Until(() => MainScripts.playDataManage.company.companyInfo.m_CompanySceneId == 2, 100));
+        Assert.False(Active("Anchor/MainPane/Right-Btns/changeSceneBtn"));
+        //新办公室：旧座位清掉，6秒后全部下属从门口走进来
+        Assert.True(Until(() => !Active(Seats + "seatBoss/staff001"), 60));
+        Assert.True(Until(() => Active(Seats + "seatBoss/staff001") && Active(Seats + "seat2_1/staff002"), 300));
+    }
+
+    [Fact]
+    public void SwitchingAccountGoesBackToTheLoginAndADroppedConnectionReconnects()
+    {
+        using GameRun run = AtMainView("office");
+        int enters = run.Sent().Count(s => s == (10, 4));
+        run.Server.Drop();
+        //断线：重连游戏服务器，再次进入游戏
+        Assert.True(Until(() => run.Sent().Count(s => s == (10, 4)) > enters, 300));
+        Assert.True(Until(() => !ClientSocketData.isAgainLink && !Active("SystemRoot/Camera/Anchor/LinkLoading"), 100));
+        Until(() => false, 200);
+        Assert.Contains("Anchor/MainPane/Top-Left-Btns/Center-logo/name: PixelCo", Screen());
+
+        Send("send OpenUserCenterPanel");
+        Assert.True(Active("Anchor/UserCenterPanel"));
+        int logins = run.Sent().Count(s => s == (10, 24));
+        Send("send ChangeAccountBtn");
+        //重新载入场景：登录界面重新登录
+        Assert.False(Active("Anchor/MainPane"));
+        Assert.True(Until(() => run.Sent().Count(s => s == (10, 24)) > logins, 300));
+    }
+
+    [Fact]
+    public void RefusedAndLockedOfficeActionsChangeNothing()
+    {
+        using GameRun run = AtMainView("office_refused");
+        Until(() => Active(SceneUI + "unlockBtn/unlock4_2"), 100);
+        Send("tap " + SceneUI + "unlockBtn/unlock4_2");
+        Until(() => Active("Anchor/SenceBuy"), 10);
+        Send("send SureBuySeat");
+        Send("send SendChangeScene");
+        Assert.True(Until(() => run.Sent().Contains((13, 12)) && run.Sent().Contains((13, 7)), 100));
+        Until(() => false, 100);
+        Assert.True(Active(SceneUI + "unlockBtn/unlock4_2"));
+        Assert.False(MainScripts.GetAnchor.GetComponent<ChangeSceneHandle>().SeatIsUnlock(4, 2));
+        Assert.Equal(1, MainScripts.playDataManage.company.companyInfo.m_CompanySceneId);
+
+        //等级不够的座位(点座位)，剧情未到的功能：提示
+        //座位预制体上的ClickSeatHandle(占位的预制体不带组件)
+        MainScripts.GetScencRoot.transform.Find("Scene/seat/seat/seat5_2").gameObject.AddComponent<ClickSeatHandle>();
+        Until(() => false, 2);
+        Send("tap " + Seats + "seat5_2");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 公司达到2级开启该座位"), 30));
+        Send("send OpenDecisionView");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 完成新手任务后开启招聘"), 60));
+        Assert.False(Active("Anchor/DecisionPanel"));
+    }
+}
