@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -116,6 +115,7 @@ public class DevelopJobTests
     {
         using GameRun run = AtOffice("develop_nosuit");
         StartFirstStage();
+        Assert.True(Active(Adjust + "Commons/AddOutSideBtn"));
         Send("send AddOutSideBtnClickHandle");
         Assert.True(Until(() => Active(Outside + "外包1/name"), 300));
         string screen = Screen();
@@ -127,6 +127,7 @@ public class DevelopJobTests
         Assert.Equal(0, Request(run, 14, 12).ReadByte());
         Send("send slectOutSideSchemeClick 0");
         Assert.Contains(Adjust + "Commons/AddOutSideBtn/txt: 陈策划", Screen());
+        Assert.True(Until(() => run.Sent().Contains((14, 13)), 100));
         Read_Cache hire = Request(run, 14, 13);
         Assert.Equal(2002, hire.ReadInt());
         Assert.Equal(10, hire.ReadShort());
@@ -161,7 +162,7 @@ public class DevelopJobTests
         string screen = Screen();
         Assert.Contains("Anchor/incidentPanel/otherIncident/title: 灵感爆发", screen);
         Assert.Contains("Anchor/incidentPanel/otherIncident/info: 员工灵感爆发，游戏品质提升。", screen);
-        Assert.True(ClientSocketData.createGameData.progressDetailHandle_Read.attentionNum == 200);
+        Assert.Equal(200, ClientSocketData.createGameData.progressDetailHandle_Read.attentionNum);
         Until(() => false, 450);
         Assert.False(Active(Adjust + "AdjustStage/bars/Bar2"));
         //关掉：阶段接着走完，开分配
@@ -196,6 +197,7 @@ public class DevelopJobTests
         //套装1的花费[1，1000]×公司等级1
         Assert.Contains(Super + "IfUpAblity/staffInfo/chooseIfUp/yes/cost: 1000", screen);
         Send("send IfBeignSuperUpAblity 1");
+        Assert.True(Until(() => run.Sent().Contains((29, 10)), 100));
         Assert.Equal(11, Request(run, 29, 10).ReadInt());
         //成功：趣味再+25，飞到顶栏
         Assert.True(Until(() => Screen().Contains(Bar + "AllValue0/Value: 43"), 600));
@@ -208,14 +210,29 @@ public class DevelopJobTests
     }
 
     [Fact]
-    public void TeamX()
+    public void TheTeamSkillOfFourSeriesStaffAddsToEveryValueBeforeTheFirstSplit()
     {
-        System.Console.SetError(new StreamWriter("/tmp/jobe/log.txt") { AutoFlush = true });
         using GameRun run = AtOffice("develop_team");
         Send("send newGameBtnClick");
         Assert.True(Until(() => Active(NewGame + "okBtn"), 300));
         Send("send newGameOkBtnClick");
-        for (int i = 0; i < 10; i++) { Until(() => false, 80); File.WriteAllText("/tmp/jobe/screen" + i + ".txt", Screen()); }
+        //第一阶段走完：暴走系四人(策划、美术、程序、市场都在干活)的团队技能，每项+公司等级*10，再开分配
+        Assert.True(Until(() => Active(Adjust + "AdjustStage/bars/Bar2"), 1500));
+        string screen = Screen();
+        Assert.Contains(Bar + "AllValue0/Value: 13", screen);
+        Assert.Contains(Bar + "AllValue2/Value: 13", screen);
+        Assert.Contains(Bar + "AllValue4/Value: 10", screen);
+        Assert.Contains(Bar + "AllValue4/Icon/desTxt/upAblity(Clone)/Label: 10", screen);
+        Assert.Equal(10, ClientSocketData.createGameData.progressDetailHandle_Read.funNum);
+    }
+
+    [Fact]
+    public void NoMoreThanTwoOutsideHelpersOnAGame()
+    {
+        using GameRun run = AtOffice("develop_outsidefull");
+        StartFirstStage();
+        Assert.Equal(2, ClientSocketData.createGameData.progressDetailHandle_Read.outSideNum);
+        Assert.False(Active(Adjust + "Commons/AddOutSideBtn"));
     }
 
     ///<summary>logged in at the main view, with the company's resources and its staff in</summary>

@@ -66,6 +66,15 @@ public sealed class GameRun : IDisposable
         ClientSocketData.platform = PlatformType.Android_Yijie;
         ClientSocketData.channel = Channel.HUAWEI;
         UIGameLoginHandle.isAudoSelectChannel = true;
+        ClientSocketData.isAgainLink = false;
+        //每个模块的数据是静态的：下一次启动从新的数据开始，像重新打开程序一样
+        foreach (System.Reflection.FieldInfo field in typeof(ClientSocketData).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+        {
+            if (field.FieldType.Name.EndsWith("_Data"))
+            {
+                field.SetValue(null, Activator.CreateInstance(field.FieldType));
+            }
+        }
         if (Directory.Exists(prefs))
         {
             Directory.Delete(prefs, true);

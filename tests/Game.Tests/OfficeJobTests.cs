@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -81,18 +79,28 @@ public class OfficeJobTests
         //新办公室：旧座位清掉，6秒后全部下属从门口走进来
         Assert.True(Until(() => !Active(Seats + "seatBoss/staff001"), 60));
         Assert.True(Until(() => Active(Seats + "seatBoss/staff001") && Active(Seats + "seat2_1/staff002"), 300));
+        //走到座位(场景里门和座位都在原点)，坐下工作
+        Role boss = MainScripts.playDataManage.company.sceneStaffList[1];
+        Assert.True(Until(() => boss.m_actionState == RoleActionState.None && boss.GetComponent<Animation>()[ActionIndex.m_work].enabled, 400));
+        Assert.Equal(Vector3.zero, boss.transform.localPosition);
     }
 
     [Fact]
     public void SwitchingAccountGoesBackToTheLoginAndADroppedConnectionReconnects()
     {
         using GameRun run = AtMainView("office");
+        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
+        GameObject boss = GameObject.Find(Seats + "seatBoss/staff001");
         int enters = run.Sent().Count(s => s == (10, 4));
+        //断线重连：服务器重发公司信息，最后是进入游戏的结果
+        run.Server.Replace("10 4 -> 13 1 int:1001 string:\"PixelCo\" int:1 int:0 int:5 short:1 int:1700000000 byte:0 byte:0\n10 4 -> 10 4 short:1");
         run.Server.Drop();
-        //断线：重连游戏服务器，再次进入游戏
         Assert.True(Until(() => run.Sent().Count(s => s == (10, 4)) > enters, 300));
-        Assert.True(Until(() => !ClientSocketData.isAgainLink && !Active("SystemRoot/Camera/Anchor/LinkLoading"), 100));
-        Until(() => false, 200);
+        Assert.True(Until(() => !ClientSocketData.isAgainLink, 100));
+        //重连不重新进入：办公室照旧
+        Until(() => false, 60);
+        Assert.False(Active("SystemRoot/Camera/Anchor/LinkLoading") || Active("SystemRoot/Camera/Anchor/LoadingPanel"));
+        Assert.Same(boss, GameObject.Find(Seats + "seatBoss/staff001"));
         Assert.Contains("Anchor/MainPane/Top-Left-Btns/Center-logo/name: PixelCo", Screen());
 
         Send("send OpenUserCenterPanel");

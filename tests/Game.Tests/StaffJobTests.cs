@@ -13,7 +13,6 @@ public class StaffJobTests
     ///<summary>the main view with the staff list of replies/staff.txt; the office's tables carry ClickSeatHandle, as the scene has them</summary>
     static GameRun AtOffice()
     {
-        System.Console.SetError(new System.IO.StreamWriter("/tmp/jobb2.log", true) { AutoFlush = true });//DEBUG
         GameRun run = AtMainView("staff");
         ClientSocketData.staffData.staffEnterQueue.Clear();
         Until(() => MainScripts.playDataManage.company.companyInfo.companyResource.ContainsKey(6) && MainScripts.playDataManage.company.staffList.ContainsKey(13), 300);
@@ -168,7 +167,7 @@ public class StaffJobTests
     }
 
     [Fact]
-    public void TheStaffMenuCountsFreeDesksAndTheRosterTheServerPushes()
+    public void TheStaffMenuCountsFreeDesksAndAStaffMemberGotShowsItsTip()
     {
         using GameRun run = AtOffice();
         Send("send OpenStaffFunction");

@@ -718,6 +718,7 @@ public class MakeNewGameHandle : MonoBehaviour
             ClientSocketData.createGameData.newGameDataManager.curGameName = ClientSocketData.createGameData.createGame_Write.gameName;
             Debug.LogError("创建游戏时    gameStyle" + this.gameStyle);
             ClientSocketData.createGameData.createGame_Write.gameStyle = this.gameStyle;
+            MakeNewGameCleanData();
             ClientSocketData.createGameData.createGame_Write.Send(14, 1, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
             if (gameStyle == 0)
             {              
@@ -727,7 +728,6 @@ public class MakeNewGameHandle : MonoBehaviour
                 makeGameRecord.gameStyle = curSlectStyleId;
             }         
             newGameCloseBtnClick();
-            MakeNewGameCleanData();
         }
     }
 

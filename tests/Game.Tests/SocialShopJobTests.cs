@@ -1,0 +1,387 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static GameRun;
+
+///<summary>friends, invitations, chat, news, mail, rankings; welfare, the shop, purchases, VIP, settings, sharing, the announcement: as a player runs them from the start</summary>
+[Collection("Engine")]
+public class SocialShopJobTests
+{
+    [Fact]
+    public void FriendsListSearchAddDeleteAcceptGiftAndDetails()
+    {
+        using GameRun run = AtMainView("social_shop_friend");
+        Assert.True(Until(() => Text("LendFriendPanel/lendCount") == "3", 300));
+        Send("send ClickGetLendFriendReward");
+        Assert.True(Until(() => Screen().Contains("Anchor/WindWorlds(Clone): 领取成功!!"), 300));
+
+        Send("send OpenFriendView");
+        Assert.True(Until(() => Text(Info + "MyFriend/MyFriendTxt") == "2/30", 300));
+        Assert.Equal("Alice", Text(Info + "list/ItemListPanel/0/name"));
+        Assert.Equal("1", Text(Info + "newMessage/newMessageLabel"));
+        //删除Bob
+        Send("send FriendBtn2Click 1");
+        Assert.Equal("确认删除此好友？", Text(Info + "messagePanel/Label"));
+        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Assert.True(Until(() => run.Sent().Contains((24, 5)), 300));
+        Assert.True(Until(() => !Active("Anchor/" + Info + "list/ItemListPanel/1"), 10));
+        //搜索：空的，再Dave
+        Send("send ClickChooseFriend 1");
+        Send("send SearchUserInfo");
+        Assert.Equal("输入字符不能为空", Text(Info + "messagePanel/Label"));
+        Send("type " + Info + "MakeFriend/Input Dave");
+        Send("send SearchUserInfo");
+        Assert.True(Until(() => Text(Info + "MakeFriend/ItemListPanel/0/lv") == "8", 300));
+        Assert.Equal("Dave", Text(Info + "MakeFriend/ItemListPanel/0/name"));
+        Send("send FriendBtn2Click 0");
+        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Assert.True(Until(() => run.Sent().Contains((24, 2)), 300));
+        //通过Carol的申请
+        Send("send ClickChooseFriend 2");
+        Assert.True(Until(() => Text(Info + "list/ItemListPanel/0/name") == "Carol", 10));
+        Send("send FriendBtn1Click 0");
+        Assert.Equal("确认通过此好友请求？", Text(Info + "messagePanel/Label"));
+        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Assert.True(Until(() => run.Sent().Count(s => s == (24, 1)) == 2, 300));
+        Assert.Equal(0, ClientSocketData.friend_Data.addFriend_Read.friendInvitationCount);
+        //好友的资料
+        Send("send ClickChooseFriend 0");
+        Assert.True(Until(() => Text(Info + "list/ItemListPanel/0/name") == "Alice", 300));
+        Send("send FriendBtn1Click 0");
+        Assert.True(Until(() => Text("CompanyPanel/Information/data/games") == "6", 300));
+        Send("send ChoosePlayerRecord");
+        Assert.Equal("Pong", Text("CompanyPanel/Record/ItemListPanel/ResearchLabelItem0/gameNameTxt"));
+    }
+
+    [Fact]
+    public void InviteFriendsShowsMyCodeRedeemsACodeAndClaimsAMilestone()
+    {
+        using GameRun run = AtMainView("social_shop_invite");
+        Assert.True(Until(() => ClientSocketData.friend_Data.inviteCode_Read.inviteCode == 88888, 300));
+        Send("send friendBtnClick");
+        Assert.Equal("1", Text("MainPane/Buttom-Left-Btns/Btns/FriendPanel/inviteFriendBtn/newMessage/newMessageLabel"));
+        Send("send OpenFriendView 1");
+        Assert.True(Until(() => Text(Invite + "inviteCode") == "88888", 300));
+        Assert.Equal("Alice", Text(Invite + "ItemListPanel/0/FriendName"));
+        Assert.Equal("?????", Text(Invite + "ItemListPanel/1/FriendName"));
+        Assert.Equal("X50", Text(Invite + "Rewards/rew2/Label"));
+        //兑换邀请码：空的、不是数字的不发；服务器答码不存在
+        Send("send GetReward");
+        Assert.Equal("邀请码输入有误", Prompt());
+        Send("type GetRewardsPanel/Input 12a");
+        Send("send GetReward");
+        Assert.DoesNotContain((24, 9), run.Sent());
+        Send("type GetRewardsPanel/Input 12345");
+        Send("send GetReward");
+        Assert.True(Until(() => Prompt() == "邀请码不存在!", 300));
+        //领第一档
+        MainScripts.GetAnchor.SendMessage("GetRewards", GameObject.Find("Anchor/" + Invite + "ItemListPanel/0/Rewards1/getRew"));
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得钻石20"), 300));
+        Assert.True(Active("Anchor/" + Invite + "ItemListPanel/0/Rewards1/finished"));
+    }
+
+    [Fact]
+    public void ChatReadsSendsToTheWorldAndToOnePlayerAndShowsTheNews()
+    {
+        using GameRun run = AtMainView("social_shop_chat");
+        //新闻：跑马灯，资金不足的提示
+        Assert.True(Until(() => Text("Marquee/panel/Label") == "EveSoft的《Pong》登上了销量榜首", 300));
+        Assert.True(Until(() => Text("ResourceTips/ChooseTipPanel_Label") == "资金不足，是否前往充值？", 300));
+        Assert.True(Active("Anchor/ResourceTips/button/FundOkButton"));
+        Send("send ChooseResTipWindow_No");
+        Send("send OpenTalkPanel");
+        //预设里滚动视图连着它的滚动条
+        Transform talk = MainScripts.GetAnchor.transform.Find("TalkPanel/Talkpanel/talk");
+        talk.Find("list").GetComponent<UIScrollView>().verticalScrollBar = talk.Find("Scroll_Bar").GetComponent<UIScrollBar>();
+        string screen = Screen();
+        Assert.Contains("talkPanel/Label: hello", screen);
+        Assert.Contains("Label: EveSoft的《Pong》登上了销量榜首", screen);
+        //世界：空的不发
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 请说点东西啦"), 100));
+        Send("type TalkPanel/Talkpanel/input/Input hi all");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("talkPanel/Label: hi all"), 300));
+        Assert.Equal("(10)", Text("TalkPanel/Talkpanel/btn/send/cd"));
+        //私聊EveSoft
+        Send("send ClickCompany 0");
+        Assert.True(Active("Anchor/TalkPanel/Talkpanel/click/click/friend"));
+        Send("send PrivateTalk_Click");
+        Assert.Equal("[fe3210]<你>[004374]对[410364]<EveSoft>[004374]说：", Text("TalkPanel/Talkpanel/input/private"));
+        Send("type TalkPanel/Talkpanel/input/Input psst");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("talkName/Label: [fe3210]<我>[004374]对[410364]<[u]EveSoft[/u]>[004374]说:"), 300));
+        //加好友，看资料
+        Send("send ClickCompany 0");
+        Send("send TalkClick_AddFriend");
+        Assert.True(Until(() => run.Sent().Contains((24, 2)), 300));
+        Send("send ClickCompany 0");
+        Send("send TalkClick_Check");
+        Assert.False(Active("Anchor/TalkPanel"));
+        Assert.True(Until(() => Text("CompanyPanel/Information/data/games") == "6", 300));
+    }
+
+    [Fact]
+    public void MailOpensReadsClaimsAndDeletes()
+    {
+        using GameRun run = AtMainView("social_shop_mail");
+        Send("send mailBtnClick");
+        Assert.True(Until(() => Text(Mail + "styleTitle") == "系统补偿", 300));
+        Assert.Equal("    服务器维护，送上补偿请查收。", Text(Mail + "contentTxt"));
+        Assert.Equal("欢迎信", Text(Mail + "MailListPanel/502/titleStyle"));
+        Assert.True(Until(() => run.Sent().Contains((25, 4)), 300));
+        Assert.False(Active("Anchor/IntelligencePanel/MailPanel/contents/NoSee"));
+        Assert.Equal(" 领 取", Text(Mail + "getBtn/txt"));
+        Send("send getMailRewardClickHandle");
+        Assert.True(Until(() => Text(Mail + "getBtn/txt") == "已领取", 300));
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 钻石+100"), 100));
+        //删除：没选的提示；选了有没领附件的要确认；502直接删
+        Send("send DeleteMailClickHandle");
+        Assert.Equal("请选择要删除的邮件", Prompt());
+        Send("send SelectMailClickHandle 502");
+        Send("send DeleteMailClickHandle");
+        Assert.True(Until(() => !Active("Anchor/" + Mail + "MailListPanel/502"), 300));
+        Assert.Equal("系统补偿", Text(Mail + "MailListPanel/501/titleStyle"));
+    }
+
+    [Fact]
+    public void RankingsOfStaffCompaniesGamesAwardsADaysSalesAndARowsPlayer()
+    {
+        using GameRun run = AtMainView("social_shop_rank");
+        Send("send OpenRankViewHandle");
+        Assert.True(Until(() => Text(Rank + "ItemListPanel/RankStaffItem(Clone)/staff") == "Ann", 300));
+        Assert.Equal("请等待整点刷新", Text(Rank + "RankStaffItem(Clone)/staff"));
+        Send("send ClickChooseRank 104");
+        Assert.True(Until(() => Text(Rank + "ItemListPanel/RankCompanyItem(Clone)/company") == "EveSoft", 300));
+        Assert.Equal("02", Text(Rank + "RankCompanyItem(Clone)/rank"));
+        Send("send ClickChooseRank 207");
+        Assert.True(Until(() => Text(Rank + "ItemListPanel/RankGameItem(Clone)/game") == "Pong", 300));
+        Send("send ClickChooseRank 300");
+        Assert.True(Until(() => Screen().Contains("RankAwardItem(Clone)/topText: <Zap>"), 300));
+        Assert.Contains("RankAwardItem(Clone)/topText: <PixelCo>", Screen());
+        //一行的公司：玩家资料
+        Send("send ClickChooseRank 104");
+        Send("send ClickRankItemAt 100");
+        Assert.True(Until(() => Text("CompanyPanel/Information/data/games") == "6", 300));
+        Assert.True(run.Sent().Contains((19, 3)));
+        //昨日销量榜
+        Send("send DayRankBtnClick");
+        Assert.True(Until(() => Text("DayRankPanel/rankList/dayRankItem(Clone)/gameName/gameName") == "Pong", 300));
+        Assert.Equal("X100", Text("DayRankPanel/rankList/dayRankItem(Clone)/rew/rew1/num"));
+        Assert.Equal("未入榜", Text("DayRankPanel/mySale/rank/rank"));
+        Assert.Equal("EveSoft", Text("DayRankPanel/TopThree/top0/companyName"));
+        Send("send DayRankClick 3001");
+        Assert.False(Active("Anchor/DayRankPanel"));
+    }
+
+    [Fact]
+    public void AwardCeremonyAnnouncesEachPrizeAndSumsUpMine()
+    {
+        using GameRun run = AtMainView("social_shop_prize");
+        Assert.True(Until(() => Text("RankIncidentPanel/Content") == "又到了游戏颁奖大会的时间了，这次你获得了1个奖项的提名哦，快去会场看看吧", 300));
+        Send("send OpenPresentationHandle");
+        Assert.True(Until(() => !Active("Anchor/RankIncidentPanel"), 10));
+        Assert.Equal("年度最佳游戏", Text("PrizePresentationPanel/content/prizeName"));
+        Send("send ClikedAtPresentation");
+        Send("send ClikedAtPresentation");
+        Assert.Equal("今年的最佳游戏是PixelCo!", Text("PrizePresentationPanel/content/word"));
+        Send("send ClikedAtPresentation");
+        Send("send ClikedAtPresentation");
+        Send("send ClikedAtPresentation");
+        Assert.Equal("今年画面最好的游戏是Ann!", Text("PrizePresentationPanel/content/word"));
+        Assert.Equal("PixelCo", Text("PrizePresentationPanel/content/company"));
+        for (int i = 0; i < 13; i++)
+        {
+            Send("send ClikedAtPresentation");
+        }
+        Assert.True(Until(() => Text("RankIncidentPanel/Content") == "恭喜进入本周前十！", 10));
+        Assert.True(Until(() => !Active("Anchor/PrizePresentationPanel"), 10));
+    }
+
+    [Fact]
+    public void SettingsTurnMusicOffAskVipForFastModeAndContactUs()
+    {
+        using GameRun run = AtMainView("social_shop_settings");
+        Send("send OpenUserCenterPanel");
+        Assert.True(Active("Anchor/UserCenterPanel/contents/music/close"));
+        Assert.True(Active("Anchor/UserCenterPanel/contents/upSpeed/normal"));
+        Send("send OpenMusic 1");
+        Assert.False(MainScripts.musicManage.isOpenMusic);
+        Assert.True(Active("Anchor/UserCenterPanel/contents/music/open"));
+        //快速模式要VIP1：提示开通，前往开通打开VIP
+        Send("send OpenSpeed_Click 0");
+        Assert.Equal("前往开通", Text("VipTips/button/Button/Label"));
+        Assert.True(Active("Anchor/VipTips/InfoText/info6_1"));
+        Assert.False(Active("Anchor/UserCenterPanel/contents/upSpeed/upspeed"));
+        Send("send VipTips_BtnClick 1");
+        Assert.Equal("￥30", Text("VipBuyPanel/VipBuy/btn/vip2/Label"));
+        Assert.True(Active("Anchor/VipBuyPanel/VipBuy/info/Lock"));
+        //联系我们：空的不能发
+        Send("send ContactUsButtonClickHandle");
+        Transform input = MainScripts.GetAnchor.transform.Find("ContactUsPanel/contents/Panel/InputTxt");
+        input.GetComponent<UIInput>().label = input.Find("contentTxt").GetComponent<UILabel>();
+        Send("type ContactUsPanel/contents/Panel/InputTxt 游戏很好玩");
+        Assert.True(input.parent.parent.Find("okBtn").GetComponent<BoxCollider>().enabled);
+        Send("type ContactUsPanel/contents/Panel/InputTxt");
+        Assert.False(input.parent.parent.Find("okBtn").GetComponent<BoxCollider>().enabled);
+        Send("type ContactUsPanel/contents/Panel/InputTxt 游戏很好玩");
+        Send("send SendToContactUsClickHandle");
+        Assert.True(Until(() => !Active("Anchor/ContactUsPanel"), 300));
+        Assert.Equal("游戏很好玩", ClientSocketData.mail_Data.contactUs_Write.content);
+    }
+
+    [Fact]
+    public void ShopShowsTheStockSellsAnItemAndRefreshes()
+    {
+        using GameRun run = AtMainView("social_shop_shop");
+        Assert.True(Until(() => ClientSocketData.equip_Data.equipShopList_Read.len == 6, 300));
+        Send("send OpenShopPanel");
+        Assert.True(Until(() => Text(Shop + "shopGoodsItem0/goods/name") == "机械键盘", 300));
+        Assert.Equal("500", Text(Shop + "shopGoodsItem0/goods/cost/num"));
+        Assert.True(Active("Anchor/" + Shop + "shopGoodsItem0/goods/discount"));
+        Assert.True(Active("Anchor/" + Shop + "shopGoodsItem4/goods/sellout"));
+        Assert.Equal("X50", Text("shopPanel/refreshButton/num"));
+        Send("send ShopItemClick 1");
+        Assert.Equal("机械键盘", Text("shopPanel/Tips/equipTips/equipInfo/name"));
+        Send("send ClickBuyShopItem");
+        Assert.True(Until(() => Active("Anchor/" + Shop + "shopGoodsItem0/goods/sellout"), 300));
+        Assert.False(Active("Anchor/shopPanel/Tips/equipTips"));
+        Send("send RefreshShopClick");
+        Assert.True(Until(() => Text("shopPanel/refreshButton/num") == "X100", 300));
+        Assert.True(Until(() => Text(Shop + "shopGoodsItem0/goods/name") == "数位板", 100));
+    }
+
+    [Fact]
+    public void AnnouncementIsPostedForAndShownUntilClosed()
+    {
+        using GameRun run = AtMainView("social_shop_notice");
+        NoticeHandle.url = "http://127.0.0.1:" + run.Server.HttpPort + "/api.php";
+        ClientAsyncHttp.callBackState state = ClientAsyncHttp.callBackState.Fail;
+        bool closed = false;
+        NoticeHandle.GetNoticeDate((s, text) =>
+        {
+            state = s;
+            UINotice.Instance.Init(NoticeHandle.GetNoticeCallBack(text).result.content, () => closed = true);
+        });
+        Assert.True(Until(() => Text("gonggao(Clone)/label") == "今晚十点维护", 300));
+        Assert.Equal(ClientAsyncHttp.callBackState.Success, state);
+        GameObject.Find("Anchor/gonggao(Clone)").SendMessage("CloseBtn");
+        Assert.True(closed);
+        Assert.True(Until(() => !Active("Anchor/gonggao(Clone)"), 10));
+    }
+
+    [Fact]
+    public void ShareToWeChatOrWeiboAndTheShareRewardsFreeDraw()
+    {
+        using GameRun run = AtMainView("social_shop_share");
+        //邀请好友：分享邀请到微博
+        Send("send OpenInvitePanel");
+        Assert.Equal(1, GameObject.Find("Anchor/SharePanel/Sina").GetComponent<UIGameButtonMessage>().index);
+        Send("send SinaShareById 1");
+        Assert.Equal("WeiBo: 快来和我一起开游戏公司吧！", AndroidAgent.lastShare);
+        Send("send CloseShareView");
+        //分享有礼：分享到微信，SDK回成功，再免费抽一名员工
+        Send("send OpenRewardShare");
+        Assert.True(Active("Anchor/RewardShare/Button/share"));
+        Send("send ClickShare");
+        Assert.True(Until(() => Active("Anchor/SharePanel"), 10));
+        Send("send WeChateShareById 17");
+        Assert.Equal("Weixin: 我在《游戏公司》领到了分享奖励！ ", AndroidAgent.lastShare);
+        MainScripts.GetAnchor.SendMessage("ShareResult", "1");
+        Assert.True(Until(() => Active("Anchor/RewardShare/Button/lottery"), 300));
+        Assert.False(Active("Anchor/RewardShare/Button/share"));
+        Assert.True(Until(() => !Active("Anchor/SharePanel"), 10));
+        run.Server.Replace("27 11 -> 27 11 int:3");
+        Send("send ClickLottery");
+        Assert.True(Until(() => Active("Anchor/RewardShare/staff/staff"), 300));
+        Assert.False(Active("Anchor/RewardShare/Button/lottery"));
+    }
+
+    [Fact]
+    public void WelfareSevenDayRewardIsClaimed()
+    {
+        using GameRun run = AtMainView("social_shop_welfare");
+        Send("send OpenWelfareViewHandle 1");
+        Assert.True(Until(() => Text(Welfare + "Rewards2/name") == "领取", 300));
+        Assert.Equal("2000", Text(Welfare + "Rewards2/num"));
+        Assert.Equal("在线5分钟", Text(Welfare + "Rewards1/name"));
+        Assert.True(MainScripts.GetAnchor.transform.Find("WelfarePanel/bg/Welfare1/Rewards1/ylq").GetComponent<UISprite>().enabled);
+        Send("send ClickGetWelfareReward 2");
+        Assert.True(Until(() => Text(Welfare + "Rewards2/name") == "在线10分钟", 300));
+        Assert.True(MainScripts.GetAnchor.transform.Find("WelfarePanel/bg/Welfare1/Rewards2/ylq").GetComponent<UISprite>().enabled);
+        Assert.True(Until(() => !Active("Anchor/WelfarePanel"), 200));
+        //钻石买资金：每买一次价钱加2钻；服务器拒绝(钻石不够)的不算
+        Send("send OpenBuyMoneyPanel");
+        Assert.Equal("2", Text("buyMoneyPanel/cost"));
+        Send("send SendBuyMoneyMessage");
+        Assert.True(Until(() => Text("buyMoneyPanel/cost") == "4", 300));
+        run.Server.Replace("27 14 -> 27 14 byte:1");
+        Send("send SendBuyMoneyMessage");
+        Assert.True(Until(() => ClientSocketData.welfare_Data.buyMoney_Read.result == 1, 300));
+        Until(() => false, 5);
+        Assert.Equal("4", Text("buyMoneyPanel/cost"));
+    }
+
+    [Fact]
+    public void BuyingDiamondsFromTheTipGoesToThePayScreenAndCreditsNothingUnpaid()
+    {
+        using GameRun run = AtMainView("social_shop_pay");
+        Assert.True(Until(() => Text("ResourceTips/ChooseTipPanel_Label") == "研发度不足，去完成任务获得更多研发度吧", 300));
+        Assert.True(Active("Anchor/ResourceTips/button/JupOkButton"));
+        Send("send ChooseResTipWindow_Yes");
+        Assert.True(Active("Anchor/PurchaseJewelPanel_Android"));
+        Send("send PurchaseJewelBtnClick 1");
+        PlayerInfo player = MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo;
+        Assert.Equal("diamond2 钻石1100 100 " + player.Sdk + "_" + player.serverId + "_diamond2", AndroidTool.lastPay);
+        //没有付款：钻石不变
+        Until(() => false, 20);
+        Assert.Equal("100", Text("MainPane/Top-Right-Btns/jewel-btn/num"));
+    }
+
+    [Fact]
+    public void StaminaIsBoughtWithDiamondsUpToThePool()
+    {
+        using GameRun run = AtMainView("social_shop_power");
+        Assert.True(Until(() => Text("MainPane/Top-Right-Btns/powerBtns/powerNun") == "2", 300));
+        Send("send OpenPurchasePowerHandle");
+        Assert.Equal("z_Physical", Sprite(Power + "体力1"));
+        Assert.Equal("t_Physical_not", Sprite(Power + "体力3"));
+        Assert.Equal("t_lock", Sprite(Power + "体力4"));
+        Send("send PurchasePowerBtnClick 4");
+        Assert.Equal("X10快速补充2点体力", Text("IfBuyPowerPanel/contents/powerNum"));
+        Send("send PurchasePowerOkBtnClick");
+        Assert.True(Until(() => Sprite(Power + "体力3") == "z_Physical", 300));
+        Assert.Equal("g_Button2", Sprite("PurchasePowerPanel/contents/buyPowerBtn"));
+    }
+
+    const string Power = "PurchasePowerPanel/contents/items/";
+
+    static string Sprite(string path)
+    {
+        return GameObject.Find("Anchor/" + path).GetComponent<UISprite>().spriteName;
+    }
+
+    const string Welfare = "WelfarePanel/bg/Welfare1/";
+
+    const string Shop = "shopPanel/goodsList/";
+
+    const string Rank = "IntelligencePanel/RankPanel/";
+
+    const string Mail = "IntelligencePanel/MailPanel/contents/";
+
+    const string Invite = "FriendPanel/InviteFriendPanel/";
+
+    static string Prompt()
+    {
+        return Text("TipsPanel/Info");
+    }
+
+    const string Info = "FriendPanel/FriendInfoPanel/";
+
+    ///<summary>the text of the label at that path under the Anchor (null if it is not shown)</summary>
+    static string Text(string path)
+    {
+        GameObject go = GameObject.Find("Anchor/" + path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+}
