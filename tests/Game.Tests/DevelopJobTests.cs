@@ -1,5 +1,5 @@
-using System.Collections.Generic;
 using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -30,7 +30,7 @@ public class DevelopJobTests
 
         Send("send newGameOkBtnClick");
         Assert.True(Until(() => Active(Bar + "gameNameTxt"), 300));
-        Read_Cache create = Request(run, 14, 1);
+        Read_Cache create = run.LastSent(14, 1);
         Assert.Equal("第3款游戏", create.ReadString());
         Assert.Equal(102, create.ReadInt());
         Assert.Equal(2, create.ReadInt());
@@ -51,7 +51,7 @@ public class DevelopJobTests
         Assert.True(GameObject.Find(Adjust + "AdjustStage/okBtn").GetComponent<BoxCollider>().enabled);
         Send("send AdjustSchemeOkBtnClick");
         Assert.True(Until(() => run.Sent().Contains((14, 5)), 100));
-        Read_Cache design = Request(run, 14, 5);
+        Read_Cache design = run.LastSent(14, 5);
         Assert.Equal(1, design.ReadByte());
         Assert.Equal(new short[] { 30, 30, 40 }, new[] { design.ReadShort(), design.ReadShort(), design.ReadShort() });
         //服务器推下一阶段(美术)：顶栏显示各项点数，阶段走完再开美术的分配
@@ -124,11 +124,11 @@ public class DevelopJobTests
         Assert.Contains(Outside + "外包0/txt: 好友", screen);
         Assert.Contains(Outside + "外包1/txt: 陌生人", screen);
         Assert.Contains(Outside + "外包1/Valiue0: 90", screen);
-        Assert.Equal(0, Request(run, 14, 12).ReadByte());
+        Assert.Equal(0, run.LastSent(14, 12).ReadByte());
         Send("send slectOutSideSchemeClick 0");
         Assert.Contains(Adjust + "Commons/AddOutSideBtn/txt: 陈策划", Screen());
         Assert.True(Until(() => run.Sent().Contains((14, 13)), 100));
-        Read_Cache hire = Request(run, 14, 13);
+        Read_Cache hire = run.LastSent(14, 13);
         Assert.Equal(2002, hire.ReadInt());
         Assert.Equal(10, hire.ReadShort());
         Assert.True(Until(() => !Active(Outside + "外包0/name"), 10));
@@ -183,7 +183,7 @@ public class DevelopJobTests
         Send("send AdjustSchemeOkBtnClick");
         //美术阶段走完：问套装(29 5 阶段1)；光环：林小策给老板天使buff，支援：趣味+15
         Assert.True(Until(() => Screen().Contains(Bar + "AllValue0/Value: 18"), 900));
-        Assert.Equal(1, Request(run, 29, 5).ReadByte());
+        Assert.Equal(1, run.LastSent(29, 5).ReadByte());
         Assert.Equal(1, MainScripts.playDataManage.company.staffList[1].SpecilaType);
         //超级元素增强挑战：林小策走到老板面前
         Assert.True(Until(() => Active(Super + "talkpanel/name"), 600));
@@ -198,7 +198,7 @@ public class DevelopJobTests
         Assert.Contains(Super + "IfUpAblity/staffInfo/chooseIfUp/yes/cost: 1000", screen);
         Send("send IfBeignSuperUpAblity 1");
         Assert.True(Until(() => run.Sent().Contains((29, 10)), 100));
-        Assert.Equal(11, Request(run, 29, 10).ReadInt());
+        Assert.Equal(11, run.LastSent(29, 10).ReadInt());
         //成功：趣味再+25，飞到顶栏
         Assert.True(Until(() => Screen().Contains(Bar + "AllValue0/Value: 43"), 600));
         Assert.Contains(Super + "IfUpAblity/playshow/numLabel: 25", Screen());
@@ -258,23 +258,5 @@ public class DevelopJobTests
     static void Slide(int bar, int value)
     {
         GameObject.Find(Adjust + "AdjustStage/bars/Bar" + bar).GetComponent<UISlider>().value = value * 0.01f;
-    }
-
-    ///<summary>the body of the last request (main, sub) the client sent</summary>
-    static Read_Cache Request(GameRun run, int main, int sub)
-    {
-        lock (run.Server.Requests)
-        {
-            foreach (byte[] frame in Enumerable.Reverse(run.Server.Requests))
-            {
-                Read_Cache cache = new Read_Cache { m_Buffer = frame };
-                cache.BeginRead(out int m, out int s);
-                if (m == main && s == sub)
-                {
-                    return cache;
-                }
-            }
-        }
-        throw new KeyNotFoundException(main + " " + sub);
     }
 }

@@ -97,6 +97,24 @@ public sealed class GameRun : IDisposable
         return sent;
     }
 
+    ///<summary>the body of the last (main, sub) request the client sent, ready to read its fields; null if none</summary>
+    public Read_Cache LastSent(int main, int sub)
+    {
+        lock (Server.Requests)
+        {
+            for (int i = Server.Requests.Count - 1; i >= 0; i--)
+            {
+                Read_Cache cache = new Read_Cache { m_Buffer = Server.Requests[i] };
+                cache.BeginRead(out int m, out int s);
+                if (m == main && s == sub)
+                {
+                    return cache;
+                }
+            }
+        }
+        return null;
+    }
+
     ///<summary>a typed line, as the program takes it (send, type, tap, show)</summary>
     public static void Send(string line)
     {

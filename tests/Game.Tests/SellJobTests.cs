@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -7,13 +6,13 @@ using static GameRun;
 
 ///<summary>finish, review, publish, promote and sell a game, and the company's record: CreateGame_Data (14), Company_Data (13), Rank_Data (19)</summary>
 [Collection("Engine")]
-public class SellJobTests : System.IDisposable
+public class SellJobTests
 {
     [Fact]
     public void TheLastStageEndsOnTheResultCard()
     {
         //进入时游戏在第四阶段(70)：发14-8结束设计，服务器回到最后阶段(100)，除bug后弹出完成卡片
-        using GameRun run = Fresh("sell", "sell_finish");
+        using GameRun run = AtMainView("sell", "sell_finish");
         Assert.True(Until(() => Active("Anchor/FinishGameDevelopPanel/contents/Items/Item3"), 1500));
         Assert.Contains((14, 8), run.Sent());
         Assert.Equal("— 侠客行 —", Label("FinishGameDevelopPanel/contents/gameNameTxt"));
@@ -29,7 +28,7 @@ public class SellJobTests : System.IDisposable
     public void FourCriticsScoreTheGameByTheStaffsStarsAndAMiddleScorePublishes()
     {
         //策划2星、美术2星、程序3星，全体(老板1星)平均2星；公司2级每星3分：6+6+9+6=27，17~34直接去发布
-        using GameRun run = Fresh("sell", "sell_finish");
+        using GameRun run = AtMainView("sell", "sell_finish");
         Reviewed();
         Assert.Equal(27, ClientSocketData.createGameData.newGameDataManager.gamePoint);
         string[] critics = { "游戏评测君", "画面党", "技术宅", "业内人士" };
@@ -51,7 +50,7 @@ public class SellJobTests : System.IDisposable
     [Fact]
     public void TheChannelPanelRatesTheGameAndPublishesOnTheChosenChannel()
     {
-        using GameRun run = Fresh("sell", "sell_finish");
+        using GameRun run = AtMainView("sell", "sell_finish");
         Reviewed();
         Send("send CommentGameOkBtnClick");
         //评级：0.3×27/40 + 0.3×2星/1 + 0.4×0.5 封顶1：S级
@@ -75,7 +74,7 @@ public class SellJobTests : System.IDisposable
     [Fact]
     public void ALockedChannelIsBoughtAndTheGameCanStopBeforeItsSale()
     {
-        using GameRun run = Fresh("sell", "sell_finish", "sell_locked");
+        using GameRun run = AtMainView("sell", "sell_finish", "sell_locked");
         Assert.True(Until(() => Active("Anchor/MakeGameTopBar"), 300));
         Send("send changeGamePublishCilck");
         Assert.True(Active("Anchor/SelectChannelPanel/contents/noBuyPanel"));
@@ -101,7 +100,7 @@ public class SellJobTests : System.IDisposable
     public void APromotionCostsByTheCompanysLevelAndTheFittingOneShowsItsResult()
     {
         //进入时游戏在最后阶段、已选渠道：直接推广
-        using GameRun run = Fresh("sell", "sell_promote");
+        using GameRun run = AtMainView("sell", "sell_promote");
         Assert.True(Until(() => Active("Anchor/PopularizeSelectPanel") && run.Sent().Contains((16, 2)), 300));
         Assert.Equal("— 侠客行 —", Label("PopularizeSelectPanel/contents/gameNameTxt"));
         string sub = Label("PopularizeSelectPanel/contents/Popularizes/PopularizeItem0/Subname");
@@ -128,7 +127,7 @@ public class SellJobTests : System.IDisposable
     [Fact]
     public void TheSaleRanksTheGameOnTheDaysChartAndItsProfitIsCollected()
     {
-        using GameRun run = Fresh("sell", "sell_promote");
+        using GameRun run = AtMainView("sell", "sell_promote");
         Assert.True(Until(() => Active("Anchor/PopularizeSelectPanel"), 300));
         Send("send PopularizeItemSelectClick 2");
         Send("send PopularizeSelectOkBtnClick");
@@ -156,7 +155,7 @@ public class SellJobTests : System.IDisposable
     [Fact]
     public void TheCompanysProfileListsItsGamesAndOpensAPastGamesSummary()
     {
-        using GameRun run = Fresh("sell");
+        using GameRun run = AtMainView("sell");
         Send("send centerBtnClick");
         Assert.True(Until(() => Label("CompanyPanel/Information/data/games") == "2", 300));
         Assert.Contains((13, 5), run.Sent());
@@ -184,7 +183,7 @@ public class SellJobTests : System.IDisposable
     public void PurchasesAndPromotionsCheckFundsDiamondsAndAnEmptyChoice()
     {
         //电视广告要50000资金、50钻石
-        using (GameRun run = Fresh("sell", "sell_finish", "sell_dear"))
+        using (GameRun run = AtMainView("sell", "sell_finish", "sell_dear"))
         {
             Assert.True(Until(() => Active("Anchor/MakeGameTopBar"), 300));
         Send("send changeGamePublishCilck");
@@ -194,7 +193,7 @@ public class SellJobTests : System.IDisposable
             Assert.True(Until(() => Screen().Contains(": 资金不足"), 30));
             Assert.DoesNotContain((14, 9), run.Sent());
         }
-        using (GameRun run = Fresh("sell", "sell_finish", "sell_dear", "sell_rich"))
+        using (GameRun run = AtMainView("sell", "sell_finish", "sell_dear", "sell_rich"))
         {
             Assert.True(Until(() => Active("Anchor/MakeGameTopBar"), 300));
         Send("send changeGamePublishCilck");
@@ -203,37 +202,13 @@ public class SellJobTests : System.IDisposable
             Assert.DoesNotContain((14, 9), run.Sent());
         }
         //没选推广方式：提示，不发14-6
-        using (GameRun run = Fresh("sell", "sell_promote"))
+        using (GameRun run = AtMainView("sell", "sell_promote"))
         {
             Assert.True(Until(() => Active("Anchor/PopularizeSelectPanel"), 300));
             Send("send PopularizeSelectOkBtnClick");
             Assert.Contains(": 还没有选择推广方式，确定不推广吗？", Screen());
             Assert.DoesNotContain((14, 6), run.Sent());
             Assert.True(Active("Anchor/PopularizeSelectPanel"));
-        }
-    }
-
-    ///<summary>AtMainView with the socket data as a new program has it</summary>
-    static GameRun Fresh(params string[] replies)
-    {
-        NewSocketData();
-        return AtMainView(replies);
-    }
-
-    ///<summary>after each test too: ClientSocketData's *_Data statics outlive a GameRun, and a game left in sale would follow the next test</summary>
-    public void Dispose()
-    {
-        NewSocketData();
-    }
-
-    static void NewSocketData()
-    {
-        foreach (FieldInfo f in typeof(ClientSocketData).GetFields(BindingFlags.Public | BindingFlags.Static))
-        {
-            if (f.FieldType.Name.EndsWith("_Data") && !f.IsInitOnly)
-            {
-                f.SetValue(null, System.Activator.CreateInstance(f.FieldType));
-            }
         }
     }
 
@@ -278,18 +253,6 @@ public class SellJobTests : System.IDisposable
     static Read_Cache LastSent(GameRun run, int main, int sub)
     {
         Assert.True(Until(() => run.Sent().Contains((main, sub)), 100));
-        lock (run.Server.Requests)
-        {
-            foreach (byte[] frame in Enumerable.Reverse(run.Server.Requests))
-            {
-                Read_Cache cache = new Read_Cache { m_Buffer = frame };
-                cache.BeginRead(out int m, out int s);
-                if (m == main && s == sub)
-                {
-                    return cache;
-                }
-            }
-        }
-        return null;
+        return run.LastSent(main, sub);
     }
 }

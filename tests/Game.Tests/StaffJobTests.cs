@@ -272,38 +272,14 @@ public class StaffJobTests
     ///<summary>(type, num) of the last recruit request (18 1) the client sent</summary>
     static (int, int) LastRecruit(GameRun run)
     {
-        (int, int) last = (0, 0);
-        lock (run.Server.Requests)
-        {
-            foreach (byte[] frame in run.Server.Requests)
-            {
-                Read_Cache cache = new Read_Cache { m_Buffer = frame };
-                cache.BeginRead(out int main, out int sub);
-                if ((main, sub) == (18, 1))
-                {
-                    last = (cache.ReadByte(), cache.ReadByte());
-                }
-            }
-        }
-        return last;
+        Read_Cache cache = run.LastSent(18, 1);
+        return cache == null ? (0, 0) : (cache.ReadByte(), cache.ReadByte());
     }
 
     ///<summary>(staffId, enterPos) of the last staff enter request (12 3)</summary>
     static (int, int) LastEnter(GameRun run)
     {
-        (int, int) last = (0, 0);
-        lock (run.Server.Requests)
-        {
-            foreach (byte[] frame in run.Server.Requests)
-            {
-                Read_Cache cache = new Read_Cache { m_Buffer = frame };
-                cache.BeginRead(out int main, out int sub);
-                if ((main, sub) == (12, 3))
-                {
-                    last = (cache.ReadInt(), cache.ReadByte());
-                }
-            }
-        }
-        return last;
+        Read_Cache cache = run.LastSent(12, 3);
+        return cache == null ? (0, 0) : (cache.ReadInt(), cache.ReadByte());
     }
 }
