@@ -101,6 +101,18 @@ public class EquipJobTests
     }
 
     [Fact]
+    public void UseAllOfAnItem()
+    {
+        using GameRun run = Open("equip_wear");
+        Send("send PackClick 1");
+        Send("send UseAllItemClick");
+
+        Assert.True(Until(() => run.LastSent(29, 2) != null, 100));
+        Read_Cache use = run.LastSent(29, 2);
+        Assert.Equal((1, 101, 3), (use.ReadByte(), use.ReadInt(), use.ReadInt()));
+    }
+
+    [Fact]
     public void SellAnItemOnceConfirmed()
     {
         using GameRun run = Open("equip_off", () => ClientSocketData.equip_Data.equitList_Read.itemList.ContainsKey(102));
