@@ -1,5 +1,5 @@
 // The program's start: does Unity's part (the server address, the Resources folder, the scene, the frame loop)
-// and reads the player's typed lines: send, type, tap, show, quit.
+// and reads the player's typed lines: send, type, tap, press, drag, pinch, click, show, quit.
 // dotnet run --project start -- [server host, default 127.0.0.1] [folder with the Resources folders, default the repo's src/]
 using System;
 using System.Collections.Concurrent;
@@ -65,7 +65,7 @@ public static class Program
     }
 
     /// <summary>
-    /// 一行输入：send 函数名 [参数]、type Anchor下的路径 文字、tap 场景对象的路径、show、quit
+    /// 一行输入：send 函数名 [参数]、type Anchor下的路径 文字、tap/press/drag/pinch 场景对象的路径 ...、click Anchor下按钮的路径、show、quit
     /// </summary>
     public static void Run(string line, TextWriter screen)
     {
@@ -84,13 +84,33 @@ public static class Program
                 Type(words[1], words.Length > 2 ? words[2] : string.Empty);
                 break;
             case "tap":
+            case "press":
+            case "drag":
+            case "pinch":
+                //手指：tap按一帧；press 路径 帧数；drag 路径 dx dy 帧数；pinch 路径 两指张开的像素(负：捏合) 帧数
+                string[] args = words.Length > 2 ? words[2].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0];
                 GameObject target = GameObject.Find(words[1]);
                 if (target == null)
                 {
-                    Debug.LogError("tap: no active object " + words[1]);
+                    Debug.LogError(words[0] + ": no active object " + words[1]);
                     return;
                 }
-                EngineLoop.Tap(target);
+                float Arg(int i) { return i < args.Length ? float.Parse(args[i], System.Globalization.CultureInfo.InvariantCulture) : 0f; }
+                switch (words[0])
+                {
+                    case "tap": EngineLoop.Tap(target); break;
+                    case "press": EngineLoop.Press(target, (int)Arg(0), Vector2.zero, 0f); break;
+                    case "drag": EngineLoop.Press(target, (int)Arg(2), new Vector2(Arg(0), Arg(1)), 0f); break;
+                    default: EngineLoop.Press(target, (int)Arg(1), Vector2.zero, Arg(0)); break;
+                }
+                break;
+            case "click":
+                //NGUI的手指按下松开Anchor下的那个按钮：它的UIGameButtonMessage收到OnPress、OnClick(新手引导等的按钮)
+                GameObject button = MainScripts.GetAnchor.transform.Find(words[1]).gameObject;
+                button.GetComponent<UIGameButtonMessage>();//预制体上按钮的脚本
+                button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+                button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+                button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 break;
             case "show":
                 Show(screen);

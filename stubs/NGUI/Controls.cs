@@ -103,7 +103,14 @@ public class UIScrollView : MonoBehaviour
 
     ///<summary>runs when a drag's movement ends; with no pointer nothing drags</summary>
     [System.NonSerialized] public OnDragNotification onMoveFinished;
-    public UIProgressBar verticalScrollBar;
+    [SerializeField] UIProgressBar mVerticalScrollBar;
+
+    ///<summary>the bar the prefab wires to the view; a blank prefab wires none, so a placeholder bar made on the view</summary>
+    public UIProgressBar verticalScrollBar
+    {
+        get { if (mVerticalScrollBar == null) mVerticalScrollBar = GetComponent<UIScrollBar>(); return mVerticalScrollBar; }
+        set { mVerticalScrollBar = value; }
+    }
 
     Vector3 mStartPos;
 
@@ -128,8 +135,10 @@ public class UIButtonScale : MonoBehaviour { }
 
 public class UICamera : MonoBehaviour
 {
-    ///<summary>what the last touch hit: no pointer here, so nothing</summary>
+    ///<summary>what the pointer hit in this camera's last raycast (each frame, at the pointer)</summary>
     public static RaycastHit lastHit;
+
+    void Update() { Physics.Raycast(GetComponent<Camera>().ScreenPointToRay(Input.mousePosition), out lastHit); }
 
     ///<summary>no pointer here hovers over anything</summary>
     public static bool IsHighlighted(GameObject go) { return false; }

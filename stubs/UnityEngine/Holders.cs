@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: input, physics, rendering, audio, animation, particles, navigation: they hold their values, no more.
+// Stand-in for the Unity engine: input (a finger the host puts on an object), physics, rendering, audio, animation, particles, navigation: they hold their values, no more.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,52 +16,85 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>no touch, no key, but for the tap that EngineLoop.Tap injects: pressed for one frame, released the next</summary>
+    /// <summary>no key; a finger only as EngineLoop.Tap/Press puts it on an object: pressed for one frame, held (moving) for some, released the next.
+    /// The mouse is the first finger (Unity's touches simulate it); a pinch has a second finger beside it.</summary>
     public static class Input
     {
         internal static GameObject tapTarget;
-        /// <summary>0 pending, 1 pressed this frame, 2 released this frame, 3 over</summary>
+        /// <summary>0 pending, 1 pressed this frame, 4 held, 2 released this frame, 3 over</summary>
         internal static int tapStage = 3;
+        internal static int heldFrames;
+        internal static Vector2 moveStep;
+        internal static float spreadStep;
+        static Vector3 lastPosition;
+        static float spread, lastSpread;
 
         public static Vector3 mousePosition { get; set; }
-        public static int touchCount { get { return tapStage == 1 || tapStage == 2 ? 1 : 0; } }
+        static bool down { get { return tapStage == 1 || tapStage == 4 || tapStage == 2; } }
+        public static int touchCount { get { return !down ? 0 : spreadStep != 0 ? 2 : 1; } }
         public static Touch GetTouch(int index)
         {
             if (index >= touchCount) throw new ArgumentException("Index out of bounds.");
-            return new Touch { position = mousePosition, phase = tapStage == 1 ? TouchPhase.Began : TouchPhase.Ended };
+            Vector2 p = new Vector2(mousePosition.x + index * spread, mousePosition.y), last = new Vector2(lastPosition.x + index * lastSpread, lastPosition.y);
+            TouchPhase phase = tapStage == 1 ? TouchPhase.Began : tapStage == 2 ? TouchPhase.Ended : p != last ? TouchPhase.Moved : TouchPhase.Stationary;
+            return new Touch { position = p, deltaPosition = p - last, phase = phase };
         }
         public static bool GetMouseButtonDown(int button) { return button == 0 && tapStage == 1; }
-        public static bool GetMouseButton(int button) { return button == 0 && tapStage == 1; }
+        public static bool GetMouseButton(int button) { return button == 0 && (tapStage == 1 || tapStage == 4); }
         public static bool GetMouseButtonUp(int button) { return button == 0 && tapStage == 2; }
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static float GetAxis(string axisName) { return 0f; }
+        /// <summary>"Mouse X"/"Mouse Y": the pointer's movement this frame times the Input Manager's default sensitivity (0.1); no wheel, no keys</summary>
+        public static float GetAxis(string axisName)
+        {
+            if (axisName == "Mouse X") return (mousePosition.x - lastPosition.x) * 0.1f;
+            if (axisName == "Mouse Y") return (mousePosition.y - lastPosition.y) * 0.1f;
+            return 0f;
+        }
 
         internal static void NextFrame()
         {
-            if (tapStage >= 3) return;
-            tapStage++;
-            if (tapStage == 3 || tapTarget == null) { tapStage = 3; tapTarget = null; return; }
-            mousePosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
-            if (tapTarget.GetComponent<Collider>() == null) tapTarget.AddComponent<BoxCollider>();
-            if (tapStage == 1) EngineLoop.Send(tapTarget, "OnMouseDown", null);
-            else { EngineLoop.Send(tapTarget, "OnMouseUp", null); EngineLoop.Send(tapTarget, "OnMouseUpAsButton", null); }
+            lastPosition = mousePosition;
+            lastSpread = spread;
+            if (tapStage == 3) return;
+            if (tapStage == 2 || tapTarget == null) { tapStage = 3; tapTarget = null; return; }
+            if (tapStage == 0)
+            {
+                tapStage = 1;
+                mousePosition = lastPosition = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+                spread = lastSpread = spreadStep == 0 ? 0 : 200f;
+                if (tapTarget.GetComponent<Collider>() == null) tapTarget.AddComponent<BoxCollider>();
+                EngineLoop.Send(tapTarget, "OnMouseDown", null);
+            }
+            else if (heldFrames > 0)
+            {
+                heldFrames--;
+                tapStage = 4;
+                mousePosition += new Vector3(moveStep.x, moveStep.y, 0f);
+                spread += spreadStep;
+            }
+            else
+            {
+                tapStage = 2;
+                EngineLoop.Send(tapTarget, "OnMouseUp", null);
+                EngineLoop.Send(tapTarget, "OnMouseUpAsButton", null);
+            }
         }
-        internal static void Reset() { tapTarget = null; tapStage = 3; mousePosition = Vector3.zero; }
+        internal static void Reset() { tapTarget = null; tapStage = 3; heldFrames = 0; spreadStep = 0; mousePosition = lastPosition = Vector3.zero; spread = lastSpread = 0; }
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
         internal static Transform Root(Transform t) { while (t.parent != null) t = t.parent; return t; }
-        /// <summary>hits only the collider of the tapped object, while the tap lasts (a camera's ray: only under that camera's root)</summary>
+        /// <summary>hits only the collider of the pressed object, while the finger is on it (a camera's ray: only under that camera's root)</summary>
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = default(RaycastHit);
             GameObject t = Input.tapTarget;
-            if (t == null || (Input.tapStage != 1 && Input.tapStage != 2) || (layerMask & (1 << t.layer)) == 0) return false;
+            if (t == null || Input.touchCount == 0 || (layerMask & (1 << t.layer)) == 0) return false;
             if (ray.viewRoot != null && Root(t.transform) != ray.viewRoot) return false;
             hitInfo.collider = t.GetComponent<Collider>();
             hitInfo.point = t.transform.position;

@@ -85,11 +85,23 @@ public class ContestExpoJobTests
         Assert.True(Until(() => run.Sent().Contains((23, 0)) && Screen().Contains(Match + "ShowPanel/nowTheme/joinNum: 12"), 100));
         string screen = Screen();
         Assert.Contains(Match + "title/num: 5", screen);
+        Assert.Contains(Match + "ShowPanel/nowTheme/theme: 武侠", screen);
         Assert.Contains(Match + "ShowPanel/nowTheme/surTime: ", screen);
         Assert.Contains(Match + "historyTop/top0/info/gameName: 剑侠行(", screen);
         Assert.Contains(Match + "nowTop/top0/Topplayer/companyName: 蓝鲸游戏", screen);
         Assert.True(Active(Match + "nowTop/top1/noPlayer") && Active(Match + "btn/play"));
         Assert.False(Active("Anchor/MainPane"));
+    }
+
+    [Fact]
+    public void TheContestCountdownAndEntrantsFollowTheServer()
+    {
+        using GameRun run = AtMainView("contest_expo_match", "contest_expo_surtime");
+        Assert.True(Until(() => ClientSocketData.gameMatch_Data.isOpenNow, 100));
+        Send("send ActivityGameMatchBtnClick");
+        //面板数据(12人，还剩1小时)之后的23 1：20人，还剩2小时
+        Assert.True(Until(() => Screen().Contains(Match + "ShowPanel/nowTheme/joinNum: 20"), 100));
+        Assert.True(Until(() => Screen().Contains(Match + "ShowPanel/nowTheme/surTime: 01:59:5"), 100));
     }
 
     [Fact]
@@ -223,9 +235,14 @@ public class ContestExpoJobTests
         Send("send SellStaffInfoBtnClick");
         Assert.True(Until(() => Screen().Contains("Anchor/staffFiles/StaffFiles/staffinfo/name/name: 吴大神"), 30));
         MainScripts.GetAnchor.SendMessage("addMoneyBuyStaffBtnClickHandle", 0);
-        //出价后可以追加；结算：本公司赢得竞拍
-        Assert.True(Until(() => run.Sent().Contains((21, 1)) && Screen().Contains(Sell + "SellResultShow/ResultTxt/companyName: PixelCo"), 100));
-        Assert.Contains(Sell + "SellInfoPanel/myMoney: 888", Screen());
+        Assert.True(Until(() => run.Sent().Contains((21, 1)) && Screen().Contains(Sell + "SellInfoPanel/myMoney: 888"), 100));
+        //出价后可以追加(第二个按钮+200)；结算：本公司赢得竞拍
+        Assert.Contains(Sell + "addBtns/addBuyMoneyBtn1/txt: 追加200", Screen());
+        run.Server.Replace("21 1 -> 21 1 byte:0 long:1088\n21 1 -> 21 3 string:\"PixelCo\"");
+        MainScripts.GetAnchor.SendMessage("addMoneyBuyStaffBtnClickHandle", 2);
+        Assert.True(Until(() => Screen().Contains(Sell + "SellResultShow/ResultTxt/companyName: PixelCo"), 100));
+        Assert.Equal(2, run.LastSent(21, 1).ReadByte());
+        Assert.Contains(Sell + "SellInfoPanel/myMoney: 1088", Screen());
     }
 
     [Fact]
@@ -238,6 +255,25 @@ public class ContestExpoJobTests
         MainScripts.GetAnchor.SendMessage("addMoneyBuyStaffBtnClickHandle", 0);
         Assert.True(Until(() => Screen().Contains(MainScripts.GetDataBase.cues[10070].m_text), 30));
         Assert.DoesNotContain((21, 1), run.Sent());
+    }
+
+    [Fact]
+    public void BetweenActivitiesTheButtonCountsDownToTheNextOne()
+    {
+        using GameRun run = AtMainView("contest_expo_auction");
+        Assert.True(Until(() => ClientSocketData.sellStaffData.isOpenNow, 100));
+        //重连：服务器时间是本地11:30(拍卖11:00之后，比赛12:00之前)，拍卖已结束
+        long halfPastEleven = new System.DateTimeOffset(System.DateTime.Today.AddHours(11.5)).ToUnixTimeSeconds();
+        run.Server.Replace($"10 4 -> 13 1 int:1001 string:\"PixelCo\" int:1 int:0 int:5 short:1 int:{halfPastEleven} byte:0 byte:0\n10 4 -> 10 4 short:1\n10 4 -> 21 4");
+        run.Server.Drop();
+        //按钮通往12:00的比赛，倒计时约30分钟
+        const string Btn = "Anchor/MainPane/Right-Btns/ActivityBtn";
+        Assert.True(Until(() => System.Text.RegularExpressions.Regex.IsMatch(Screen(), Btn + "/leftTime: 00:(29:5|30:0)"), 300));
+        Assert.Equal("ActivityGameMatchBtnClick", GameObject.Find(Btn).GetComponent<UIGameButtonMessage>().functionName);
+        //未开始：说明活动时间，不打开比赛
+        Send("send ActivityGameMatchBtnClick");
+        Assert.True(Until(() => Screen().Contains("Anchor/FunctionExplainPanel/contents/TitleTxt: 运营活动"), 30));
+        Assert.DoesNotContain((23, 0), run.Sent());
     }
 
     const string Spring = "Anchor/SpringFestival/";

@@ -178,6 +178,23 @@ public class DecisionTasksJobTests
         Assert.True(Shows(Engine + "totalEngine: 5"));
     }
 
+    const string RatingTip = "Anchor/TiShengPingJiTips";
+
+    [Fact]
+    public void TheRatingTipShowsTheGiftsStateAndItsButtonsLeadToTheirWindows()
+    {
+        using GameRun run = InGame();
+        ClientSocketData.springFestival_Data.sGiftState_Read.state = 1;
+        //销售结果上的提升评级按钮；窗口的预制体带着它的脚本，按钮发给窗口自己
+        Send("send UpGradeLevel");
+        GameObject.Find(RatingTip).GetComponent<TishengPingjiTips>();
+        Assert.True(Until(() => GameObject.Find(RatingTip + "/_超级礼包")?.GetComponent<Animator>().playing == "isBuy", 5));
+        Assert.Equal("noBuy", GameObject.Find(RatingTip + "/_神秘礼包").GetComponent<Animator>().playing);
+        GameObject.Find(RatingTip).SendMessage("TiShenPingji_ClickButton", 0);
+        Assert.True(Until(() => !Active(RatingTip), 5));
+        Assert.True(Active("Anchor/StaffRecruitment/StaffRecruitment"));
+    }
+
     const string Story = "Anchor/TaskPanel_new/taskPanel/";
 
     [Fact]
@@ -303,6 +320,22 @@ public class DecisionTasksJobTests
     }
 
     [Fact]
+    public void TheNextChapterIsAskedForAndItsListIsDrawnOnTheOpenPanel()
+    {
+        using GameRun run = InGame("decision_tasks_chapter");
+        run.Server.Replace("17 0 -> 17 0 short:2 short:1 int:100004 byte:2 int:1 byte:0 short:0");
+        int asked = run.Sent().Count(s => s == (17, 0));
+        Send("send ShowNextSection");
+        Assert.True(Shows(Chapter + "label/title2: 第1章"));
+        Assert.Equal("目标：公司等级", Label(Chapter + "taskPanel/tasklist/taskItem0/target/target"));
+
+        Assert.True(Shows(Chapter + "label/title2: 第2章", 100));
+        Assert.Equal(asked + 1, run.Sent().Count(s => s == (17, 0)));
+        Assert.Equal("目标：升级引擎", Label(Chapter + "taskPanel/tasklist/taskItem0/target/target"));
+        Assert.Equal("进度：1/2", Label(Chapter + "taskPanel/tasklist/taskItem0/schedule/schedule"));
+    }
+
+    [Fact]
     public void TheTutorialTalksPointsAtTheRecruitButtonRunsItAndClaimsItsTask()
     {
         using GameRun run = InGame("decision_tasks_guide");
@@ -315,5 +348,51 @@ public class DecisionTasksJobTests
         Assert.True(Until(() => run.Sent().Contains((17, 2)), 60));
         Assert.False(Active("Anchor/GuidePanel"));
         Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList[100001].taskState == TaskState.FINISH, 60));
+    }
+
+    const string Guide = "Anchor/GuidePanel/guidePanel/";
+    const string DecisionBtn = "Anchor/MainPane/Buttom-Left-Btns/Btns/decisionBtn";
+
+    static string Sprite(string path)
+    {
+        return GameObject.Find(path).GetComponent<UISprite>().spriteName;
+    }
+
+    [Fact]
+    public void TheTutorialUnlocksTheDecisionButtonOnTheMainView()
+    {
+        using GameRun run = AtMainView("decision_tasks_unlock");
+        Assert.True(Until(() => Active(Guide + "unLock/unlock"), 60));
+        Assert.Equal("unlock7", Sprite(Guide + "unLock/unlock/bg"));
+        Assert.EndsWith("_0", Sprite(DecisionBtn + "/bg"));
+
+        Assert.True(Until(() => !Active(Guide + "unLock"), 200));
+        Assert.False(Sprite(DecisionBtn + "/bg").EndsWith("_0"));
+        Send("send OpenDecisionView 0");
+        Assert.True(Active("Anchor/DecisionPanel"));
+    }
+
+    [Fact]
+    public void AGuideStepWaitingOnAButtonGoesOnOnlyWhenThatButtonIsClicked()
+    {
+        using GameRun run = AtMainView("decision_tasks_unlock");
+        run.Server.Replace("17 2 -> 17 2 byte:0 int:100005");
+        Assert.True(Shows(Guide + "Guide/GuideArrow/GuideInfo: 点击这里打开决策", 300));
+        Send("send ClickGuide");
+        Assert.True(Active("Anchor/MainPane/Buttom-Left-Btns/Btns/DecisionPane"));
+        Assert.False(Active("Anchor/GuidePanel"));
+
+        //引导等研究按钮：点别的按钮不往下走
+        const string Pane = "MainPane/Buttom-Left-Btns/Btns/DecisionPane/";
+        Send("click " + Pane + "channelBtn");
+        Until(() => false, 30);
+        Assert.DoesNotContain((17, 2), run.Sent());
+        Assert.Equal("researchBtn", MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
+
+        Send("click " + Pane + "researchBtn");
+        Assert.True(Until(() => run.Sent().Contains((17, 2)), 60));
+        Assert.Equal(100005, run.LastSent(17, 2).ReadInt());
+        Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList[100005].taskState == TaskState.FINISH, 60));
+        Assert.Empty(MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
     }
 }

@@ -14,6 +14,7 @@ public class DevelopJobTests
     const string Outside = "Anchor/OutsideSelectPanel/contents/OutSideListPanel/";
     const string Show = "Anchor/OutSideShowPanel/contents/";
     const string Super = "Anchor/superIncidentPanel/upAblity/";
+    const string Ability = "Anchor/incidentPanel/upAblity/";
 
     [Fact]
     public void NewGameWithItsNameThemeTypeAndCostRunsItsFirstStageAndSplitsIt()
@@ -227,6 +228,56 @@ public class DevelopJobTests
     }
 
     [Fact]
+    public void AfterASplitTheDesignerAsksForAnAbilityChallengeThatAddsFun()
+    {
+        using GameRun run = AtOffice("develop_nosuit", "develop_challenge");
+        SplitFirstStage();
+        //分配的返回(14 5)：林小策走到老板面前，问能不能挑战
+        Assert.True(Until(() => Active(Ability + "talkpanel/name"), 600));
+        string screen = Screen();
+        Assert.Contains(Ability + "talkpanel/name: 林小策", screen);
+        Assert.Contains("我想尝试提高游戏的[420949]趣味性[-]，能让我试试吗？", screen);
+        Send("send TalkButton_Event 0");
+        screen = Screen();
+        Assert.Contains(Ability + "IfUpAblity/title2/Label: 趣味性增强挑战", screen);
+        Assert.Contains(Ability + "IfUpAblity/staffInfo/info/infoText0: 玩法", screen);
+        //花费[1，1000]×公司等级1
+        Assert.Contains(Ability + "IfUpAblity/staffInfo/chooseIfUp/yes/cost: 1000", screen);
+        Send("send IfBeignUpAblity 1");
+        Assert.True(Until(() => run.Sent().Contains((15, 1)), 100));
+        Assert.Equal(0, run.LastSent(15, 1).ReadByte());
+        //成功：趣味+25，飞到顶栏
+        Assert.True(Until(() => Screen().Contains(Ability + "IfUpAblity/playshow/numLabel: 25"), 600));
+        Assert.True(Until(() => Screen().Contains(Bar + "AllValue0/Value: 28"), 300));
+        Send("send ExitButton_Event");
+        Assert.Contains(Ability + "talkpanel/info: 游戏的趣味性增加了，", Screen());
+        //谈完：回座位，继续做，开美术的分配
+        Send("send TalkButton_Event 1");
+        Assert.True(Until(() => !Active(Ability + "talkpanel/name"), 10));
+        Assert.True(Until(() => Screen().Contains(Adjust + "Commons/staticTxt0: 原画"), 900));
+    }
+
+    [Fact]
+    public void AnAbilityChallengeNeedsItsCostInFundsAndCanBeDeclined()
+    {
+        using GameRun run = AtOffice("develop_nosuit", "develop_challenge", "develop_challenge_poor");
+        SplitFirstStage();
+        Assert.True(Until(() => Active(Ability + "talkpanel/name"), 600));
+        Send("send TalkButton_Event 0");
+        //资金500 < 1000：提示，不发15 1
+        Send("send IfBeignUpAblity 1");
+        Assert.Contains(": 资金不足，无法提升", Screen());
+        Until(() => false, 10);
+        Assert.DoesNotContain((15, 1), run.Sent());
+        //放弃：发15 1(1)，关掉，接着做
+        Send("send IfBeignUpAblity 0");
+        Assert.True(Until(() => run.Sent().Contains((15, 1)), 100));
+        Assert.Equal(1, run.LastSent(15, 1).ReadByte());
+        Assert.True(Until(() => !Active("Anchor/incidentPanel"), 10));
+        Assert.True(Until(() => Screen().Contains(Adjust + "Commons/staticTxt0: 原画"), 900));
+    }
+
+    [Fact]
     public void NoMoreThanTwoOutsideHelpersOnAGame()
     {
         using GameRun run = AtOffice("develop_outsidefull");
@@ -252,6 +303,16 @@ public class DevelopJobTests
         Send("send newGameOkBtnClick");
         Assert.True(Until(() => Active(Adjust + "AdjustStage/bars/Bar2"), 1500));
         Until(() => false, 90);
+    }
+
+    ///<summary>the first stage run and split 30/30/40</summary>
+    static void SplitFirstStage()
+    {
+        StartFirstStage();
+        Slide(0, 30);
+        Slide(1, 30);
+        Slide(2, 40);
+        Send("send AdjustSchemeOkBtnClick");
     }
 
     ///<summary>drags a scheme bar to value percent</summary>

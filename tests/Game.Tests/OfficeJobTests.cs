@@ -9,6 +9,9 @@ public class OfficeJobTests
 {
     const string Seats = "SceneRoot/Scene/seat/seat/";
     const string SceneUI = "SceneRoot/Scene/senceUI(Clone)/";
+    const string Floor = "SceneRoot/Scene/scene/sence";
+    const string SummaryFrame = "Anchor/GameSummaryPanel/GamePanel_GameMove/GamePanel_AllFrame/GamePanel_Frame0";
+    const string BackpackDrag = "Anchor/EquipPanel/EquipPanel/equipList/equipDrag";
 
     [Fact]
     public void EnteringShowsTheLoadingBarThenTheOfficeWithTheStaffAtTheirDesks()
@@ -83,6 +86,151 @@ public class OfficeJobTests
         Role boss = MainScripts.playDataManage.company.sceneStaffList[1];
         Assert.True(Until(() => boss.m_actionState == RoleActionState.None && boss.GetComponent<Animation>()[ActionIndex.m_work].enabled, 400));
         Assert.Equal(Vector3.zero, boss.transform.localPosition);
+    }
+
+    [Fact]
+    public void PinchingInThenDraggingTurnsTheOfficeCamera()
+    {
+        using GameRun run = AtMainView("office");
+        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
+        Transform camera = GameObject.Find("SceneRoot/SceneCamera").transform;
+        //两指张开拉近，再一指横拖200像素：镜头(和参照物)转10度
+        Send("pinch " + Floor + " 100 5");
+        Until(() => false, 8);
+        Quaternion before = camera.localRotation;
+        Send("drag " + Floor + " 200 0 10");
+        Until(() => false, 13);
+        Assert.True(Facing(camera) == Facing(before * Quaternion.Euler(0, -10, 0)));
+        Assert.True(Facing(GameObject.Find("SceneRoot/referenceObj").transform) == Facing(camera));
+    }
+
+    [Fact]
+    public void AtFullSizeADragPutsTheCameraBackAndPinchingStopsAtTheNearest()
+    {
+        using GameRun run = AtMainView("office");
+        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
+        Transform camera = GameObject.Find("SceneRoot/SceneCamera").transform;
+        Vector3 normal = Facing(Quaternion.Euler(27.75f, -40, 1.5f));
+        //没拉近时拖动：镜头回到默认角度
+        Send("drag " + Floor + " 200 0 10");
+        Until(() => false, 13);
+        Assert.True(Facing(camera) == normal);
+        //拉近20步只到最近(14步)，再捏合14步就回到原大：拖动又回到默认角度
+        Send("pinch " + Floor + " 200 20");
+        Until(() => false, 23);
+        Send("pinch " + Floor + " -140 14");
+        Until(() => false, 17);
+        Send("drag " + Floor + " 200 0 10");
+        Until(() => false, 13);
+        Assert.True(Facing(camera) == normal);
+        //少捏合一步：还是拉近的，拖动就转
+        Send("pinch " + Floor + " 200 20");
+        Until(() => false, 23);
+        Send("pinch " + Floor + " -130 13");
+        Until(() => false, 16);
+        Send("drag " + Floor + " 200 0 10");
+        Until(() => false, 13);
+        Assert.False(Facing(camera) == normal);
+    }
+
+    [Fact]
+    public void DraggingTurnsTheGameSummaryAndTheBackpackToTheNextPage()
+    {
+        using (GameRun run = AtMainView("sell"))
+        {
+            OpenSummary();
+            Assert.Equal("侠客行", Name());
+            Send("drag " + SummaryFrame + " -300 0 10");
+            Assert.True(Until(() => Name() == "赵云传", 40));
+            Assert.Equal(new Vector3(-650, 0, 0), GameObject.Find("GamePanel_AllFrame").transform.localPosition);
+            Assert.True(Active("Anchor/GameSummaryPanel/bgs/left") && !Active("Anchor/GameSummaryPanel/bgs/right"));
+        }
+        using (GameRun run = AtMainView("equip"))
+        {
+            UIDragHandle drag = OpenBackpack();
+            Send("drag " + BackpackDrag + " -300 0 10");
+            Assert.True(Until(() => Screen().Contains("Anchor/EquipPanel/EquipPanel/page/Label: 2/5"), 30));
+            Assert.True(Until(() => drag.m_moveTarget.transform.localPosition == new Vector3(-560, 0, 0), 30));
+        }
+    }
+
+    [Fact]
+    public void AShortDragSpringsBackAFlickTurnsAndThePagesStopAtTheEnds()
+    {
+        using (GameRun run = AtMainView("sell"))
+        {
+            OpenSummary();
+            //第1页往右拖、慢慢拖不到120像素：回到原页
+            Send("drag " + SummaryFrame + " 300 0 10");
+            Until(() => false, 40);
+            Send("drag " + SummaryFrame + " -90 0 10");
+            Until(() => false, 20);
+            Assert.Equal("侠客行", Name());
+            Assert.Equal(Vector3.zero, GameObject.Find("GamePanel_AllFrame").transform.localPosition);
+            //0.2秒内划一下：翻页；最后一页再往左：不动
+            Send("drag " + SummaryFrame + " -60 0 3");
+            Assert.True(Until(() => Name() == "赵云传", 40));
+            Send("drag " + SummaryFrame + " -300 0 10");
+            Until(() => false, 40);
+            Assert.Equal(new Vector3(-650, 0, 0), GameObject.Find("GamePanel_AllFrame").transform.localPosition);
+        }
+        using (GameRun run = AtMainView("equip"))
+        {
+            UIDragHandle drag = OpenBackpack();
+            //拖不到190像素，或第1页往右拖：留在第1页
+            Send("drag " + BackpackDrag + " -150 0 10");
+            Until(() => false, 30);
+            Send("drag " + BackpackDrag + " 300 0 10");
+            Until(() => false, 30);
+            Assert.Equal(0, drag.index);
+            Assert.Contains("Anchor/EquipPanel/EquipPanel/page/Label: 1/5", Screen());
+            Assert.Equal(Vector3.zero, drag.m_moveTarget.transform.localPosition);
+        }
+    }
+
+    ///<summary>the company's record, its first game's summary (replies/sell.txt: two games)</summary>
+    static void OpenSummary()
+    {
+        Send("send centerBtnClick");
+        Until(() => Screen().Contains("Anchor/CompanyPanel/Information/data/games: 2"), 300);
+        Send("send ChooseRecord");
+        Until(() => Active("Anchor/CompanyPanel/Record/ItemListPanel/ResearchLabelItem1/gameNameTxt"), 30);
+        Send("send SelectGameItemClick 0");
+        //预制里的：翻页的是游戏页(第2种)，3个框，框上标着Move
+        UIMovePage pages = GameObject.Find("Anchor/GameSummaryPanel/GamePanel_GameMove").GetComponent<UIMovePage>();
+        pages.m_nPanelIndex = 2;
+        pages.transform.Find("GamePanel_AllFrame/GamePanel_Frame2");
+        GameObject.Find(SummaryFrame).tag = "Move";
+        Until(() => false, 10);
+    }
+
+    static string Name()
+    {
+        return GameObject.Find("Anchor/GameSummaryPanel/gameNameTxt").GetComponent<UILabel>().text;
+    }
+
+    ///<summary>the backpack (replies/equip.txt)</summary>
+    static UIDragHandle OpenBackpack()
+    {
+        Until(() => MainScripts.playDataManage.company.staffList.Count == 3, 300);
+        Send("send OpenEquipHandle");
+        Until(() => Active(BackpackDrag), 300);
+        //预制里的：拖动区在EquipDrag层上，翻页后回调背包的UpdatePage
+        UIDragHandle drag = GameObject.Find(BackpackDrag).GetComponent<UIDragHandle>();
+        drag.gameObject.layer = LayerMask.NameToLayer("EquipDrag");
+        drag.sendMessageFunction = "UpdatePage";
+        Until(() => false, 5);
+        return drag;
+    }
+
+    static Vector3 Facing(Transform t)
+    {
+        return Facing(t.localRotation);
+    }
+
+    static Vector3 Facing(Quaternion q)
+    {
+        return q * Vector3.forward;
     }
 
     [Fact]

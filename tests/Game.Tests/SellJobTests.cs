@@ -31,6 +31,7 @@ public class SellJobTests
         using GameRun run = AtMainView("sell", "sell_finish");
         Reviewed();
         Assert.Equal(27, ClientSocketData.createGameData.newGameDataManager.gamePoint);
+        Assert.False(Active("Anchor/CommentGamePanel/contents/SharePanel"));
         string[] critics = { "游戏评测君", "画面党", "技术宅", "业内人士" };
         int[] points = { 6, 6, 9, 6 };
         for (int i = 0; i < 4; i++)
@@ -45,6 +46,32 @@ public class SellJobTests
         Send("send CommentGameOkBtnClick");
         Assert.True(Until(() => !Active("Anchor/CommentGamePanel"), 5));
         Assert.True(Active("Anchor/SelectChannelPanel"));
+    }
+
+    [Fact]
+    public void AReviewAbove34OffersItsShareAndTheShareButtonSharesTheGrade()
+    {
+        //策划5星、美术4星、程序5星各10分(封顶)，全体平均3.75星也10分：40分，神作
+        using GameRun run = AtMainView("sell", "sell_finish", "sell_great");
+        Reviewed();
+        Assert.Equal(40, ClientSocketData.createGameData.newGameDataManager.gamePoint);
+        Assert.True(Active("Anchor/CommentGamePanel/contents/SharePanel"));
+        AndroidAgent.lastShare = null;
+        Send("send ShareWeiXinGrade");
+        Assert.Equal("Weixin: 我的游戏被评委评为神作！ " + ClientSocketData.downLoadLink, AndroidAgent.lastShare);
+        Assert.False(Active("Anchor/CommentGamePanel/contents/SharePanel"));
+        Send("send ShareWeiBoGrade");
+        Assert.Equal("WeiBo: 快来看看我的神作！", AndroidAgent.lastShare);
+    }
+
+    [Fact]
+    public void AReviewBelow17OffersNoShareEither()
+    {
+        //全是1星：每位评委3分，12分(低于17)：差评的特效，没有可分享的评价
+        using GameRun run = AtMainView("sell", "sell_finish", "sell_weak");
+        Reviewed();
+        Assert.Equal(12, ClientSocketData.createGameData.newGameDataManager.gamePoint);
+        Assert.False(Active("Anchor/CommentGamePanel/contents/SharePanel"));
     }
 
     [Fact]

@@ -49,8 +49,13 @@ public class SocialShopJobTests
         Assert.True(Until(() => Text(Info + "list/ItemListPanel/0/name") == "Alice", 300));
         Send("send FriendBtn1Click 0");
         Assert.True(Until(() => Text("CompanyPanel/Information/data/games") == "6", 300));
+        Assert.Equal(Vector3.zero, GameObject.Find("Anchor/FriendPanel").transform.localScale);
         Send("send ChoosePlayerRecord");
         Assert.Equal("Pong", Text("CompanyPanel/Record/ItemListPanel/ResearchLabelItem0/gameNameTxt"));
+        //关上回到好友列表
+        Send("send ClosePlayerCompanyView");
+        Assert.True(Until(() => !Active("Anchor/CompanyPanel"), 10));
+        Assert.Equal(Vector3.one, GameObject.Find("Anchor/FriendPanel").transform.localScale);
     }
 
     [Fact]
@@ -90,9 +95,6 @@ public class SocialShopJobTests
         Assert.True(Active("Anchor/ResourceTips/button/FundOkButton"));
         Send("send ChooseResTipWindow_No");
         Send("send OpenTalkPanel");
-        //预设里滚动视图连着它的滚动条
-        Transform talk = MainScripts.GetAnchor.transform.Find("TalkPanel/Talkpanel/talk");
-        talk.Find("list").GetComponent<UIScrollView>().verticalScrollBar = talk.Find("Scroll_Bar").GetComponent<UIScrollBar>();
         string screen = Screen();
         Assert.Contains("talkPanel/Label: hello", screen);
         Assert.Contains("Label: EveSoft的《Pong》登上了销量榜首", screen);
@@ -119,6 +121,68 @@ public class SocialShopJobTests
         Send("send TalkClick_Check");
         Assert.False(Active("Anchor/TalkPanel"));
         Assert.True(Until(() => Text("CompanyPanel/Information/data/games") == "6", 300));
+        //关上回到聊天
+        Send("send ClosePlayerCompanyView");
+        Assert.True(Active("Anchor/TalkPanel"));
+    }
+
+    [Fact]
+    public void ChatKeepsTheLast25LinesAndOnlyMyLineScrollsToTheBottom()
+    {
+        using GameRun run = AtMainView("social_shop_chat");
+        Send("send OpenTalkPanel");
+        //预设里滚动视图连着它的滚动条；玩家往上翻看
+        Transform talk = MainScripts.GetAnchor.transform.Find("TalkPanel/Talkpanel/talk");
+        UIScrollBar bar = talk.Find("Scroll_Bar").GetComponent<UIScrollBar>();
+        talk.Find("list").GetComponent<UIScrollView>().verticalScrollBar = bar;
+        Until(() => false, 10);//记录载完，0.1秒后滚到底
+        bar.value = 0.5f;
+        //别人的26句：不跳到底
+        run.Server.Replace(string.Join("\n", Enumerable.Range(1, 26).Select(i => "11 1 -> 11 1 byte:0 int:3001 byte:0 string:\"EveSoft\" string:\"line" + i + "\"")));
+        Send("type TalkPanel/Talkpanel/input/Input hi all");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("talkPanel/Label: line26"), 300));
+        Assert.Equal(0.5f, bar.value);
+        //自己的一句：跳到底
+        run.Server.Replace("11 1 -> 11 1 byte:0 int:1001 byte:0 string:\"PixelCo\" string:\"hi all\"");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("talkPanel/Label: hi all"), 300));
+        Assert.Equal(1f, bar.value);
+        //重开：只留最后25句
+        Send("send CloseTalkPanel");
+        Assert.True(Until(() => !Active("Anchor/TalkPanel"), 10));
+        Send("send OpenTalkPanel");
+        string screen = Screen();
+        Assert.Contains("talkPanel/Label: line3", screen);
+        Assert.DoesNotContain("talkPanel/Label: line2\n", screen);
+        Assert.DoesNotContain("talkPanel/Label: hello", screen);
+        Assert.Equal(25, MainScripts.GetAnchor.transform.Find("TalkPanel/Talkpanel/talk/list").GetComponentsInChildren<UIGameButtonMessage>().Length);
+    }
+
+    [Fact]
+    public void ChatFlagsAPrivateLineWhileClosedAndShowsTheServersRefusals()
+    {
+        using GameRun run = AtMainView("social_shop_chat", "social_shop_chat_private");
+        Assert.True(Until(() => Active("Anchor/MainPane/Left-Btns/talkBtn/newMessage"), 300));
+        Send("send OpenTalkPanel");
+        Assert.False(Active("Anchor/MainPane/Left-Btns/talkBtn/newMessage"));
+        Assert.Contains("talkPanel/Label: psst back", Screen());
+        //世界：太频繁
+        run.Server.Replace("11 1 -> 11 1 byte:3 int:1001 byte:0 string:\"PixelCo\" string:\"\"");
+        Send("type TalkPanel/Talkpanel/input/Input hi all");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): CD时间未到"), 300));
+        Assert.DoesNotContain("talkPanel/Label: hi all", Screen());
+        //私聊：对方不在线，回到世界
+        run.Server.Replace("11 2 -> 11 2 byte:3 int:1001 byte:0 string:\"PixelCo\" int:3001 byte:0 string:\"EveSoft\" string:\"\"");
+        Send("send ClickCompany 0");
+        Send("send PrivateTalk_Click");
+        Assert.Equal("[ff5a00][私聊]:", Text("TalkPanel/Talkpanel/input/Type"));
+        Send("type TalkPanel/Talkpanel/input/Input psst");
+        Send("send SendTalk");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 对方不在线"), 300));
+        Assert.Equal("[C80082][世界]:", Text("TalkPanel/Talkpanel/input/Type"));
+        Assert.False(Active("Anchor/TalkPanel/Talkpanel/input/private"));
     }
 
     [Fact]
@@ -321,6 +385,194 @@ public class SocialShopJobTests
         Until(() => false, 5);
         Assert.Equal("4", Text("buyMoneyPanel/cost"));
     }
+
+    [Fact]
+    public void WelfareFirstRechargeRewardIsClaimed()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_firstpay");
+        Send("send OpenWelfareViewHandle 0");
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare0/okBtn/Label") == "领取奖励", 300));
+        Assert.True(run.Sent().Contains((27, 2)));
+        Send("send GetFirstPayReward");
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare0/okBtn/Label") == "已领取", 300));
+        Assert.True(run.Sent().Contains((27, 3)));
+        Assert.Equal("乔帮主", Text("WelfarePanel/bg/choose/Name"));
+        Assert.False(MainScripts.GetAnchor.transform.Find("WelfarePanel/bg/Welfare0/okBtn").GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void WelfareSignInThenSpinTheDial()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_signin");
+        Send("send OpenWelfareViewHandle 2");
+        Assert.True(Until(() => run.Sent().Contains((27, 4)) && Active("Anchor/WelfarePanel/bg/Welfare2/button/sigin"), 300));
+        Assert.Equal("2", Text("WelfarePanel/bg/Welfare2/Label/DayNum"));
+        Assert.Equal("获得1000资金", Text(Dial + "item1/Label"));
+        Assert.Equal("获得10钻石", Text(Dial + "item2/Label"));
+        Assert.True(Active("Anchor/WelfarePanel/bg/Welfare2/zhizhen/zhizhen2"));
+        //签到：服务器再发签到信息，得到一次转盘
+        run.Server.Replace("27 4 -> 27 4 byte:1 byte:1 byte:3 short:8 byte:1 byte:1 byte:2 byte:1 byte:3 byte:1 byte:4 byte:1 byte:5 byte:1 byte:6 byte:1 byte:7 byte:1 byte:8 byte:1");
+        Send("send SendSiginIn");
+        Assert.True(Until(() => Active("Anchor/WelfarePanel/bg/Welfare2/button/donsigin"), 300));
+        Assert.True(run.Sent().Contains((27, 5)));
+        Assert.Equal("3", Text("WelfarePanel/bg/Welfare2/Label/DayNum"));
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare2/zhizhen/zhizhen1/count") == "X1", 100));
+        //转盘：停在资金格，奖励升一级
+        Send("send SendLottery");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得1000资金"), 300));
+        Assert.Equal("0", Text("WelfarePanel/bg/Welfare2/Label/CountNum"));
+        Assert.True(Until(() => Text(Dial + "item1/Label") == "获得2000资金", 200));
+        Assert.True(MainScripts.GetAnchor.transform.Find("WelfarePanel/bg/Welfare2/button/sigin").GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void WelfareVipLoginRewardIsCollected()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_viplogin");
+        Assert.True(Until(() => Active("Anchor/VipLoginRewPanel"), 300));
+        Send("send SendGetLoginRew");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 资金*500万"), 300));
+        Assert.False(Active("Anchor/VipLoginRewPanel"));
+        Assert.True(run.Sent().Contains((27, 8)));
+    }
+
+    [Fact]
+    public void WelfareGiftCodeIsRedeemed()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_code");
+        Send("send OpenWelfareViewHandle 3");
+        Send("type WelfarePanel/bg/Welfare3/input/Input dg0123456789abcdef");
+        Assert.True(MainScripts.GetAnchor.transform.Find("WelfarePanel/bg/Welfare3/getBtn").GetComponent<BoxCollider>().enabled);
+        Send("send ClickGetAcitveRew");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得50钻石"), 300));
+        Assert.Equal("dg0123456789abcdef", run.LastSent(27, 9).ReadString());
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare3/getBtn/Label") == "[004375]领取[fe3210](9)", 100));
+    }
+
+    [Fact]
+    public void WelfareCumulativeRechargeRewardIsClaimed()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_recharge");
+        Assert.True(Until(() => ClientSocketData.welfare_Data.rechargeInfo_Read.stateLen == 2, 300));
+        Send("send OpenWelfareViewHandle 4");
+        Assert.Equal("36", Text("WelfarePanel/bg/Welfare4/info/pay"));
+        Assert.Equal("30", Text(Recharge + "item2/pay"));
+        Assert.Equal("首次充值任意金额", Text(Recharge + "item1/text/Label"));
+        Assert.True(Active("Anchor/" + Recharge + "item1/btn/getFinish"));
+        Assert.True(Active("Anchor/" + Recharge + "item2/btn/get"));
+        Assert.True(Active("Anchor/WelfarePanel/bg/Button/ChooseButton/welfare4/message"));
+        Send("send SendRechaegeRew 2");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 钻石+300"), 300));
+        Assert.Equal(2, run.LastSent(27, 13).ReadByte());
+        Assert.True(Active("Anchor/" + Recharge + "item2/btn/getFinish"));
+        Assert.False(Active("Anchor/WelfarePanel/bg/Button/ChooseButton/welfare4/message"));
+    }
+
+    [Fact]
+    public void WelfareRefusesWhatIsNotDueAndShowsWhy()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_refused");
+        //登录奖励：服务器拒绝，不提示
+        Assert.True(Until(() => Active("Anchor/VipLoginRewPanel"), 300));
+        Send("send SendGetLoginRew");
+        Assert.True(Until(() => run.Sent().Contains((27, 8)) && !Active("Anchor/VipLoginRewPanel"), 300));
+        Until(() => false, 20);
+        Assert.DoesNotContain("资金*500万", Screen());
+        //没有充值：首充按钮去买钻石，不领
+        Send("send OpenWelfareViewHandle 0");
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare0/okBtn/Label") == "购买钻石", 300));
+        Send("send GetFirstPayReward");
+        Assert.True(Active("Anchor/PurchaseJewelPanel_Android"));
+        Assert.DoesNotContain((27, 3), run.Sent());
+        Send("send PurchaseJewelPanelCloseClick");
+        //今天已签到，没有转盘次数
+        Send("send ChooseWelfareView 2");
+        Assert.True(Active("Anchor/WelfarePanel/bg/Welfare2/button/donsigin"));
+        Assert.False(Active("Anchor/WelfarePanel/bg/Welfare2/button/sigin"));
+        Assert.True(Active("Anchor/WelfarePanel/bg/Welfare2/zhizhen/zhizhen2"));
+        Assert.False(Active("Anchor/WelfarePanel/bg/Welfare2/zhizhen/zhizhen1"));
+        //兑换码：格式不对的不发；服务器拒绝的不给
+        Send("send ChooseWelfareView 3");
+        Send("type WelfarePanel/bg/Welfare3/input/Input dg123");
+        Send("send ClickGetAcitveRew");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 兑换码格式不正确"), 100));
+        Assert.DoesNotContain((27, 9), run.Sent());
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare3/getBtn/Label") == "[004375]领  取", 400));
+        Send("type WelfarePanel/bg/Welfare3/input/Input dg0123456789abcdef");
+        Send("send ClickGetAcitveRew");
+        Assert.True(Until(() => run.Sent().Contains((27, 9)), 300));
+        Until(() => false, 20);
+        Assert.DoesNotContain("WindWorlds(Clone): 获得", Screen());
+        //累计充值：没有达到的不能领
+        Send("send ChooseWelfareView 4");
+        Assert.True(Active("Anchor/" + Recharge + "item2/btn/canNotGet"));
+        Assert.False(Active("Anchor/" + Recharge + "item2/btn/get"));
+        Assert.False(Active("Anchor/WelfarePanel/bg/Button/ChooseButton/welfare4/message"));
+    }
+
+    [Fact]
+    public void VipIsBoughtThenRaisedAndUnlocksWhatItsTierGives()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_vip");
+        Send("send OpenVip");
+        Assert.True(Active("Anchor/VipBuyPanel/VipBuy/info/Lock"));
+        Send("send BuyVipClick 2");
+        Assert.True(Until(() => Text("VipBuyPanel/VipBuy/info/surInfo/surDay") == "30", 300));
+        Assert.Equal(2, run.LastSent(13, 10).ReadShort());
+        Assert.False(Active("Anchor/VipBuyPanel/VipBuy/info/Lock"));
+        Assert.Equal("icon9032", Sprite("VipBuyPanel/VipBuy/info/surInfo/vipIcon"));
+        Assert.False(GameObject.Find("Anchor/VipBuyPanel/VipBuy/btn/vip1").GetComponent<BoxCollider>().enabled);
+        Assert.Equal("icon9032", Sprite("MainPane/Left-Btns/vip/bg"));
+        Send("send ExitVipPanle");
+        //VIP2：快速模式(要VIP1)已开通；info5要VIP3，前往开通
+        Send("send ShowVipTips 6");
+        Assert.Equal("确定", Text("VipTips/button/Button/Label"));
+        Assert.True(Active("Anchor/VipTips/InfoText/info6_0"));
+        Send("send VipTips_BtnClick 0");
+        Assert.True(Until(() => !Active("Anchor/VipTips"), 10));
+        Send("send ShowVipTips 5");
+        Assert.Equal("前往开通", Text("VipTips/button/Button/Label"));
+        Assert.True(Active("Anchor/VipTips/InfoText/info5_1"));
+        //升到VIP3
+        Send("send VipTips_BtnClick 1");
+        Assert.True(Until(() => Active("Anchor/VipBuyPanel") && !Active("Anchor/VipTips"), 10));
+        run.Server.Replace("13 10 -> 13 16 int:60 int:45");
+        Send("send BuyVipClick 3");
+        Assert.True(Until(() => Text("VipBuyPanel/VipBuy/info/surInfo/surDay") == "60", 300));
+        Assert.False(GameObject.Find("Anchor/VipBuyPanel/VipBuy/btn/vip2").GetComponent<BoxCollider>().enabled);
+        Assert.Equal("icon9033", Sprite("MainPane/Left-Btns/vip/bg"));
+        Send("send ExitVipPanle");
+        Send("send ShowVipTips 5");
+        Assert.Equal("确定", Text("VipTips/button/Button/Label"));
+    }
+
+    [Fact]
+    public void ImproveRatingTipsOpenTheGiftsAndTheSecretOneIsBought()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_gift");
+        Assert.True(Until(() => ClientSocketData.springFestival_Data.sGiftState_Read.state == 1, 300));
+        //超级礼包已到购买上限：不能买
+        Send("send UpGradeLevel");
+        GameObject.Find("Anchor/TiShengPingJiTips").GetComponent<TishengPingjiTips>().SendMessage("TiShenPingji_ClickButton", 2);
+        Assert.Equal("￥12", Text("SuperGiftPanel/price"));
+        Assert.False(Active("Anchor/SuperGiftPanel/buyBtn"));
+        Assert.True(Until(() => !Active("Anchor/TiShengPingJiTips"), 10));
+        Send("send CloseSuperGift");
+        //神秘礼包：买下，得到员工和钻石
+        Send("send UpGradeLevel");
+        GameObject.Find("Anchor/TiShengPingJiTips").GetComponent<TishengPingjiTips>().SendMessage("TiShenPingji_ClickButton", 3);
+        Assert.Equal("￥16", Text("SecretGiftPanel/price"));
+        Assert.True(Active("Anchor/SecretGiftPanel/buyBtn"));
+        Send("send BuySecretGift");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 300));
+        Assert.True(run.Sent().Contains((30, 6)));
+        Assert.True(Until(() => !Active("Anchor/SecretGiftPanel"), 10));
+        Assert.True(Until(() => ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state == 1, 300));
+    }
+
+    const string Dial = "WelfarePanel/bg/Welfare2/dial/";
+
+    const string Recharge = "WelfarePanel/bg/Welfare4/rewList/list/";
 
     [Fact]
     public void BuyingDiamondsFromTheTipGoesToThePayScreenAndCreditsNothingUnpaid()

@@ -167,6 +167,25 @@ public class StaffJobTests
     }
 
     [Fact]
+    public void LongPressingAStaffCardInTheWorkSlotsOpensTheFile()
+    {
+        using GameRun run = AtOffice();
+        const string Card = "Anchor/StaffManage/staffSur/surStaffList/staffItemObj0/staffSurbg";
+        Send("send OpenStaffManage");
+        Until(() => false, 2);
+        //按得不够0.5秒，或者按着拖开：不开档案
+        Send("press " + Card + " 5");
+        Until(() => false, 30);
+        Send("drag " + Card + " 40 0 30");
+        Until(() => false, 40);
+        Assert.False(Active("Anchor/staffFiles"));
+        //长按名片：这名员工的档案
+        Send("press " + Card + " 30");
+        Assert.True(Until(() => Active("Anchor/staffFiles"), 40));
+        Assert.Contains("Anchor/staffFiles/StaffFiles/staffinfo/name/name: 陈策划", Screen());
+    }
+
+    [Fact]
     public void TheStaffMenuCountsFreeDesksAndAStaffMemberGotShowsItsTip()
     {
         using GameRun run = AtOffice();

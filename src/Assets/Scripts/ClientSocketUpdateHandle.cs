@@ -633,6 +633,7 @@ public class ClientSocketUpdateHandle : MonoBehaviour {
 				MainScripts.GetAnchor.GetComponent<UIGameMatchHandle>().UpdateGameMatch();
                 break;
             case (int)PlayerCMD.cmdGameMatch:
+				MainScripts.GetAnchor.GetComponent<UIGameMatchHandle>().UpdateSurTimeAndPeople();
                 break;
             case (int)PlayerCMD.cmdGameMatchResult://比赛结果
                 break;

@@ -289,8 +289,8 @@ public class UIIncidentHandle : MonoBehaviour
             yield break;
         }
         float waitTime = WaitTime;
-        //如果在制作游戏流程中制定游戏，则返回
-        if (MainScripts.GetAnchor.GetComponent<AdjustSchemeHandleNew>().m_AdjustSchemePane != null || MainScripts.GetAnchor.GetComponent<SelectChannelHandle>().m_SelectView != null ||
+        //如果在制作游戏流程中制定游戏，则返回(flag1是分配的返回，分配界面正在关闭)
+        if (stage != incidentStage.flag1 && MainScripts.GetAnchor.GetComponent<AdjustSchemeHandleNew>().m_AdjustSchemePane != null || MainScripts.GetAnchor.GetComponent<SelectChannelHandle>().m_SelectView != null ||
             MainScripts.GetAnchor.GetComponent<PopularizeResultHandle>().m_PopularizeResultPanel != null)
         {
             Debug.LogError("MainScripts.GetAnchor.GetComponent<AdjustSchemeHandleNew>().m_AdjustSchemePane != null");

@@ -44,7 +44,7 @@ public class UITaskHandle : MonoBehaviour
 		StartCoroutine (OpenTask ());
 		yield return new WaitForSeconds (0.5f);
 		ClientSocketData.taskData.taskList_Write.Send (ClientSocketData.clientTcp_Game.clientTcp.writeCache);
-		
+		StartCoroutine (UpdateNextTask ());
 	}
 	
 	public void TaskFinishHandle ()

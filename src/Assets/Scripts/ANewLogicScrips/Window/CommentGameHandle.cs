@@ -606,7 +606,8 @@ public class CommentGameHandle : MonoBehaviour {
 
 	void ShowShareGradePanel()
 	{
-		m_CommentGamePanel.transform.FindChild("contents/SharePanel").gameObject.SetActive(true);
+		//只有好评(34分以上)有可分享的内容
+		m_CommentGamePanel.transform.FindChild("contents/SharePanel").gameObject.SetActive(ShareText() != null);
 	}
 
 	/* 
