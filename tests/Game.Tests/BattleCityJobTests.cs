@@ -299,12 +299,12 @@ public class BattleCityJobTests
 
     static string CityText(string path)
     {
-        return GameObject.Find(City + path).GetComponent<UILabel>().text;
+        return Label(City + path);
     }
 
     static string Text(string path)
     {
-        return GameObject.Find(Battle + path).GetComponent<UILabel>().text;
+        return Label(Battle + path);
     }
 
     ///<summary>the last skill request sent: skillId, pos, isUseFund</summary>

@@ -13,11 +13,6 @@ public class DecisionTasksJobTests
     const string Channel = "Anchor/DecisionPanel/AuthorizeChannelPanelHandle/";
     const string Market = "Anchor/IntelligencePanel/MaketIntelligencePanel/";
 
-    static string Label(string path)
-    {
-        return GameObject.Find(path).GetComponent<UILabel>().text;
-    }
-
     static bool Shows(string text, int frames = 200)
     {
         return Until(() => Screen().Contains(text), frames);

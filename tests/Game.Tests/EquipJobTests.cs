@@ -277,6 +277,6 @@ public class EquipJobTests
 
     static string Text(string path)
     {
-        return GameObject.Find("Anchor/" + path)?.GetComponent<UILabel>().text;
+        return Label("Anchor/" + path);
     }
 }

@@ -135,6 +135,13 @@ public sealed class GameRun : IDisposable
         MainScripts.GetAnchor.SendMessage(functionName, GameObject.Find(path));
     }
 
+    ///<summary>the text of the label at that path; null if it isn't shown</summary>
+    public static string Label(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? null : go.GetComponent<UILabel>().text;
+    }
+
     public static bool Active(string path)
     {
         return GameObject.Find(path) != null;

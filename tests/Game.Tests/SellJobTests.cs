@@ -255,8 +255,7 @@ public class SellJobTests
 
     static string Label(string path)
     {
-        GameObject go = Find(path);
-        return go == null ? null : go.GetComponent<UILabel>().text;
+        return GameRun.Label("Anchor/" + path);
     }
 
     ///<summary>a number shown as pictures (ToolSet.setTextNumToPicture): the last letter of the sprites of template0, template1...</summary>

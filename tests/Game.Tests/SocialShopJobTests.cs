@@ -633,7 +633,6 @@ public class SocialShopJobTests
     ///<summary>the text of the label at that path under the Anchor (null if it is not shown)</summary>
     static string Text(string path)
     {
-        GameObject go = GameObject.Find("Anchor/" + path);
-        return go == null ? null : go.GetComponent<UILabel>().text;
+        return Label("Anchor/" + path);
     }
 }

@@ -90,6 +90,7 @@ public class PvpMakeGamePane : MonoBehaviour
         if (m_PvpVsPanel != null)
         {
             yield return new WaitForSeconds(VS_SHOW_TIME);
+            hidePvpVsPanel();
         }
         PvpMakeGameTopBarHandle topBar = MainScripts.GetAnchor.GetComponent<PvpMakeGameTopBarHandle>();
         topBar.showMakeGameTopBarHandle();

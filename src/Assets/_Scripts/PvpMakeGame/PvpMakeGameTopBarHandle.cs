@@ -1232,12 +1232,12 @@ public class PvpMakeGameTopBarHandle : MonoBehaviour {
 	}
 	//初始化界面数据
 	private void initViewData(){
-		StartCoroutine (loadResultBugEff());
 		ClientSocketData.createGameData.newGameDataManager.isMakeGame = true;
 		MainScripts.GetAnchor.GetComponent<MainViewHandle> ().setMainPanelVisible (false);
 		MainScripts.GetAnchor.GetComponent<PvpMakeGamePane> ().hidePvpVsPanel ();
 		if (m_pvpMakeGameTopBar != null) {
 			m_ProgressBar=m_pvpMakeGameTopBar.transform.Find("ProgressBar").gameObject;
+			StartCoroutine (loadResultBugEff());
 			if (playerValueList == null) {
 				playerValueList = new List<Transform>();
 			}
