@@ -76,16 +76,32 @@ public class BattleCityJobTests
     }
 
     [Fact]
-    public void LiveGainsTheAlertAndTheFanGainOnTheMainView()
+    public void LiveGainsFansMovingTheAlertAndTheFanGainOnTheMainView()
     {
         using GameRun run = AtMainView("battle_city", "battle_city_live");
         Send("send OpenBattlePanle");
         Assert.True(Until(() => Screen().Contains("得到30个粉丝"), 300));
+        //战场刷新：PixelCo 流失两个普通粉丝，三秒后对手公司吸引两个
+        Assert.True(Until(() => Screen().Contains("area/area1/info(Clone)/Label: 流失了2个玩家"), 300));
         Assert.True(Until(() => Text("area/area2/player/vaule/info/totalFuns/num") == "90", 300));
         Assert.True(Active("Anchor/MainPane/Right-Btns/BattleBtn/warning"));
+        Assert.True(Until(() => Screen().Contains("area/area2/info(Clone)/Label: 吸引了2个玩家"), 300));
+        Assert.True(Until(() => Text("area/area1/player/vaule/info/attractPlayer/num") == "3" && Text("area/area2/player/vaule/info/attractPlayer/num") == "3", 300));
+        Assert.Equal("2", Text("area/area2/player/vaule/hot/Label"));
+        Assert.Equal(2, Array.FindAll(Fans(), f => f.pos == 2 && f.state == FanType.FanState.common).Length);
+        //中间等着的名星粉丝被对手公司得到；中间的一个普通粉丝变成休闲粉丝
+        FanType changed = Array.Find(Fans(), f => f.pos == 0 && f.type == 3);
+        Assert.Equal(("role2001_2", FanType.FanState.special), (changed.headName, changed.state));
+        FanType star = Array.Find(Fans(), f => f.state == FanType.FanState.mingxing);
+        Assert.Equal(("role2003_3", 2), (star.headName, star.pos));
         Assert.True(Until(() => Screen().Contains("area/area3/player/vaule/company/name: 新来公司"), 300));
         Assert.True(Until(() => Screen().Contains("BattleBtn/fansPan/info: 人气积累:30/2分钟"), 300));
         Assert.True(Until(() => Screen().Contains("Top-Left-Btns/fans-btn/num: 150"), 1000));
+    }
+
+    static FanType[] Fans()
+    {
+        return GameObject.Find(Battle + "fans").GetComponentsInChildren<FanType>();
     }
 
     [Fact]

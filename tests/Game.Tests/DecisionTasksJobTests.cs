@@ -97,8 +97,17 @@ public class DecisionTasksJobTests
     {
         using GameRun run = AtDecision(1);
         Assert.True(Shows(Channel + "pageNum: (1/4）"));
+        //右按钮从第一页转到最后一页
+        Send("send AuthorizeChannelRightBtnClick");
+        Assert.True(Shows(Channel + "pageNum: (4/4）"));
+        Assert.Equal(" - 电视广告 - ", Label(Channel + "ChannelList/ChannelItem2/Label"));
+        Assert.True(Active(Channel + "ChannelList/ChannelItem2/lock"));
+        Assert.Equal("解锁条件:销量达到2万", Label(Channel + "condition"));
+        Send("send AuthorizeChannelLeftBtnClick");
+        Assert.True(Shows(Channel + "pageNum: (1/4）"));
         Send("send AuthorizeChannelLeftBtnClick");
         Assert.True(Shows(Channel + "pageNum: (2/4）"));
+        Assert.Equal(" - 游戏论坛 - ", Label(Channel + "ChannelList/ChannelItem2/Label"));
         Assert.Equal("解锁条件:销量达到3000", Label(Channel + "condition"));
         Send("send AuthorizeChannelOkBtnClick");
 
@@ -212,6 +221,38 @@ public class DecisionTasksJobTests
         Assert.True(Shows(Story + "taskInfo: 好的引擎能做出更好的游戏。"));
         Send("send GoToEvent " + GameObject.Find(Story + "button/goto").GetComponent<UIGameButtonMessage>().index);
         Assert.True(Shows(Research + "ResearchLabelItem0/nameTxt: 三国"));
+    }
+
+    const string FinishTips = "Anchor/MainPane/Left-Btns/strategyBtn/finishTips";
+
+    [Fact]
+    public void TheServerPushesAStoryTasksProgressAndThatItIsDoneAndTheTaskTurnsClaimable()
+    {
+        using GameRun run = InGame("decision_tasks_progress");
+        Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList.ContainsKey(100004), 100));
+        Send("send OpenTaskBtn");
+        Assert.True(Shows(Story + "taskInfo: 好的引擎能做出更好的游戏。"));
+        Assert.Equal("1", Label(Story + "schedule/schedule"));
+        Assert.Equal("/2", Label(Story + "schedule/scheduleMax"));
+        Assert.False(Active(Story + "button/rew"));
+        Assert.False(Active(FinishTips));
+
+        //前往决策中心升级引擎：服务器推送任务进度(17 3)，再推送任务达成(17 1)
+        Send("send GoToEvent " + GameObject.Find(Story + "button/goto").GetComponent<UIGameButtonMessage>().index);
+        Send("send ChooseDecison 2");
+        Assert.True(Shows(Engine + "totalEngine: 5"));
+        Send("send upgradeBtnClick");
+        Assert.True(Until(() => Active(FinishTips), 200));
+        Task task = MainScripts.playDataManage.taskManage.taskList[100004];
+        Assert.Equal(2, task.schedule);
+        Assert.Equal(TaskState.COMPLETE, task.taskState);
+
+        Send("send CloseDecisionView");
+        Send("send OpenTaskBtn");
+        Assert.True(Shows(Story + "schedule/schedule: 2"));
+        Assert.True(Active(Story + "button/rew"));
+        Assert.False(Active(Story + "button/goto"));
+        Assert.Equal(100004, GameObject.Find(Story + "button/rew").GetComponent<UIGameButtonMessage>().index);
     }
 
     [Fact]

@@ -211,6 +211,38 @@ public class DevelopJobTests
     }
 
     [Fact]
+    public void TheHaloPushedAtAStagesEndAddsToThreeValuesThenAReturnedHaloShowsOverTheHead()
+    {
+        using GameRun run = AtOffice("develop_nosuit");
+        //第一阶段走完问派吃(14 17)：有1个，服务器推光环(12 8)：林小策 specialType 0，剩余时间0
+        run.Server.Replace("14 17 -> 14 17 byte:1\n14 17 -> 12 8 short:1 int:11 byte:0 int:0");
+        Send("send newGameBtnClick");
+        Assert.True(Until(() => Active(NewGame + "okBtn"), 300));
+        Send("send newGameOkBtnClick");
+        //光环：林小策头上的特效，再给趣味、画面、稳定各+公司等级1*[4，5]的5，飞到顶栏
+        Assert.True(Until(() => OverHead(11, "effect1070_1"), 1500));
+        int fun = int.Parse(Label(Bar + "AllValue0/Value"));
+        Assert.True(Until(() => Active(Bar + "AllValue2/Icon/desTxt/upAblity(Clone)/Label"), 300));
+        string screen = Screen();
+        Assert.Contains(Bar + "AllValue0/Value: " + (fun + 5), screen);
+        Assert.Contains(Bar + "AllValue0/Icon/desTxt/upAblity(Clone)/Label: 5", screen);
+        Assert.Contains(Bar + "AllValue1/Icon/desTxt/upAblity(Clone)/Label: 5", screen);
+        Assert.Equal(0, MainScripts.playDataManage.company.staffList[11].SpecilaType);
+        //光环放完：接着开分配
+        Assert.True(Until(() => Active(Adjust + "AdjustStage/bars/Bar2"), 600));
+        Assert.False(OverHead(11, "effect1070_3"));
+        //分配之后服务器推光环恢复(specialType 1)：不加点数，头上重新挂光环
+        run.Server.Replace("14 5 -> 12 8 short:1 int:11 byte:1 int:0");
+        Until(() => false, 90);
+        Slide(0, 30);
+        Slide(1, 30);
+        Slide(2, 40);
+        Send("send AdjustSchemeOkBtnClick");
+        Assert.True(Until(() => OverHead(11, "effect1070_3"), 300));
+        Assert.Equal(1, MainScripts.playDataManage.company.staffList[11].SpecilaType);
+    }
+
+    [Fact]
     public void TheTeamSkillOfFourSeriesStaffAddsToEveryValueBeforeTheFirstSplit()
     {
         using GameRun run = AtOffice("develop_team");
@@ -313,6 +345,19 @@ public class DevelopJobTests
         Slide(1, 30);
         Slide(2, 40);
         Send("send AdjustSchemeOkBtnClick");
+    }
+
+    ///<summary>that effect is on the staff's head (HeadPos) in the office</summary>
+    static bool OverHead(int staffId, string effect)
+    {
+        foreach (Transform part in MainScripts.playDataManage.company.sceneStaffList[staffId].transform)
+        {
+            if (part.name == "HeadPos" && part.Cast<Transform>().Any(e => e.name == effect))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     ///<summary>drags a scheme bar to value percent</summary>

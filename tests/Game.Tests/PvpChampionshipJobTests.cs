@@ -58,6 +58,21 @@ public class PvpChampionshipJobTests
     }
 
     [Fact]
+    public void TheWholeTeamsBreakoutInTheDuelShowsItsSkillPanel()
+    {
+        //服务器给出全体暴走(14 10 类型0)：第一阶段的冒点之后，技能面板亮出第一位上场的员工
+        using GameRun run = AtMainView("sell", "championship", "championship_play", "pvp_duel", "pvp_breakout");
+        Send("send OpenChamPionShipActive");
+        Assert.True(Until(() => Active(Final + "4_2/fight2/info/name"), 300));
+        Send("send SendChampionshipsEntry_Write");
+        Assert.True(Until(() => Active(Players + "my/player0/player/role"), 600));
+        Assert.True(Until(() => Active("Anchor/pvpSkillPanel/skillPanel/skillInfo/name"), 900));
+        Assert.Equal("全体暴走", Text("Anchor/pvpSkillPanel/skillPanel/skillInfo/name"));
+        Assert.Equal("陈策划", Text("Anchor/pvpSkillPanel/skillPanel/staffInfo/name"));
+        Assert.True(Until(() => !Active("Anchor/pvpSkillPanel"), 120));
+    }
+
+    [Fact]
     public void TheSaleShowdownWinsTheMatchAndReturnsToTheChampionship()
     {
         //带着锦标赛的游戏进入：已到销售，对手卖了20000，我们30000
