@@ -234,14 +234,14 @@ public class OfficeJobTests
     }
 
     [Fact]
-    public void SwitchingAccountGoesBackToTheLoginAndADroppedConnectionReconnects()
+    public void ADroppedConnectionReconnectsAndTheServerSaysTheAccountChanged()
     {
         using GameRun run = AtMainView("office");
         Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
         GameObject boss = GameObject.Find(Seats + "seatBoss/staff001");
         int enters = run.Sent().Count(s => s == (10, 4));
-        //断线重连：服务器重发公司信息，最后是进入游戏的结果
-        run.Server.Replace("10 4 -> 13 1 int:1001 string:\"PixelCo\" int:1 int:0 int:5 short:1 int:1700000000 byte:0 byte:0\n10 4 -> 10 4 short:1");
+        //断线重连：服务器重发公司信息，进入游戏的结果，再通知账号信息已变更(13 6)
+        run.Server.Replace("10 4 -> 13 1 int:1001 string:\"PixelCo\" int:1 int:0 int:5 short:1 int:1700000000 byte:0 byte:0\n10 4 -> 10 4 short:1\n10 4 -> 13 6 short:0");
         run.Server.Drop();
         Assert.True(Until(() => run.Sent().Count(s => s == (10, 4)) > enters, 300));
         Assert.True(Until(() => !ClientSocketData.isAgainLink, 100));
@@ -250,14 +250,37 @@ public class OfficeJobTests
         Assert.False(Active("SystemRoot/Camera/Anchor/LinkLoading") || Active("SystemRoot/Camera/Anchor/LoadingPanel"));
         Assert.Same(boss, GameObject.Find(Seats + "seatBoss/staff001"));
         Assert.Contains("Anchor/MainPane/Top-Left-Btns/Center-logo/name: PixelCo", Screen());
+        Assert.True(Until(() => Label("Anchor/TipsPanel/Info") == "账号信息已变更，请重新启动游戏", 100));
+    }
 
+    [Fact]
+    public void SwitchingAccountGoesBackToTheLoginWhoseButtonLogsInAgain()
+    {
+        using GameRun run = AtMainView("office");
+        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
         Send("send OpenUserCenterPanel");
         Assert.True(Active("Anchor/UserCenterPanel"));
         int logins = run.Sent().Count(s => s == (10, 24));
+        //不自动进服：停在登录界面的服务器列表
+        UIGameLoginHandle.isAudoSelectChannel = false;
         Send("send ChangeAccountBtn");
-        //重新载入场景：登录界面重新登录
+        //重新载入场景：连接登录服务器时转圈(预制体上的LinkRotateLoadingHanel，每帧转5度)，再重新登录
         Assert.False(Active("Anchor/MainPane"));
-        Assert.True(Until(() => run.Sent().Count(s => s == (10, 24)) > logins, 300));
+        Assert.True(Until(() => Active("SystemRoot/Camera/Anchor/LinkLoading/ba_black"), 10));
+        Transform spinner = GameObject.Find("SystemRoot/Camera/Anchor/LinkLoading").GetComponent<LinkRotateLoadingHanel>().transform;
+        Until(() => false, 1);
+        float angle = spinner.localEulerAngles.z;
+        Until(() => false, 2);
+        Assert.Equal(10, System.Math.Round(((angle - spinner.localEulerAngles.z) % 360 + 360) % 360));
+        Assert.True(Until(() => run.Sent().Count(s => s == (10, 24)) > logins && Active("Anchor/LoginPanel/Server"), 300));
+        Assert.False(Active("SystemRoot/Camera/Anchor/LinkLoading"));
+
+        //登录界面的切换账号：重新连接登录服务器，再用平台账号登录，回到服务器列表
+        logins = run.Sent().Count(s => s == (10, 24));
+        Send("send ChangeAccountButton");
+        Assert.True(Until(() => run.Sent().Count(s => s == (10, 24)) > logins && !Active("SystemRoot/Camera/Anchor/LinkLoading"), 300));
+        Assert.Equal((10, 21), run.Sent()[^2]);
+        Assert.True(Until(() => Active("Anchor/LoginPanel/Server/serverList/serverItem0/ServerLabel"), 300));
     }
 
     [Fact]

@@ -5,13 +5,14 @@ using static GameRun;
 ///<summary>
 /// issue 16: the championship (ChampionshipsHandle, ChampionshipMatchHandle, Championships_Data 31) and its PvP duel
 /// (PvpMakeGamePane, PvpMakeGameTopBarHandle, PvpResultSellGamePanel). replies/championship.txt: the semi-finals' bracket
-/// (PixelCo against 对手公司, 星火游戏 against 绿叶工作室) and the match played on 武侠+动作; sell.txt: the staff (boss, 陈策划, 刘画师, 孙架构)
+/// (PixelCo against 对手公司, 星火游戏 against 绿叶工作室) and the match played on 武侠+动作; championship_round.txt: the quarter-finals' bracket; sell.txt: the staff (boss, 陈策划, 刘画师, 孙架构)
 ///</summary>
 [Collection("Engine")]
 public class PvpChampionshipJobTests
 {
     const string Match = "Anchor/championships_match/";
     const string Final = Match + "mainpanelFinal/fightList/list/";
+    const string Early = Match + "mainpanel/fightList/list/";
     const string Bar = "Anchor/pvpMakeGameTopBar/";
     const string Players = "Anchor/PvpPlayerPanel/";
     const string Result = "Anchor/PvpResultSellGamePanel/";
@@ -145,6 +146,37 @@ public class PvpChampionshipJobTests
         Send("send CloseChampionships_Match");
         Assert.True(Until(() => !Active("Anchor/championships_match"), 5));
         Assert.Equal(1, run.LastSent(31, 2).ReadByte());
+    }
+
+    [Fact]
+    public void AnEarlyRoundShowsItsBracketAndHidesTheUnusedItems()
+    {
+        using GameRun run = AtMainView("championship_round");
+        //预设的对阵表最多16场(32进16)：没有item16
+        GameObject prefab = Resources.Load("Windows/Championships/championships_match", typeof(GameObject)) as GameObject;
+        Object.DestroyImmediate(prefab.transform.FindChild("mainpanel/fightList/list/item16").gameObject, true);
+        StateShown("5");
+        Send("send OpenChamPionShipActive");
+        Assert.True(Until(() => Active(Early + "item3/fight2/info/name"), 300));
+        Assert.Equal("锦标赛-8进4", Text(Match + "bg/Title"));
+        //PixelCo已胜对手公司
+        Assert.Equal("PixelCo", Text(Early + "item0/fight1/info/name"));
+        Assert.Equal("对手公司", Text(Early + "item0/fight2/info/name"));
+        Assert.Equal("PixelCo", Text(Early + "item0/winPlayer/info/name"));
+        Assert.True(Active(Early + "item0/xian/win1"));
+        Assert.False(Active(Early + "item0/xian/win2"));
+        //未决的比赛
+        Assert.Equal("星火游戏", Text(Early + "item1/fight1/info/name"));
+        Assert.Equal("绿叶工作室", Text(Early + "item1/fight2/info/name"));
+        Assert.Equal("??????", Text(Early + "item1/winPlayer/info/name"));
+        Assert.False(Active(Early + "item1/xian/win1"));
+        Assert.Equal("银河软件", Text(Early + "item3/fight1/info/name"));
+        Assert.Equal("北风游戏", Text(Early + "item3/fight2/info/name"));
+        //用不到的场次隐藏
+        Assert.False(Active(Early + "item4"));
+        Assert.False(Active(Early + "item15"));
+        Assert.False(Active(Match + "mainpanelFinal"));
+        Assert.Equal("已参赛", Text(Match + "btn/play/Label"));
     }
 
     [Fact]

@@ -30,6 +30,9 @@ public class TrainJobTests
         Send("send SendAddFriend 2002");
         Assert.False(Active(Foster + "Addfriend"));
         Assert.True(Until(() => run.Sent().Contains((24, 2)), 300));
+        //培训界面里看这名员工的档案
+        Send("send OpenStaffFileFromFoster");
+        Assert.Contains("Anchor/staffFiles/StaffFiles/staffinfo/name/name: 陈策划", Screen());
     }
 
     [Fact]
@@ -176,6 +179,11 @@ public class TrainJobTests
     {
         using GameRun run = WithStaff("train_exam");
         Send("send GoToPromote 1");
+        //研习满30次：MBA课程等着考试
+        const string mba = Boss + "BossStady/FosterPanel/FosterList/FosterItem0/";
+        Send("send ClickBossTab 1");
+        Assert.Equal("LV.2", Label(mba + "classLv"));
+        Assert.True(Active(mba + "btn/exam") && !Active(mba + "btn/stady"));
         Send("send OpenExamPanel 1");
         Assert.Equal("MBA课程科考", Label(Boss + "ExamPanel/skill/bg/title"));
         Assert.Equal("校园+休闲", Label(Boss + "ExamPanel/exam/theme/vaule"));
@@ -185,6 +193,15 @@ public class TrainJobTests
         Send("send BossExam_Click");
         Assert.True(Until(() => !Active("Anchor/BossFosterPanel"), 300));
         Assert.Contains((12, 9), run.Sent());
+        //考试通过(12 10)：MBA课程回到研习，课程等级LV.3
+        Assert.True(Until(() => MainScripts.playDataManage.company.staffList[1].examStateList[0] == 0, 300));
+        Send("send GoToPromote 1");
+        Send("send ClickBossTab 1");
+        Assert.Equal("LV.3", Label(mba + "classLv"));
+        Assert.True(Active(mba + "btn/stady") && !Active(mba + "btn/exam"));
+        Assert.Equal(new[] { 100001, 600102 }, MainScripts.playDataManage.company.staffList[1].skillList);
+        Send("send OpenSkillPanel");
+        Assert.Equal("[004374]下一级效果：[E24911]全体员工效率提升9%", Label(Boss + "skillPanel/skillList/item0/skillInfo/Label"));
     }
 
     [Fact]

@@ -529,6 +529,7 @@ public class ClientSocketData : MonoBehaviour {
         Debug.Log("退出游戏处理");
         if (clientTcp != null)
         {
+            clientTcp.clientTcp.SocketLinkState = Enum_SocketLinkState.Enum_SocketLinkState_None;
             clientTcp.clientTcp.CloseConnectHandle();
             clientTcp.clientTcp.delegate_SocketData -= SocketData;
             clientTcp.clientTcp.delegate_SocketClose -= SocketData_Close;
