@@ -178,6 +178,7 @@ public class BattleCityJobTests
         Assert.True(Until(() => run.LastSent(28, 10) != null, 300));
         Assert.Equal(2, run.LastSent(28, 10).ReadInt());
         Assert.True(Until(() => Active("Anchor/PvpVsPanel"), 300));
+        Assert.Equal(ConfigurationChange.PVE_STYLE, CreatedStyle(run));
 
         //再次打开，在占领列表里抢占五道口
         Send("send OpenCopyCityBtn");
@@ -187,6 +188,22 @@ public class BattleCityJobTests
         Send("send ClickCopyPanelRobList 3");
         Assert.True(Until(() => run.LastSent(28, 10).ReadInt() == 3, 300));
         Assert.True(Until(() => !Active("Anchor/CopyPanel"), 30));
+        //抢占的是PVP城市：和占领它的公司对决
+        Assert.Equal(ConfigurationChange.PVP_STYLE, CreatedStyle(run));
+    }
+
+    ///<summary>the match's new-game window confirmed: the gameStyle of the game it creates (14 1)</summary>
+    static byte CreatedStyle(GameRun run)
+    {
+        run.Server.Requests.Clear();
+        Assert.True(Until(() => Active("Anchor/CreateNewGamePanel/contents/ThemePanel/testPanel/ThemeListPanel/101"), 300));
+        Send("send newGameOkBtnClick");
+        Assert.True(Until(() => run.LastSent(14, 1) != null, 300));
+        Read_Cache create = run.LastSent(14, 1);
+        create.ReadString();
+        create.ReadInt();
+        create.ReadInt();
+        return create.ReadByte();
     }
 
     [Fact]

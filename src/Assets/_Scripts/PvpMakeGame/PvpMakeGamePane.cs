@@ -25,7 +25,9 @@ public class PvpMakeGamePane : MonoBehaviour
         byte gameStyle;
         if (type == 1)
         {
-            gameStyle = MainScripts.GetAnchor.GetComponent<InvasionCity>().n_CopyPanelPVPID == 1 ? ConfigurationChange.PVP_STYLE : ConfigurationChange.PVE_STYLE;
+            //请求的关卡：PVP城市(type 1)是抢占，其余是PVE挑战(关卡界面发送后已关闭，n_CopyPanelPVPID已复位)
+            int checkpointId = ClientSocketData.CopyCity_Data.copycityrequestChectPoint_Write.checkpointId;
+            gameStyle = MainScripts.GetDataBase.copycity[checkpointId].m_type == 1 ? ConfigurationChange.PVP_STYLE : ConfigurationChange.PVE_STYLE;
         }
         else
         {
