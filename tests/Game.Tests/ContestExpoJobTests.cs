@@ -99,8 +99,9 @@ public class ContestExpoJobTests
         using GameRun run = AtMainView("contest_expo_match", "contest_expo_surtime");
         Assert.True(Until(() => ClientSocketData.gameMatch_Data.isOpenNow, 100));
         Send("send ActivityGameMatchBtnClick");
-        //面板数据(12人，还剩1小时)之后的23 1：20人，还剩2小时
+        //面板打开后请求的23 1，在面板数据(12人，还剩1小时)之后到：20人，还剩2小时
         Assert.True(Until(() => Screen().Contains(Match + "ShowPanel/nowTheme/joinNum: 20"), 100));
+        Assert.Equal(new[] { (23, 0), (23, 1) }, run.Sent().FindAll(s => s.Item1 == 23));
         Assert.True(Until(() => Screen().Contains(Match + "ShowPanel/nowTheme/surTime: 01:59:5"), 100));
     }
 

@@ -40,6 +40,7 @@ public class UIGameMatchHandle : MonoBehaviour
 
         ClientSocketData.gameMatch_Data.gameMatchOpen_Write.m_state = 0;
         ClientSocketData.gameMatch_Data.gameMatchOpen_Write.Send(ClientSocketData.clientTcp_Game.clientTcp.writeCache);
+        ClientSocketData.gameMatch_Data.gameMatchSurTime_Write.Send(ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 
         //打开该界面时，并未主界面隐藏
         if (MainScripts.GetAnchor.GetComponent<MainViewHandle>().m_mainPane != null)
