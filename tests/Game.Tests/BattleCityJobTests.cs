@@ -195,10 +195,10 @@ public class BattleCityJobTests
     ///<summary>the match's new-game window confirmed: the gameStyle of the game it creates (14 1)</summary>
     static byte CreatedStyle(GameRun run)
     {
-        run.Server.Requests.Clear();
+        int created = run.Sent().FindAll(s => s == (14, 1)).Count;
         Assert.True(Until(() => Active("Anchor/CreateNewGamePanel/contents/ThemePanel/testPanel/ThemeListPanel/101"), 300));
         Send("send newGameOkBtnClick");
-        Assert.True(Until(() => run.LastSent(14, 1) != null, 300));
+        Assert.True(Until(() => run.Sent().FindAll(s => s == (14, 1)).Count > created, 300));
         Read_Cache create = run.LastSent(14, 1);
         create.ReadString();
         create.ReadInt();

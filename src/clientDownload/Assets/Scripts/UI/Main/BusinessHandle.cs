@@ -54,12 +54,7 @@ public class BusinessHandle : MonoBehaviour
     /// </summary>
     public void UpdateSecretGiftBtn()
     {
-        if (m_SecretGiftPanel != null)
-        {
-            byte state = ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state;
-            m_SecretGiftPanel.GetComponent<StateEffectManager>().Play(state == 0 ? "noBuy" : "isBuy");
-            m_SecretGiftPanel.transform.FindChild("buyBtn").gameObject.SetActive(state == 0);
-        }
+        ShowBuyState(m_SecretGiftPanel, ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state);
     }
 
     void CloseSecretGift()
@@ -105,12 +100,7 @@ public class BusinessHandle : MonoBehaviour
     /// </summary>
     public void UpdateSuperGiftBtn()
     {
-        if (m_SuperGiftPanel != null)
-        {
-            byte state = ClientSocketData.springFestival_Data.sGiftState_Read.state;
-            m_SuperGiftPanel.GetComponent<StateEffectManager>().Play(state == 0 ? "noBuy" : "isBuy");
-            m_SuperGiftPanel.transform.FindChild("buyBtn").gameObject.SetActive(state == 0);
-        }
+        ShowBuyState(m_SuperGiftPanel, ClientSocketData.springFestival_Data.sGiftState_Read.state);
     }
 
     void CloseSuperGift()
@@ -119,4 +109,14 @@ public class BusinessHandle : MonoBehaviour
         m_SuperGiftPanel = null;
     }
     #endregion
+
+    //礼包界面的可购买状态：0可购买(显示购买按钮)
+    static void ShowBuyState(GameObject giftPanel, byte state)
+    {
+        if (giftPanel != null)
+        {
+            giftPanel.GetComponent<StateEffectManager>().Play(state == 0 ? "noBuy" : "isBuy");
+            giftPanel.transform.FindChild("buyBtn").gameObject.SetActive(state == 0);
+        }
+    }
 }
