@@ -38,6 +38,9 @@ public class UIToggle : MonoBehaviour
 
     ///<summary>NGUI's older name of value</summary>
     public bool isChecked { get { return value; } set { this.value = value; } }
+
+    ///<summary>a click flips it, as NGUI's does</summary>
+    void OnClick() { if (enabled) value = !value; }
 }
 
 public class UIInput : MonoBehaviour

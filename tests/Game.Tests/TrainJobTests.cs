@@ -233,13 +233,13 @@ public class TrainJobTests
     ///<summary>a tap on a skill's lock: the toggle flips, its button sends IsLockClick with the skill's place</summary>
     static void Lock(int index)
     {
-        GameObject.Find(Foster + "SkillPanel/SkillList/SkillItem" + index + "/skillpanel/isLock/Toggle").GetComponent<UIToggle>().value = true;
+        Send("click StaffFosterPanel/SkillPanel/SkillList/SkillItem" + index + "/skillpanel/isLock/Toggle");
         Send("send IsLockClick " + index);
     }
 
     ///<summary>a tap on a staff's check box in the dismiss list</summary>
     static void Choose(string item)
     {
-        GameObject.Find(Foster + "FirePanel/fireStaffList/" + item + "/sure/Toggle").GetComponent<UIToggle>().value = true;
+        Send("click StaffFosterPanel/FirePanel/fireStaffList/" + item + "/sure/Toggle");
     }
 }
