@@ -11,12 +11,15 @@ public class AndroidAgent
 
     public static void Set360Id(string qid, string buyCallBack) { Debug.Log("AndroidAgent.Set360Id " + qid + " " + buyCallBack); }
 
-    ///<summary>the last share handed to the platform ("WeiBo: text" or "Weixin: text url"); the SDK's answer comes back by ShareResult</summary>
+    ///<summary>the last share handed to the platform ("WeiBo: text" or "Weixin: text url"); the SDK's answer, ShareResult "1" (shared), comes back at once</summary>
     public static string lastShare;
 
-    public static void ShareWeiBo(string description) { lastShare = "WeiBo: " + description; Debug.Log("AndroidAgent.ShareWeiBo " + description); }
+    public static void ShareWeiBo(string description) { lastShare = "WeiBo: " + description; Debug.Log("AndroidAgent.ShareWeiBo " + description); Shared(); }
 
-    public static void ShareWeixin(string description, string url) { lastShare = "Weixin: " + description + " " + url; Debug.Log("AndroidAgent.ShareWeixin " + description + " " + url); }
+    public static void ShareWeixin(string description, string url) { lastShare = "Weixin: " + description + " " + url; Debug.Log("AndroidAgent.ShareWeixin " + description + " " + url); Shared(); }
+
+    ///<summary>the platform's answer once shared: UnitySendMessage("Anchor", "ShareResult", "1") to the object that holds Share</summary>
+    static void Shared() { GameObject.Find("Anchor").SendMessage("ShareResult", "1", SendMessageOptions.DontRequireReceiver); }
 }
 
 public class AndroidTool

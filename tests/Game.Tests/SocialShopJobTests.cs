@@ -351,7 +351,6 @@ public class SocialShopJobTests
         Assert.True(Until(() => Active("Anchor/SharePanel"), 10));
         Send("send WeChateShareById 17");
         Assert.Equal("Weixin: 我在《游戏公司》领到了分享奖励！ ", AndroidAgent.lastShare);
-        MainScripts.GetAnchor.SendMessage("ShareResult", "1");
         Assert.True(Until(() => Active("Anchor/RewardShare/Button/lottery"), 300));
         Assert.False(Active("Anchor/RewardShare/Button/share"));
         Assert.True(Until(() => !Active("Anchor/SharePanel"), 10));
