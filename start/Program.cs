@@ -138,7 +138,9 @@ public static class Program
         }
         if (input.label == null)
         {
-            input.label = input.transform.Find("Label").GetComponent<UILabel>();
+            //输入框的label：它里面的UILabel(代码读的那个，如InputTxt/contentTxt)，没有就是NGUI预设的Label
+            UILabel[] labels = input.GetComponentsInChildren<UILabel>();
+            input.label = labels.Length > 0 ? labels[0] : input.transform.Find("Label").GetComponent<UILabel>();
         }
         input.value = text;
     }

@@ -29,10 +29,12 @@ public class DevelopJobTests
         Assert.Contains(NewGame + "ThemePanel/testPanel/ThemeListPanel/102/nameTxt: 三国", screen);
         Assert.Contains(NewGame + "StylePanel/testPanel/StyleListPanel/2/nameTxt: 角色扮演", screen);
 
+        Send("type CreateNewGamePanel/contents/NameItem/InputTxt 像素大战");
         Send("send newGameOkBtnClick");
         Assert.True(Until(() => Active(Bar + "gameNameTxt"), 300));
         Read_Cache create = run.LastSent(14, 1);
-        Assert.Equal("第3款游戏", create.ReadString());
+        //名字最多10个字节(UTF-8)：多的截掉
+        Assert.Equal("像素大", create.ReadString());
         Assert.Equal(102, create.ReadInt());
         Assert.Equal(2, create.ReadInt());
         Assert.Equal(0, create.ReadByte());

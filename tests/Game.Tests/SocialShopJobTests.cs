@@ -283,7 +283,6 @@ public class SocialShopJobTests
         //联系我们：空的不能发
         Send("send ContactUsButtonClickHandle");
         Transform input = MainScripts.GetAnchor.transform.Find("ContactUsPanel/contents/Panel/InputTxt");
-        input.GetComponent<UIInput>().label = input.Find("contentTxt").GetComponent<UILabel>();
         Send("type ContactUsPanel/contents/Panel/InputTxt 游戏很好玩");
         Assert.True(input.parent.parent.Find("okBtn").GetComponent<BoxCollider>().enabled);
         Send("type ContactUsPanel/contents/Panel/InputTxt");
@@ -291,7 +290,7 @@ public class SocialShopJobTests
         Send("type ContactUsPanel/contents/Panel/InputTxt 游戏很好玩");
         Send("send SendToContactUsClickHandle");
         Assert.True(Until(() => !Active("Anchor/ContactUsPanel"), 300));
-        Assert.Equal("游戏很好玩", ClientSocketData.mail_Data.contactUs_Write.content);
+        Assert.Equal("游戏很好玩", run.LastSent(25, 5).ReadString());
     }
 
     [Fact]
