@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -65,7 +66,7 @@ public static class Program
     }
 
     /// <summary>
-    /// 一行输入：send 函数名 [参数]、type Anchor下的路径 文字、tap/press/drag/pinch 场景对象的路径 ...、click Anchor下按钮的路径、show、quit
+    /// 一行输入：send 函数名 [参数]、send 函数名 @Anchor下按钮的路径 [index]、type Anchor下的路径 文字、tap/press/drag/pinch 场景对象的路径 ...、click Anchor下按钮的路径、show、quit
     /// </summary>
     public static void Run(string line, TextWriter screen)
     {
@@ -77,6 +78,11 @@ public static class Program
         switch (words[0])
         {
             case "send":
+                if (words.Length > 2 && words[2].StartsWith("@"))
+                {
+                    SendFrom(words[1], words[2].Substring(1).Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                    break;
+                }
                 //按钮的UIGameButtonMessage：向Anchor SendMessage函数名和它的index
                 MainScripts.GetAnchor.SendMessage(words[1], words.Length > 2 ? int.Parse(words[2]) : 0);
                 break;
@@ -122,6 +128,68 @@ public static class Program
                 Debug.LogError("unknown line: " + line);
                 break;
         }
+    }
+
+    /// <summary>
+    /// 预制体上交出自己或它的index的按钮(Anchor下的路径 [index])：它的UIGameButtonMessage发出functionName。
+    /// 目标是从按钮往上第一个有这个函数的脚本，没有就是Anchor(按钮的Start)；窗口的脚本空白预制体还没有时，窗口带上它(预制体上有)。
+    /// 函数要GameObject就交出按钮自己(isPassTransform)，否则交出index
+    /// </summary>
+    static void SendFrom(string function, string[] args)
+    {
+        Transform anchor = MainScripts.GetAnchor.transform;
+        Transform t = args.Length > 0 ? anchor.Find(args[0]) : null;
+        if (t == null || !t.gameObject.activeInHierarchy)
+        {
+            Debug.LogError("send: no active button " + (args.Length > 0 ? args[0] : string.Empty));
+            return;
+        }
+        UIGameButtonMessage button = t.GetComponent<UIGameButtonMessage>();
+        if (args.Length > 1)
+        {
+            button.index = int.Parse(args[1]);
+        }
+        MethodInfo method = null;
+        Transform target = t;
+        while ((method = Receiver(target.gameObject, function)) == null && target != anchor)
+        {
+            target = target.parent;
+        }
+        if (method == null && t != anchor)
+        {
+            Type[] scripts = Array.FindAll(typeof(MainScripts).Assembly.GetTypes(), type => typeof(MonoBehaviour).IsAssignableFrom(type) && Array.Exists(type.GetMethods(Flags), m => m.Name == function));
+            for (target = t; target.parent != anchor; target = target.parent) { }
+            if (scripts.Length == 1)
+            {
+                target.GetComponent(scripts[0]);
+                method = Receiver(target.gameObject, function);
+            }
+        }
+        button.functionName = function;
+        button.target = method == null ? anchor.gameObject : target.gameObject;
+        button.isPassTransform = method != null && method.GetParameters().Length > 0 && method.GetParameters()[0].ParameterType == typeof(GameObject);
+        button.Send();
+    }
+
+    const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+    /// <summary>
+    /// 那个对象上有这个函数的脚本的函数；没有为null
+    /// </summary>
+    static MethodInfo Receiver(GameObject go, string function)
+    {
+        foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+        {
+            for (Type type = c.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+            {
+                MethodInfo m = Array.Find(type.GetMethods(Flags), mi => mi.Name == function);
+                if (m != null)
+                {
+                    return m;
+                }
+            }
+        }
+        return null;
     }
 
     /// <summary>

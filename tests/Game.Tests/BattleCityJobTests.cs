@@ -138,7 +138,7 @@ public class BattleCityJobTests
         Assert.False(Active(City + "SmallMap/bantuInfo/3/title"));
         Assert.True(Active(City + "SmallMap/bantuInfo/3/suo"));
 
-        Press("ClickPanelSelected", City + "MainPane/Letf/LeftList/UIGrid/1");
+        Send("send ClickPanelSelected @CopyPanel/MainPane/Letf/LeftList/UIGrid/1");
         Send("send ClickPanelSelDesOne 1");
         Assert.Equal("中关村", CityText("MainPane/Des/DesOne/name"));
         Assert.Equal("动作+武侠", CityText("MainPane/Des/DesOne/type"));
@@ -224,9 +224,9 @@ public class BattleCityJobTests
         Assert.Equal("上海队", CityText("MainPane/Des/DesPVP/DesList/UIGrid/4/occupiersName"));
         Assert.Equal("40000", CityText("MainPane/Des/DesPVP/DesList/UIGrid/4/salesNum"));
 
-        Press("ClickCopyPanelReturn", City + "MainPane/Return");
+        Send("send ClickCopyPanelReturn @CopyPanel/MainPane/Return");
         Assert.True(Until(() => !Active(City + "MainPane/Des/DesPVP") && Active(City + "MainPane/Letf"), 300));
-        Press("ClickCopyPanelReturn", City + "MainPane/Return");
+        Send("send ClickCopyPanelReturn @CopyPanel/MainPane/Return");
         Assert.True(Until(() => !Active("Anchor/CopyPanel"), 30));
     }
 

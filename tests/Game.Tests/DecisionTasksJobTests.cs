@@ -194,7 +194,7 @@ public class DecisionTasksJobTests
         GameObject.Find(RatingTip).GetComponent<TishengPingjiTips>();
         Assert.True(Until(() => GameObject.Find(RatingTip + "/_超级礼包")?.GetComponent<Animator>().playing == "isBuy", 5));
         Assert.Equal("noBuy", GameObject.Find(RatingTip + "/_神秘礼包").GetComponent<Animator>().playing);
-        GameObject.Find(RatingTip).SendMessage("TiShenPingji_ClickButton", 0);
+        Send("send TiShenPingji_ClickButton @TiShengPingJiTips/recruit 0");
         Assert.True(Until(() => !Active(RatingTip), 5));
         Assert.True(Active("Anchor/StaffRecruitment/StaffRecruitment"));
     }

@@ -115,7 +115,7 @@ public sealed class GameRun : IDisposable
         return null;
     }
 
-    ///<summary>a typed line, as the program takes it (send, type, tap, show)</summary>
+    ///<summary>a typed line, as the program takes it (send, type, tap, click, show)</summary>
     public static void Send(string line)
     {
         Program.Run(line, TextWriter.Null);
@@ -127,12 +127,6 @@ public sealed class GameRun : IDisposable
         StringWriter screen = new StringWriter();
         Program.Run("show", screen);
         return screen.ToString();
-    }
-
-    ///<summary>a button whose UIGameButtonMessage passes itself (isPassTransform): SendMessage(function, the button) to the Anchor</summary>
-    public static void Press(string functionName, string path)
-    {
-        MainScripts.GetAnchor.SendMessage(functionName, GameObject.Find(path));
     }
 
     ///<summary>the text of the label at that path; null if it isn't shown</summary>

@@ -22,7 +22,7 @@ public class SocialShopJobTests
         //删除Bob
         Send("send FriendBtn2Click 1");
         Assert.Equal("确认删除此好友？", Text(Info + "messagePanel/Label"));
-        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Send("send FriendItemBtn1Click @" + Info + "messagePanel/btn1");
         Assert.True(Until(() => run.Sent().Contains((24, 5)), 300));
         Assert.True(Until(() => !Active("Anchor/" + Info + "list/ItemListPanel/1"), 10));
         //搜索：空的，再Dave
@@ -34,14 +34,14 @@ public class SocialShopJobTests
         Assert.True(Until(() => Text(Info + "MakeFriend/ItemListPanel/0/lv") == "8", 300));
         Assert.Equal("Dave", Text(Info + "MakeFriend/ItemListPanel/0/name"));
         Send("send FriendBtn2Click 0");
-        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Send("send FriendItemBtn1Click @" + Info + "messagePanel/btn1");
         Assert.True(Until(() => run.Sent().Contains((24, 2)), 300));
         //通过Carol的申请
         Send("send ClickChooseFriend 2");
         Assert.True(Until(() => Text(Info + "list/ItemListPanel/0/name") == "Carol", 10));
         Send("send FriendBtn1Click 0");
         Assert.Equal("确认通过此好友请求？", Text(Info + "messagePanel/Label"));
-        MainScripts.GetAnchor.SendMessage("FriendItemBtn1Click", GameObject.Find("Anchor/" + Info + "messagePanel/btn1"));
+        Send("send FriendItemBtn1Click @" + Info + "messagePanel/btn1");
         Assert.True(Until(() => run.Sent().Count(s => s == (24, 1)) == 2, 300));
         Assert.Equal(0, ClientSocketData.friend_Data.addFriend_Read.friendInvitationCount);
         //好友的资料
@@ -80,7 +80,7 @@ public class SocialShopJobTests
         Send("send GetReward");
         Assert.True(Until(() => Prompt() == "邀请码不存在!", 300));
         //领第一档
-        MainScripts.GetAnchor.SendMessage("GetRewards", GameObject.Find("Anchor/" + Invite + "ItemListPanel/0/Rewards1/getRew"));
+        Send("send GetRewards @" + Invite + "ItemListPanel/0/Rewards1/getRew 0");
         Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得钻石20"), 300));
         Assert.True(Active("Anchor/" + Invite + "ItemListPanel/0/Rewards1/finished"));
     }
@@ -551,14 +551,14 @@ public class SocialShopJobTests
         Assert.True(Until(() => ClientSocketData.springFestival_Data.sGiftState_Read.state == 1, 300));
         //超级礼包已到购买上限：不能买
         Send("send UpGradeLevel");
-        GameObject.Find("Anchor/TiShengPingJiTips").GetComponent<TishengPingjiTips>().SendMessage("TiShenPingji_ClickButton", 2);
+        Send("send TiShenPingji_ClickButton @TiShengPingJiTips/superGift 2");
         Assert.Equal("￥12", Text("SuperGiftPanel/price"));
         Assert.False(Active("Anchor/SuperGiftPanel/buyBtn"));
         Assert.True(Until(() => !Active("Anchor/TiShengPingJiTips"), 10));
         Send("send CloseSuperGift");
         //神秘礼包：买下，得到员工和钻石
         Send("send UpGradeLevel");
-        GameObject.Find("Anchor/TiShengPingJiTips").GetComponent<TishengPingjiTips>().SendMessage("TiShenPingji_ClickButton", 3);
+        Send("send TiShenPingji_ClickButton @TiShengPingJiTips/secretGift 3");
         Assert.Equal("￥16", Text("SecretGiftPanel/price"));
         Assert.True(Active("Anchor/SecretGiftPanel/buyBtn"));
         Send("send BuySecretGift");

@@ -35,11 +35,11 @@ public class StaffJobTests
         Assert.Contains(Hall + "FirstUI/JobFair/HiringOne/RecruitmentMonery: 5万", screen);
         Assert.Contains(Hall + "FirstUI/Headhunters/HiringFive/RecruitmentNMonery: 450", screen);
 
-        Press("ClickOpenCompleteRecruitment", Hall + "FirstUI/EmployeeReferrals/HiringOne");
+        Send("send ClickOpenCompleteRecruitment @StaffRecruitment/StaffRecruitment/FirstUI/EmployeeReferrals/HiringOne");
         Assert.True(Until(() => Screen().Contains(Hall + "RecruitmentPanel/Num: 0/1"), 300));
         Assert.Equal(2, MainScripts.playDataManage.company.staffList[2001].staffTemplate.m_Id);
         Until(() => false, 100);
-        Press("ClickChooseCard", Hall + "RecruitmentPanel/Card0/0");
+        Send("send ClickChooseCard @StaffRecruitment/StaffRecruitment/RecruitmentPanel/Card0/0 0");
         Assert.True(Until(() => Screen().Contains(Hall + "RecruitmentPanel/Card0/0/Name: [ffffff]林小策[-]"), 300));
         Assert.Contains(Hall + "RecruitmentPanel/Num: 1/1", Screen());
     }
@@ -51,16 +51,14 @@ public class StaffJobTests
         Send("send OpenRecruitBtn");
         Assert.True(Until(() => Active(Hall + "FirstUI/JobFair/HiringFive"), 300));
         run.Server.Replace("18 1 -> 18 1 byte:0 short:5 int:3001 int:2 short:0 int:3002 int:3 short:0 int:3003 int:4 short:0 int:3004 int:5 short:0 int:3005 int:6 short:1 int:200002");
-        Press("ClickOpenCompleteRecruitment", Hall + "FirstUI/JobFair/HiringFive");
+        Send("send ClickOpenCompleteRecruitment @StaffRecruitment/StaffRecruitment/FirstUI/JobFair/HiringFive");
         Assert.True(Until(() => Screen().Contains(Hall + "RecruitmentPanel/Num: 0/5"), 300));
         Assert.Equal((2, 5), LastRecruit(run));
         Until(() => false, 100);
         for (int i = 0; i < 5; i++)
         {
-            //预制里每张卡的按钮带着它的序号
-            GameObject.Find(Hall + "RecruitmentPanel/Card0/" + i).GetComponent<UIGameButtonMessage>().index = i;
-            GameObject.Find(Hall + "RecruitmentPanel/Card1/" + i).GetComponent<UIGameButtonMessage>().index = i + 5;
-            Press("ClickChooseCard", Hall + "RecruitmentPanel/Card0/" + i);
+            //预制里每张卡的按钮带着它的序号：Card0/i是i，Card1/i是i+5
+            Send("send ClickChooseCard @StaffRecruitment/StaffRecruitment/RecruitmentPanel/Card0/" + i + " " + i);
         }
         //翻完5张：其余5张翻开客户端随机的员工，再出现"再招5次"
         Assert.True(Until(() => Active(Hall + "RecruitmentPanel/agane/RecruitmentNMonery"), 300));
@@ -69,7 +67,7 @@ public class StaffJobTests
         Assert.Contains(Hall + "RecruitmentPanel/agane/RecruitmentNMonery: 20万", screen);
         Assert.Equal(5, MainScripts.GetAnchor.GetComponent<StaffRecruitment>().remainingCardList.Count);
         //没招到的卡：看那名员工的档案
-        Press("ClickChooseCard", Hall + "RecruitmentPanel/Card1/0");
+        Send("send ClickChooseCard @StaffRecruitment/StaffRecruitment/RecruitmentPanel/Card1/0 5");
         Assert.Contains("Anchor/staffFiles/StaffFiles/staffinfo/name/name: " + MainScripts.GetAnchor.GetComponent<StaffRecruitment>().remainingCardList[5].m_Name, Screen());
         Assert.True(MainScripts.playDataManage.company.staffList.ContainsKey(3005));
 
@@ -239,15 +237,15 @@ public class StaffJobTests
         Send("send OpenRecruitBtn");
         Assert.True(Until(() => Screen().Contains(Hall + "FirstUI/Headhunters/HiringFive/RecruitmentNMonery: 450"), 300));
         //猎头招5次要450钻，只有100：提示，不发请求
-        Press("ClickOpenCompleteRecruitment", Hall + "FirstUI/Headhunters/HiringFive");
+        Send("send ClickOpenCompleteRecruitment @StaffRecruitment/StaffRecruitment/FirstUI/Headhunters/HiringFive");
         Assert.True(Active(Hall + "tip/ChooseTipPanel_Label"));
         Assert.DoesNotContain((18, 1), run.Sent());
 
         //招1次100钻，够：发出；服务器回复之前再按不再发
         run.Server.Replace("18 1 -> 18 2");
-        Press("ClickOpenCompleteRecruitment", Hall + "FirstUI/Headhunters/HiringOne");
+        Send("send ClickOpenCompleteRecruitment @StaffRecruitment/StaffRecruitment/FirstUI/Headhunters/HiringOne");
         Assert.True(Until(() => run.Sent().Contains((18, 1)), 100));
-        Press("ClickOpenCompleteRecruitment", Hall + "FirstUI/Headhunters/HiringOne");
+        Send("send ClickOpenCompleteRecruitment @StaffRecruitment/StaffRecruitment/FirstUI/Headhunters/HiringOne");
         Until(() => false, 5);
         Assert.Equal((3, 1), LastRecruit(run));
         Assert.Single(run.Sent().FindAll(r => r == (18, 1)));
