@@ -114,6 +114,10 @@ public static class Program
                 //NGUI的手指按下松开Anchor下的那个按钮：它的UIGameButtonMessage收到OnPress、OnClick(新手引导等的按钮)
                 GameObject button = MainScripts.GetAnchor.transform.Find(words[1]).gameObject;
                 button.GetComponent<UIGameButtonMessage>();//预制体上按钮的脚本
+                if (button.name == "Toggle")
+                {
+                    button.GetComponent<UIToggle>();//NGUI的勾选框Toggle：预制体上带着UIToggle
+                }
                 button.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
                 button.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
                 button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
