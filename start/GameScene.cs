@@ -63,7 +63,17 @@ public static class GameScene
         GameObject sceneCamera = Child(sceneRoot, "SceneCamera", typeof(Camera), typeof(SceneGestureHandle));
         Child(sceneRoot, "FeatureCamera", typeof(Camera));
         Child(sceneRoot, "referenceObj");
-        Child(sceneRoot, "Scene/scene/sence");
+        GameObject sence = Child(sceneRoot, "Scene/scene/sence");
+        //办公室里的桌子table{类型2-5}_{位置1-3}(ClickSeatHandle按名字取类型、位置)，老板桌和商店台(ScencShow按名字点)，各带碰撞体
+        for (int type = 2; type < 6; type++)
+        {
+            for (int pos = 1; pos < 4; pos++)
+            {
+                Child(sence, "table" + type + "_" + pos, typeof(BoxCollider), typeof(ClickSeatHandle));
+            }
+        }
+        Child(sence, "boss", typeof(BoxCollider));
+        Child(sence, "shopTable", typeof(BoxCollider));
         scencShow.camera = sceneCamera.GetComponent<Camera>();
         scencShow.UIcamera = uiCamera.GetComponent<Camera>();
         mainScripts.scencRoot = sceneRoot;

@@ -62,9 +62,7 @@ public class OfficeJobTests
         Assert.True(MainScripts.GetAnchor.GetComponent<ChangeSceneHandle>().SeatIsUnlock(4, 2));
         Assert.True(Until(() => Screen().Contains("Top-Left-Btns/gold-btn/num: 4200"), 100));
 
-        //场景里的老板桌和商店台(场景内容：占位对象)
-        MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/boss");
-        MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/shopTable");
+        //场景里的老板桌和商店台
         Send("tap SceneRoot/Scene/scene/sence/boss");
         Assert.True(Until(() => Active("Anchor/BossFosterPanel"), 10));
         Send("tap SceneRoot/Scene/scene/sence/shopTable");
@@ -298,12 +296,7 @@ public class OfficeJobTests
         Assert.False(MainScripts.GetAnchor.GetComponent<ChangeSceneHandle>().SeatIsUnlock(4, 2));
         Assert.Equal(1, MainScripts.playDataManage.company.companyInfo.m_CompanySceneId);
 
-        //等级不够的座位(点座位)，剧情未到的功能：提示
-        //座位预制体上的ClickSeatHandle(占位的预制体不带组件)
-        MainScripts.GetScencRoot.transform.Find("Scene/seat/seat/seat5_2").gameObject.AddComponent<ClickSeatHandle>();
-        Until(() => false, 2);
-        Send("tap " + Seats + "seat5_2");
-        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 公司达到2级开启该座位"), 30));
+        //剧情未到的功能：提示
         Send("send OpenDecisionView");
         Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 完成新手任务后开启招聘"), 60));
         Assert.False(Active("Anchor/DecisionPanel"));

@@ -10,16 +10,12 @@ public class StaffJobTests
     const string Choose = "Anchor/ChooseStaffPanel/ChooseStaffPanel/StaffList/";
     const string Desk = "SceneRoot/Scene/scene/sence/table2_1";
 
-    ///<summary>the main view with the staff list of replies/staff.txt; the office's tables carry ClickSeatHandle, as the scene has them</summary>
+    ///<summary>the main view with the staff list of replies/staff.txt</summary>
     static GameRun AtOffice()
     {
         GameRun run = AtMainView("staff");
         ClientSocketData.staffData.staffEnterQueue.Clear();
         Until(() => MainScripts.playDataManage.company.companyInfo.companyResource.ContainsKey(6) && MainScripts.playDataManage.company.staffList.ContainsKey(13), 300);
-        for (int i = 2; i < 6; i++)
-        {
-            MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/table" + i + "_1").gameObject.AddComponent<ClickSeatHandle>();
-        }
         Until(() => false, 5);
         return run;
     }
@@ -264,8 +260,6 @@ public class StaffJobTests
     public void SeatingChecksTheLockedDeskTheRefusedEnterAndTheFullSlots()
     {
         using GameRun run = AtOffice();
-        MainScripts.GetScencRoot.transform.Find("Scene/scene/sence/table5_2").gameObject.AddComponent<ClickSeatHandle>();
-        Until(() => false, 2);
         Send("tap SceneRoot/Scene/scene/sence/table5_2");
         Assert.True(Until(() => Screen().Contains("公司达到2级开启该座位"), 10));
         Assert.False(Active("Anchor/ChooseStaffPanel"));
