@@ -205,6 +205,8 @@ public class EquipJobTests
     {
         using GameRun run = Open();
         Assert.True(Until(() => MainScripts.playDataManage.company.companyInfo.m_CompanyLevel == 2, 3000));
+        //升级后办公室按默认回包的座位刷新：2级开启的座位可以买了
+        Assert.True(Until(() => Active("SceneRoot/Scene/senceUI(Clone)/unlockBtn/unlock5_2"), 300));
         Send("send ChooseEquipTab 1");
         Send("send ClickStaffEquipHandle 202");
         Assert.True(Active("Anchor/" + Strength + "upButton/Button"));
