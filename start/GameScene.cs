@@ -35,6 +35,8 @@ public static class GameScene
     {
         EngineLoop.LevelLoaded -= LevelLoaded;
         EngineLoop.LevelLoaded += LevelLoaded;
+        //预制体带着的脚本(代码不加它，预制体上有)：提升评级的提示窗口
+        EngineLoop.PrefabScripts["Windows/Tips/TiShengPingJiTips"] = new[] { typeof(TishengPingjiTips) };
         GameObject systemRoot = Root("SystemRoot");
         GameObject uiCamera = Child(systemRoot, "Camera", typeof(Camera), typeof(UICamera));
         GameObject anchor = Child(uiCamera, "Anchor");

@@ -136,7 +136,7 @@ public static class Program
 
     /// <summary>
     /// 预制体上交出自己或它的index的按钮(Anchor下的路径 [index])：它的UIGameButtonMessage发出functionName。
-    /// 目标是从按钮往上第一个有这个函数的脚本，没有就是Anchor(按钮的Start)；窗口的脚本空白预制体还没有时，窗口带上它(预制体上有)。
+    /// 目标是从按钮往上第一个有这个函数的脚本，没有就是Anchor(按钮的Start)。
     /// 函数要GameObject就交出按钮自己(isPassTransform)，否则交出index
     /// </summary>
     static void SendFrom(string function, string[] args)
@@ -158,16 +158,6 @@ public static class Program
         while ((method = Receiver(target.gameObject, function)) == null && target != anchor)
         {
             target = target.parent;
-        }
-        if (method == null && t != anchor)
-        {
-            Type[] scripts = Array.FindAll(typeof(MainScripts).Assembly.GetTypes(), type => typeof(MonoBehaviour).IsAssignableFrom(type) && Array.Exists(type.GetMethods(Flags), m => m.Name == function));
-            for (target = t; target.parent != anchor; target = target.parent) { }
-            if (scripts.Length == 1)
-            {
-                target.GetComponent(scripts[0]);
-                method = Receiver(target.gameObject, function);
-            }
         }
         button.functionName = function;
         button.target = method == null ? anchor.gameObject : target.gameObject;

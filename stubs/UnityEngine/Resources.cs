@@ -44,7 +44,12 @@ namespace UnityEngine
             if (type == typeof(Object)) type = typeof(GameObject);
             if (cache.TryGetValue((path, type), out Object o) && o != null) return o;
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            if (type == typeof(GameObject)) o = new GameObject(name, true) { placeholder = true };
+            if (type == typeof(GameObject))
+            {
+                GameObject go = new GameObject(name, true) { placeholder = true };
+                foreach (Type script in EngineLoop.PrefabScripts.TryGetValue(path, out Type[] scripts) ? scripts : Type.EmptyTypes) go.GetComponent(script);
+                o = go;
+            }
             else if (typeof(Component).IsAssignableFrom(type)) o = new GameObject(name, true) { placeholder = true }.GetComponent(type);
             else if (!type.IsAbstract) { o = (Object)Activator.CreateInstance(type, true); o.name = name; }
             return cache[(path, type)] = o;

@@ -187,11 +187,9 @@ public class DecisionTasksJobTests
     [Fact]
     public void TheRatingTipShowsTheGiftsStateAndItsButtonsLeadToTheirWindows()
     {
-        using GameRun run = InGame();
-        ClientSocketData.springFestival_Data.sGiftState_Read.state = 1;
+        using GameRun run = InGame("rating_tip");
         //销售结果上的提升评级按钮；窗口的预制体带着它的脚本，按钮发给窗口自己
         Send("send UpGradeLevel");
-        GameObject.Find(RatingTip).GetComponent<TishengPingjiTips>();
         Assert.True(Until(() => GameObject.Find(RatingTip + "/_超级礼包")?.GetComponent<Animator>().playing == "isBuy", 5));
         Assert.Equal("noBuy", GameObject.Find(RatingTip + "/_神秘礼包").GetComponent<Animator>().playing);
         Send("send TiShenPingji_ClickButton @TiShengPingJiTips/recruit 0");
