@@ -92,7 +92,7 @@ public class SellJobTests
 
         Send("send SlectChannelOkBtnClick");
         Read_Cache sent = LastSent(run, 14, 2);
-        Assert.Equal(1, sent.ReadInt());
+        Assert.Equal(10001, sent.ReadInt());
         Assert.Equal((byte)SelectChannelHandle.ChannelGrade.Grade_S, sent.ReadByte());
         Assert.True(Until(() => !Active("Anchor/SelectChannelPanel") && Active("Anchor/PopularizeSelectPanel"), 300));
         Assert.Equal("27分", Label("PopularizeSelectPanel/contents/commentValue"));
@@ -110,7 +110,7 @@ public class SellJobTests
 
         //5000的资金正好够：14-9买下，资金扣到0，渠道刷新为已购
         Send("send BuyChannelOkBtnClick");
-        Assert.Equal(2, LastSent(run, 14, 9).ReadInt());
+        Assert.Equal(10002, LastSent(run, 14, 9).ReadInt());
         Assert.True(Until(() => Active("Anchor/SelectChannelPanel/contents/isBuyPanel"), 300));
         Assert.Equal("5%", Label("SelectChannelPanel/contents/isBuyPanel/portionNum"));
         Assert.Equal(0, MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund]);
