@@ -578,7 +578,7 @@ public class SocialShopJobTests
     public void BuyingDiamondsFromTheTipGoesToThePayScreenAndCreditsNothingUnpaid()
     {
         using GameRun run = AtMainView("social_shop_pay");
-        Assert.True(Until(() => Text("ResourceTips/ChooseTipPanel_Label") == "研发度不足，去完成任务获得更多研发度吧", 300));
+        Assert.True(Until(() => Text("ResourceTips/ChooseTipPanel_Label") == "资源不足，是否前往购买钻石？", 300));
         Assert.True(Active("Anchor/ResourceTips/button/JupOkButton"));
         Send("send ChooseResTipWindow_Yes");
         Assert.True(Active("Anchor/PurchaseJewelPanel_Android"));
