@@ -358,4 +358,16 @@ public class BattleCityJobTests
         }
         return last;
     }
+
+    [Fact]
+    public void AnSGradeResultRewardsItsFirstPlace()
+    {
+        using GameRun run = AtMainView("battle_city", "tables_battle");
+        Send("send OpenBattlePanle");
+        Assert.True(Until(() => Active(Battle + "battleResult/endPanel"), 300));
+        Send("send ShowResult");
+        Assert.Equal("S级", Text("battleResult/resultPanel/fans/level"));
+        Send("send SendGetRew");
+        Assert.True(Until(() => Screen().Contains("获得资金25000") && Screen().Contains("获得钻石50"), 300));
+    }
 }

@@ -300,4 +300,18 @@ public class ContestExpoJobTests
         Assert.False(Active(Spring + "mainpanel/left/chooseButton/redPacked/flag"));
         Assert.False(Active("Anchor/MainPane/Right-Btns/springFestivalBtn/newMessage"));
     }
+
+    [Fact]
+    public void EveryDaysRedPacketAndEveryRechargeTierIsDrawnAndTheSecondPacketIsTaken()
+    {
+        using GameRun run = AtMainView("tables_spring");
+        Assert.True(Until(() => Active("Anchor/MainPane/Right-Btns/springFestivalBtn/newMessage"), 100));
+        MainScripts.GetAnchor.SendMessage("OpenSpringFestival", 0);
+        Assert.True(Until(() => Screen().Contains(Spring + "rechargeReapck/bg/total: 300"), 100));
+        Assert.Contains(Spring + "rechargeReapck/packList/rechargeItem4/vaule: 198", Screen());
+        MainScripts.GetAnchor.SendMessage("ChooseSpringTab", 0);
+        Assert.Contains(Spring + "redRepack/packList/RedPackItem8/dayname: 初七", Screen());
+        MainScripts.GetAnchor.SendMessage("SendRedPackRew", 2);
+        Assert.True(Until(() => Active(Spring + "redRepack/packList/RedPackItem2/button/geted") && Screen().Contains("资金+6666"), 100));
+    }
 }

@@ -33,9 +33,9 @@ public class DecisionTasksJobTests
     }
 
     ///<summary>the main view's decision button, then the centre on that tab</summary>
-    static GameRun AtDecision(int tab)
+    static GameRun AtDecision(int tab, string more = null)
     {
-        GameRun run = InGame();
+        GameRun run = InGame(more);
         Send("send decisionBtnClick");
         Assert.True(Active("Anchor/MainPane/Buttom-Left-Btns/Btns/DecisionPane"));
         Send("send OpenDecisionView " + tab);
@@ -308,6 +308,9 @@ public class DecisionTasksJobTests
         using GameRun run = InGame();
         Send("send OpenAchieveVieHandle");
         Assert.True(Shows(Achieve + "Description: 制作1款游戏"));
+        //10001可领：类别1(id/10000)亮起标记，20001未完成：类别2不亮
+        Assert.True(Active("Anchor/AchievePanel/Button/Scroll View/Resource/flag"));
+        Assert.False(Active("Anchor/AchievePanel/Button/Scroll View/Staff/flag"));
         Send("send ClickGetAward 0");
         Assert.True(Shows(Achieve + "Progress: 1/5"));
         Assert.Equal("制作5款游戏", Label(Achieve + "Description"));
@@ -430,5 +433,28 @@ public class DecisionTasksJobTests
         Assert.Equal(100005, run.LastSent(17, 2).ReadInt());
         Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList[100005].taskState == TaskState.FINISH, 60));
         Assert.Empty(MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
+    }
+
+    [Fact]
+    public void EveryDailyTaskIsListedAndTheFifthChestOpens()
+    {
+        using GameRun run = InGame("tables_daily");
+        run.Server.Replace("17 6 -> 17 6 byte:0 byte:5");
+        Send("send OpenActivePanel");
+        Assert.True(Shows(Daily + "task/taskList/taskItem3/taskInfo: 招聘1名员工"));
+        Send("send ShowRewTips 5");
+        Assert.Equal("X50", Label(Daily + "rewTips/rewItem0/num"));
+        Send("send GetBoxRew 4");
+        Assert.True(Shows("钻石+50"));
+    }
+
+    [Fact]
+    public void TheEngineAsksForTheDiamondsItShows()
+    {
+        using GameRun run = AtDecision(2, "tables_engine");
+        Assert.True(Shows(Engine + "diamonCost: x10"));
+        Send("send upgradeBtnClick");
+        Assert.True(Shows("钻石不足"));
+        Assert.DoesNotContain((16, 3), run.Sent());
     }
 }

@@ -365,4 +365,15 @@ public class DevelopJobTests
     {
         GameObject.Find(Adjust + "AdjustStage/bars/Bar" + bar).GetComponent<UISlider>().value = value * 0.01f;
     }
+
+    [Fact]
+    public void AnOvertimeIncidentLetsTheStageGoOn()
+    {
+        using GameRun run = AtOffice("tables_overtime");
+        Send("send newGameBtnClick");
+        Assert.True(Until(() => Active(NewGame + "okBtn"), 300));
+        Send("send newGameOkBtnClick");
+        Assert.True(Until(() => Active(Adjust + "AdjustStage/bars/Bar2"), 1500));
+        Assert.False(Active("Anchor/incidentPanel/otherIncident/title"));
+    }
 }

@@ -279,4 +279,17 @@ public class EquipJobTests
     {
         return Label("Anchor/" + path);
     }
+
+    [Fact]
+    public void UpgradeAnItemToTheThirdGeneration()
+    {
+        using GameRun run = Open("tables_equip", () => ClientSocketData.equip_Data.equitList_Read.itemList[202].grade == 2);
+        Send("send ChooseEquipTab 1");
+        Send("send ClickStaffEquipHandle 202");
+        Assert.Equal("策划手册+2", Text(UpGrade + "goodsInfo/name"));
+        Send("send SendUpGrade");
+        Assert.True(Until(() => Text(UpGrade + "goodsInfo/grade/nowGrade") == "3", 300));
+        Assert.Equal("策划手册+3", Text(UpGrade + "goodsInfo/name"));
+        Assert.Equal("6", Text(UpGrade + "goodsInfo/cost/cost"));
+    }
 }

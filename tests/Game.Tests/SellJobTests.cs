@@ -281,4 +281,34 @@ public class SellJobTests
         Assert.True(Until(() => run.Sent().Contains((main, sub)), 100));
         return run.LastSent(main, sub);
     }
+
+    [Fact]
+    public void AReviewBelow17ShowsItsIncidentAndClosingItGoesOnToPublish()
+    {
+        //12分：差评如潮(41)，关注-100；关掉后必须发布
+        using GameRun run = AtMainView("sell", "sell_finish", "sell_weak");
+        Reviewed();
+        Send("send CommentGameOkBtnClick");
+        Assert.True(Until(() => Label("incidentPanel/otherIncident/title") == "差评如潮", 300));
+        Assert.Equal("游戏差评如潮，玩家纷纷取消关注。", Label("incidentPanel/otherIncident/info"));
+        Assert.True(Until(() => Label("incidentPanel/otherIncident/btn/guangzhu/up/num") == "-100", 300));
+        Send("send CloseIncident");
+        Assert.True(Until(() => Active("Anchor/SelectChannelPanel"), 300));
+    }
+
+    [Fact]
+    public void AnAGradeGameIsPublishedOnABasicChannel()
+    {
+        //公司12级：每星2.5分，39分(大作问世)，评级A：基础渠道10001-10005可用
+        using GameRun run = AtMainView("sell", "sell_finish", "sell_great", "tables_level");
+        Reviewed();
+        Send("send CommentGameOkBtnClick");
+        Assert.True(Until(() => Label("incidentPanel/otherIncident/title") == "大作问世", 300));
+        Send("send CloseIncident");
+        Assert.True(Until(() => Active("Anchor/SelectChannelPanel"), 300));
+        Assert.Equal(SelectChannelHandle.ChannelGrade.Grade_A, MainScripts.GetAnchor.GetComponent<SelectChannelHandle>().m_channelGrade);
+        Assert.True(Active("Anchor/SelectChannelPanel/contents/isBuyPanel"));
+        Send("send SlectChannelOkBtnClick");
+        Assert.Equal(10001, LastSent(run, 14, 2).ReadInt());
+    }
 }

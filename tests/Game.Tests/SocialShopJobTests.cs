@@ -337,12 +337,13 @@ public class SocialShopJobTests
     [Fact]
     public void ShareToWeChatOrWeiboAndTheShareRewardsFreeDraw()
     {
-        using GameRun run = AtMainView("social_shop_share");
-        //邀请好友：分享邀请到微博
+        using GameRun run = AtMainView("social_shop_share", "tables_share");
+        Assert.True(Until(() => ClientSocketData.friend_Data.inviteCode_Read.inviteCode == 52013, 300));
+        //邀请好友：分享邀请到微博，带上邀请码
         Send("send OpenInvitePanel");
         Assert.Equal(1, GameObject.Find("Anchor/SharePanel/Sina").GetComponent<UIGameButtonMessage>().index);
         Send("send SinaShareById 1");
-        Assert.Equal("WeiBo: 快来和我一起开游戏公司吧！", AndroidAgent.lastShare);
+        Assert.Equal("WeiBo: 快来和我一起开游戏公司吧！邀请码：52013", AndroidAgent.lastShare);
         Send("send CloseShareView");
         //分享有礼：分享到微信，SDK回成功，再免费抽一名员工
         Send("send OpenRewardShare");
@@ -634,5 +635,59 @@ public class SocialShopJobTests
     static string Text(string path)
     {
         return Label("Anchor/" + path);
+    }
+
+    [Fact]
+    public void ACompanyAboveLevel10ShowsItsExperienceAndSoDoesAnotherPlayersPage()
+    {
+        using GameRun run = AtMainView("social_shop_rank", "tables_level");
+        Assert.True(Until(() => Text("MainPane/Top-Left-Btns/Center-logo/lv") == "12", 300));
+        Assert.Equal("120000/230000", Text("MainPane/Top-Left-Btns/Center-logo/companyExp"));
+        Send("send OpenRankViewHandle");
+        Send("send ClickChooseRank 104");
+        Assert.True(Until(() => Text(Rank + "ItemListPanel/RankCompanyItem(Clone)/company") == "EveSoft", 300));
+        Send("send ClickRankItemAt 100");
+        Assert.True(Until(() => Text("CompanyPanel/Information/data/lv") == "25", 300));
+        Assert.Equal("900000/4000000", Text("CompanyPanel/Information/data/experiencePan/numLabel"));
+    }
+
+    [Fact]
+    public void ANameOfTheWrongLengthIsRefusedAndAGiftCodesStaffIsNamed()
+    {
+        using GameRun run = new GameRun(0, "tables_gift");
+        Assert.True(Until(() => Active("Anchor/RegisterCompany/ChooseBossPanel"), 3000));
+        Send("send VerifyBoss_Click");
+        Send("type RegisterCompany/CompanyNamePanel/nameInput AB");
+        Send("send CreatCompany_Event");
+        Assert.Contains(": 公司名称需为2-4个汉字或4-8个字母", Screen());
+        Assert.DoesNotContain((10, 3), run.Sent());
+        Send("type RegisterCompany/CompanyNamePanel/nameInput PixelCo");
+        Send("send CreatCompany_Event");
+        Assert.True(Until(() => Text("MainPane/Top-Left-Btns/Center-logo/name") == "PixelCo", 1000));
+        Send("send OpenWelfareViewHandle 3");
+        Send("type WelfarePanel/bg/Welfare3/input/Input dg0123456789abcdef");
+        Send("send ClickGetAcitveRew");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得员工林小策"), 300));
+    }
+
+    [Fact]
+    public void TheDialShowsEachOfItsEightGridsAtItsLevel()
+    {
+        using GameRun run = AtMainView("tables_dial");
+        Send("send OpenWelfareViewHandle 2");
+        Assert.True(Until(() => Text(Dial + "item8/Label") == "获得10000资金", 300));
+        Assert.Equal("获得1000资金", Text(Dial + "item1/Label"));
+        Assert.Equal("获得20体力", Text(Dial + "item4/Label"));
+        Assert.Equal("获得6000资金", Text(Dial + "item5/Label"));
+    }
+
+    [Fact]
+    public void TheDayChartShowsTheRewardAtMyRank()
+    {
+        using GameRun run = AtMainView("tables_dayrank");
+        Send("send DayRankBtnClick");
+        Assert.True(Until(() => Text("DayRankPanel/mySale/rank/rank") == "12", 300));
+        Assert.Equal("X3", Text("DayRankPanel/mySale/rew/rew1/num"));
+        Assert.Equal("X2000", Text("DayRankPanel/mySale/rew/rew2/num"));
     }
 }
