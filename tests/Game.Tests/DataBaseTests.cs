@@ -61,6 +61,26 @@ public class DataBaseTests
     }
 
     [Fact]
+    public void EveryTalkThatTheOfficeDrawsAndEveryChampionshipRoundRewardHasARow()
+    {
+        string errors;
+        DataBase db = Load(SrcFolder(), out errors);
+
+        //员工自言自语：StaffActionEvent.StaffTalkMyself随机取80001-80023；吵架(scene 2)和相撞(scene 3)从各自的行里取
+        for (int id = 80001; id < 80024; id++)
+        {
+            Assert.NotEmpty(db.talk[id].m_ask);
+        }
+        Assert.Contains(db.talk.Values, talk => talk.m_scene == 2);
+        Assert.Contains(db.talk.Values, talk => talk.m_scene == 3);
+        //锦标赛的晋级奖励：ChampionshipMatchHandle.OpenRewPanel按轮次取18-22
+        for (int id = 18; id < 23; id++)
+        {
+            Assert.True(db.reward[id].m_money > 0);
+        }
+    }
+
+    [Fact]
     public void MissingTableIsLoggedAndRepeatedIdKeepsTheFirstRow()
     {
         string root = Path.Combine(Path.GetTempPath(), "tables-" + Guid.NewGuid().ToString("N"));
