@@ -150,7 +150,7 @@ public class DecisionTasksJobTests
         Send("send CloseDecisionView");
         int asked = run.Sent().Count(s => s == (16, 2));
         Send("send OpenDecisionView 0");
-        Assert.True(Shows(MainScripts.GetDataBase.cues[10201].m_text));
+        Assert.True(Shows(MainScripts.GetDataBase.cues[10203].m_text));
         Assert.Equal(asked, run.Sent().Count(s => s == (16, 2)));
     }
 
@@ -256,7 +256,7 @@ public class DecisionTasksJobTests
     }
 
     [Fact]
-    public void AStoryTaskNotDoneIsNotClaimedAndTheTaskButtonWaitsForItsTask()
+    public void AStoryTaskNotDoneIsNotClaimedAndTheTaskButtonStillOpens()
     {
         using GameRun run = InGame();
         MainScripts.playDataManage.taskManage.taskList[100003].taskState = TaskState.WAIT;
@@ -265,13 +265,13 @@ public class DecisionTasksJobTests
         Assert.True(Until(() => Active(Story + "button/goto"), 30));
         Assert.DoesNotContain((17, 2), run.Sent());
 
-        //任务按钮(表里的第3个按钮)要等任务100002做完
+        //任务按钮是表里的第4个按钮(不是第3个研发的)：任务100002没做完也能打开
         MainScripts.playDataManage.taskManage.taskList = new Dictionary<int, Task> { { 100002, new Task { taskId = 100002, taskType = TaskType.TASK } } };
         Send("send CloseTaskPanel");
         Until(() => false, 2);
         Send("send OpenTaskBtn");
-        Assert.True(Shows(MainScripts.GetDataBase.cues[10202].m_text));
-        Assert.False(Until(() => Active("Anchor/TaskPanel_new"), 5));
+        Assert.True(Until(() => Active("Anchor/TaskPanel_new"), 30));
+        Assert.DoesNotContain(MainScripts.GetDataBase.cues[10202].m_text, Screen());
     }
 
     const string Daily = "Anchor/ActivePanel/";

@@ -305,7 +305,11 @@ public class OfficeJobTests
         Send("tap " + Seats + "seat5_2");
         Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 公司达到2级开启该座位"), 30));
         Send("send OpenDecisionView");
-        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 完成新手任务后开启招聘"), 60));
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 公司达到3级开启决策"), 60));
         Assert.False(Active("Anchor/DecisionPanel"));
+        //按钮表的id按主界面的按钮：招聘是第1个
+        Send("send OpenRecruitBtn");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 完成新手任务后开启招聘"), 60));
+        Assert.DoesNotContain((18, 0), run.Sent());
     }
 }

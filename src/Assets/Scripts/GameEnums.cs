@@ -72,19 +72,19 @@ public enum ScencBugShowType
 /// </summary>
 public enum ButtonFlag
 {
-    decisionBtn = 1,
-    newsBtn = 2,
-    strategyBtn = 3,
-    ActivityBtn = 4,
-    TaskActiveBtn = 5,
-    recruitBtn = 6,
-    achieve = 7,
-    mail = 8,
-    DayRank = 9,
-    BattleBtn = 10,
-    City = 11,
-    Equip = 12,
-    Shop = 13,
+    decisionBtn = 5,
+    newsBtn = 12,
+    strategyBtn = 4,
+    ActivityBtn = 7,
+    TaskActiveBtn = 9,
+    recruitBtn = 1,
+    achieve = 13,
+    mail = 12,
+    DayRank = 15,
+    BattleBtn = 14,
+    City = 17,
+    Equip = 16,
+    Shop = 18,
 }
 
 /// <summary>
@@ -92,7 +92,7 @@ public enum ButtonFlag
 /// </summary>
 public enum BuildType
 {
-    editStaff = 14,
+    editStaff = 16,
 }
 
 /// <summary>
