@@ -547,7 +547,7 @@ public class SocialShopJobTests
     }
 
     [Fact]
-    public void ImproveRatingTipsOpenTheGiftsAndTheSecretOneIsBought()
+    public void ImproveRatingTipsOpenTheGiftsAndTheSecretOneGoesToThePayScreen()
     {
         using GameRun run = AtMainView("social_shop_welfare_gift");
         Assert.True(Until(() => ClientSocketData.springFestival_Data.sGiftState_Read.state == 1, 300));
@@ -564,8 +564,14 @@ public class SocialShopJobTests
         Assert.Equal("￥16", Text("SecretGiftPanel/price"));
         Assert.True(Active("Anchor/SecretGiftPanel/buyBtn"));
         Send("send BuySecretGift");
-        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 300));
-        Assert.True(run.Sent().Contains((30, 6)));
+        //付费商品：交给支付；没有付款就不发购买，也不到账
+        PlayerInfo player = MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo;
+        Assert.Equal("secretGift 神秘大礼包 16 " + player.Sdk + "_" + player.serverId + "_secretGift", AndroidTool.lastPay);
+        Until(() => false, 20);
+        Assert.DoesNotContain((30, 6), run.Sent());
+        Assert.True(Active("Anchor/SecretGiftPanel"));
+        //服务器的到账(随下一个心跳的回包)：员工和钻石
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 4000));
         Assert.True(Until(() => !Active("Anchor/SecretGiftPanel"), 10));
         Assert.True(Until(() => ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state == 1, 300));
     }

@@ -32,7 +32,7 @@ public class BusinessHandle : MonoBehaviour
     //[UI事件]购买神秘礼包
     void BuySecretGift()
     {
-        ClientSocketData.springFestival_Data.mysteriousGift_Write.Send();
+        MainScripts.GetAnchor.GetComponent<PurchaseJewelHandle>().PurchaseJewelBtnClick((int)PurchaseJewelHandle.payProductName.secretGift);
     }
 
     /// <summary>
@@ -78,7 +78,7 @@ public class BusinessHandle : MonoBehaviour
     //[UI事件]购买超级礼包
     void BuySuperGift()
     {
-        ClientSocketData.springFestival_Data.sGiftBuy_Write.Send();
+        MainScripts.GetAnchor.GetComponent<PurchaseJewelHandle>().PurchaseJewelBtnClick((int)PurchaseJewelHandle.payProductName.superGift);
     }
 
     /// <summary>
