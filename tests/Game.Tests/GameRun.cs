@@ -30,6 +30,7 @@ public sealed class GameRun : IDisposable
             replies += "\n" + File.ReadAllText(Path.Combine(Repo(), "tests/Game.Tests/replies", name + ".txt"));
         }
         Server = GameServerStandIn.Start(replies, loginPort, 0, 0);
+        NoticeHandle.url = "http://127.0.0.1:" + Server.HttpPort + "/api.php";
         if (loginPort == 0)
         {
             ClientSocketData.channel = Channel.APPSTORE;

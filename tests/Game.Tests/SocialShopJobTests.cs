@@ -318,19 +318,11 @@ public class SocialShopJobTests
     [Fact]
     public void AnnouncementIsPostedForAndShownUntilClosed()
     {
+        //进入游戏时请求一次公告
         using GameRun run = AtMainView("social_shop_notice");
-        NoticeHandle.url = "http://127.0.0.1:" + run.Server.HttpPort + "/api.php";
-        ClientAsyncHttp.callBackState state = ClientAsyncHttp.callBackState.Fail;
-        bool closed = false;
-        NoticeHandle.GetNoticeDate((s, text) =>
-        {
-            state = s;
-            UINotice.Instance.Init(NoticeHandle.GetNoticeCallBack(text).result.content, () => closed = true);
-        });
         Assert.True(Until(() => Text("gonggao(Clone)/label") == "今晚十点维护", 300));
-        Assert.Equal(ClientAsyncHttp.callBackState.Success, state);
+        //公告窗口的关闭按钮
         GameObject.Find("Anchor/gonggao(Clone)").SendMessage("CloseBtn");
-        Assert.True(closed);
         Assert.True(Until(() => !Active("Anchor/gonggao(Clone)"), 10));
     }
 

@@ -1432,6 +1432,12 @@ public class UIGameLoginHandle : MonoBehaviour
         }
 
         StartSendHeartBeat();
+        //进入游戏：请求公告，回包的内容显示在公告窗口
+        NoticeHandle.GetNoticeDate((state, text) =>
+        {
+            if (state == ClientAsyncHttp.callBackState.Success)
+                UINotice.Instance.Init(NoticeHandle.GetNoticeCallBack(text).result.content, null);
+        });
         MainScripts.GetAnchor.GetComponent<AchieveViewHandle>().LoadOnFinished();
         MainScripts.GetAnchor.GetComponent<FriendInfoHandle>().SendFriendInfo();
     }
