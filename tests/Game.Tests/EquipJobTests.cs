@@ -192,12 +192,17 @@ public class EquipJobTests
         Assert.Equal("X20", Text("ItemFullTips/btn/OpenPick/cost"));
         Assert.Equal(0, ClientSocketData.equip_Data.pickFull_Read.len);
         Assert.True(Until(() => Screen().Contains("背包已满，领取失败"), 100));
-        Assert.True(Until(() => Screen().Contains("获得道具：行业杂志*5"), 100));
+        //一次推送两件(背包没打开)：已有的资金袋加1，新的行业杂志也进背包
+        Assert.True(Until(() => ClientSocketData.equip_Data.equitList_Read.itemList.ContainsKey(102), 100));
         Assert.Equal(5, ClientSocketData.equip_Data.equitList_Read.itemList[102].num);
+        Assert.Equal(4, ClientSocketData.equip_Data.equitList_Read.itemList[101].num);
 
         Send("send ItemFullSell");
         Assert.True(Until(() => !Active("Anchor/ItemFullTips"), 300));
-        Assert.Contains((29, 11), run.Sent());
+        Assert.True(Until(() => run.Sent().Contains((29, 11)), 100));
+        //出售掉落的道具不开新的一行
+        Until(() => false, 30);
+        Assert.Equal(3, ClientSocketData.equip_Data.equitList_Read.row);
     }
 
     [Fact]

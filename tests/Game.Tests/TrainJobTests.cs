@@ -121,6 +121,8 @@ public class TrainJobTests
         Send("send SkillUpLevel 200101");
         Assert.True(Until(() => Label("Anchor/ChooseTipPanel/ChooseTipPanel_Label") == "阅历不足，\n是否购买阅历？", 300));
         Assert.Equal("1", Label(Foster + "SkillPanel/SkillList/SkillItem1/skillpanel/Lv/Lv"));
+        //钻石不足的刷新只提示，不发请求
+        Assert.DoesNotContain((12, 7), run.Sent());
     }
 
     [Fact]

@@ -247,6 +247,7 @@ public class UIStaffFosterHandle : MonoBehaviour {
 		
 		if(masonry < cost) {
 			MainScripts.GetAnchor.GetComponent<NewsHandle>().ResourceTips("钻石不足，是否前往充值", 1);
+			return;
 		}
 
 

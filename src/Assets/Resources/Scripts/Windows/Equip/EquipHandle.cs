@@ -964,7 +964,8 @@ public class EquipHandle : MonoBehaviour
 		if(getPickFull_Read.result != 0)
 			return;
 		CloseItemFullTips_Click();
-		ClientSocketData.equip_Data.equitList_Read.row++;
+		if(ClientSocketData.equip_Data.getPickFull_Write.type == 0)//开格子(出售掉落的道具不开)
+			ClientSocketData.equip_Data.equitList_Read.row++;
 	}
 	//Other
 	public void EquipIntensifyHandle(){
@@ -1022,7 +1023,7 @@ public class EquipHandle : MonoBehaviour
 						MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds("获得道具："+name+"*"+sub);
 					}
 					
-					return;
+					continue;
 				}
 				if(item.num < oldNum){
 					int sub = oldNum - item.num;
