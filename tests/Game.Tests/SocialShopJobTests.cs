@@ -317,19 +317,11 @@ public class SocialShopJobTests
     [Fact]
     public void AnnouncementIsPostedForAndShownUntilClosed()
     {
+        //进入游戏时请求一次公告
         using GameRun run = AtMainView("social_shop_notice");
-        NoticeHandle.url = "http://127.0.0.1:" + run.Server.HttpPort + "/api.php";
-        ClientAsyncHttp.callBackState state = ClientAsyncHttp.callBackState.Fail;
-        bool closed = false;
-        NoticeHandle.GetNoticeDate((s, text) =>
-        {
-            state = s;
-            UINotice.Instance.Init(NoticeHandle.GetNoticeCallBack(text).result.content, () => closed = true);
-        });
         Assert.True(Until(() => Text("gonggao(Clone)/label") == "今晚十点维护", 300));
-        Assert.Equal(ClientAsyncHttp.callBackState.Success, state);
+        //公告窗口的关闭按钮
         GameObject.Find("Anchor/gonggao(Clone)").SendMessage("CloseBtn");
-        Assert.True(closed);
         Assert.True(Until(() => !Active("Anchor/gonggao(Clone)"), 10));
     }
 
@@ -546,7 +538,7 @@ public class SocialShopJobTests
     }
 
     [Fact]
-    public void ImproveRatingTipsOpenTheGiftsAndTheSecretOneIsBought()
+    public void ImproveRatingTipsOpenTheGiftsAndTheSecretOneGoesToThePayScreen()
     {
         using GameRun run = AtMainView("social_shop_welfare_gift");
         Assert.True(Until(() => ClientSocketData.springFestival_Data.sGiftState_Read.state == 1, 300));
@@ -563,8 +555,14 @@ public class SocialShopJobTests
         Assert.Equal("￥16", Text("SecretGiftPanel/price"));
         Assert.True(Active("Anchor/SecretGiftPanel/buyBtn"));
         Send("send BuySecretGift");
-        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 300));
-        Assert.True(run.Sent().Contains((30, 6)));
+        //付费商品：交给支付；没有付款就不发购买，也不到账
+        PlayerInfo player = MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo;
+        Assert.Equal("secretGift 神秘大礼包 16 " + player.Sdk + "_" + player.serverId + "_secretGift", AndroidTool.lastPay);
+        Until(() => false, 20);
+        Assert.DoesNotContain((30, 6), run.Sent());
+        Assert.True(Active("Anchor/SecretGiftPanel"));
+        //服务器的到账(随下一个心跳的回包)：员工和钻石
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 4000));
         Assert.True(Until(() => !Active("Anchor/SecretGiftPanel"), 10));
         Assert.True(Until(() => ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state == 1, 300));
     }
