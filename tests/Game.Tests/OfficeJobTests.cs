@@ -298,7 +298,7 @@ public class OfficeJobTests
 
         //剧情未到的功能：提示
         Send("send OpenDecisionView");
-        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 公司达到3级开启决策"), 60));
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 完成新手任务后开启决策"), 60));
         Assert.False(Active("Anchor/DecisionPanel"));
         //按钮表的id按主界面的按钮：招聘是第1个
         Send("send OpenRecruitBtn");

@@ -321,7 +321,7 @@ public class SocialShopJobTests
         using GameRun run = AtMainView("social_shop_notice");
         Assert.True(Until(() => Text("gonggao(Clone)/label") == "今晚十点维护", 300));
         //公告窗口的关闭按钮
-        GameObject.Find("Anchor/gonggao(Clone)").SendMessage("CloseBtn");
+        Send("send CloseBtn @gonggao(Clone)/closeBtn");
         Assert.True(Until(() => !Active("Anchor/gonggao(Clone)"), 10));
     }
 
