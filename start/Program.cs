@@ -2,6 +2,7 @@
 // and reads the player's typed lines: send, type, tap, press, drag, pinch, click, show, quit.
 // dotnet run --project start -- [server host, default 127.0.0.1] [folder with the Resources folders, default the repo's src/]
 using System;
+using System.Collections;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
@@ -102,6 +103,11 @@ public static class Program
                     return;
                 }
                 float Arg(int i) { return i < args.Length ? float.Parse(args[i], System.Globalization.CultureInfo.InvariantCulture) : 0f; }
+                if (words[0] == "drag" && PathOf(target.transform).Contains("/Anchor/"))
+                {
+                    //Anchor下的NGUI控件：手指之外，UICamera给它按下、拖动、松开
+                    MainScripts.GetAnchor.transform.parent.GetComponent<UICamera>().StartCoroutine(Drag(target, new Vector2(Arg(0), Arg(1)), (int)Arg(2)));
+                }
                 switch (words[0])
                 {
                     case "tap": EngineLoop.Tap(target); break;
@@ -132,6 +138,27 @@ public static class Program
                 Debug.LogError("unknown line: " + line);
                 break;
         }
+    }
+
+    /// <summary>
+    /// NGUI的UICamera对手指下的控件，与手指同帧：按下的帧OnPress(true)，之后frames帧每帧OnDrag(这帧移动的整像素，y向上)，松开的帧OnPress(false)。
+    /// 预制体上滚动列表里的对象带着UIDragScrollView，把按下和拖动交给列表的UIScrollView
+    /// </summary>
+    static IEnumerator Drag(GameObject target, Vector2 move, int frames)
+    {
+        target.GetComponent<UIDragScrollView>();//预制体上列表里的对象带着它
+        yield return null;
+        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        Vector2 at = Vector2.zero;
+        for (int i = 1; i <= frames; i++)
+        {
+            yield return null;
+            Vector2 next = new Vector2(Mathf.RoundToInt(move.x * i / frames), Mathf.RoundToInt(move.y * i / frames));
+            target.SendMessage("OnDrag", next - at, SendMessageOptions.DontRequireReceiver);
+            at = next;
+        }
+        yield return null;
+        target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>

@@ -104,7 +104,7 @@ public class UIScrollView : MonoBehaviour
 {
     public delegate void OnDragNotification();
 
-    ///<summary>runs when a drag's movement ends; with no pointer nothing drags</summary>
+    ///<summary>runs when a drag's movement ends: the finger lifted (no momentum and no spring here)</summary>
     [System.NonSerialized] public OnDragNotification onMoveFinished;
     [SerializeField] UIProgressBar mVerticalScrollBar;
 
@@ -124,13 +124,38 @@ public class UIScrollView : MonoBehaviour
 
     public void MoveRelative(Vector3 relative) { transform.localPosition += relative; }
 
+    ///<summary>a finger pressed on the view (true) or lifted (false): lifted, its movement is over</summary>
+    public void Press(bool pressed) { if (!pressed && enabled && onMoveFinished != null) onMoveFinished(); }
+
+    ///<summary>the finger moved by delta (NGUI reads it from UICamera.currentTouch), a pixel a panel unit here:
+    /// the view moves with it, in y only (this game's lists are vertical)</summary>
+    public void Drag(Vector2 delta) { if (enabled) MoveRelative(new Vector3(0f, delta.y, 0f)); }
+
     ///<summary>would move the view to the scroll bars' place and the bars to the view's; nothing here has bounds to measure</summary>
     public void UpdatePosition() { }
 
     public void UpdateScrollbars(bool recalculateBounds) { }
 }
 
-public class UIDragScrollView : MonoBehaviour { }
+///<summary>on an object in a scroll view: a finger's press and drag on it go to the view</summary>
+public class UIDragScrollView : MonoBehaviour
+{
+    public UIScrollView scrollView;
+
+    ///<summary>the view: the nearest on the way up, as NGUITools.FindInParents finds it</summary>
+    void OnEnable()
+    {
+        for (Transform t = transform; t != null && scrollView == null; t = t.parent)
+        {
+            UIScrollView[] views = t.GetComponents<UIScrollView>();
+            if (views.Length > 0) scrollView = views[0];
+        }
+    }
+
+    void OnPress(bool pressed) { if (scrollView != null && enabled) scrollView.Press(pressed); }
+
+    void OnDrag(Vector2 delta) { if (scrollView != null) scrollView.Drag(delta); }
+}
 
 public class UIGrid : MonoBehaviour { }
 

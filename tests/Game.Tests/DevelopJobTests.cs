@@ -66,6 +66,30 @@ public class DevelopJobTests
     }
 
     [Fact]
+    public void DraggingTheThemeAndTypeListsChoosesTheNewGamesThemeAndType()
+    {
+        using GameRun run = AtOffice();
+        Send("send newGameBtnClick");
+        Assert.True(Until(() => Active(NewGame + "ThemePanel/testPanel/ThemeListPanel/102"), 300));
+        //开在三国+角色扮演：没做过这个搭配，不显示匹配度
+        Assert.Equal("h-？", GameObject.Find(NewGame + "match").GetComponent<UISprite>().spriteName);
+        //两个列表各往下拖一格(60像素)：选中上面的武侠(101)、动作(1)
+        Send("drag " + NewGame + "ThemePanel/testPanel/ThemeListPanel/102 0 -60 6");
+        Send("drag " + NewGame + "StylePanel/testPanel/StyleListPanel/2 0 -60 6");
+        Assert.True(Until(() => GameObject.Find(NewGame + "StylePanel/testPanel/StyleListPanel/1/nameTxt").GetComponent<UILabel>().fontSize == 24, 30));
+        Assert.Equal(24, GameObject.Find(NewGame + "ThemePanel/testPanel/ThemeListPanel/101/nameTxt").GetComponent<UILabel>().fontSize);
+        Assert.Equal(20, GameObject.Find(NewGame + "ThemePanel/testPanel/ThemeListPanel/102/nameTxt").GetComponent<UILabel>().fontSize);
+        //做过的动作+武侠(1101)：匹配度是它的rank1
+        Assert.Equal("y_icon01", GameObject.Find(NewGame + "match").GetComponent<UISprite>().spriteName);
+        Send("send newGameOkBtnClick");
+        Assert.True(Until(() => run.Sent().Contains((14, 1)), 300));
+        Read_Cache create = run.LastSent(14, 1);
+        Assert.Equal("第3款游戏", create.ReadString());
+        Assert.Equal(101, create.ReadInt());
+        Assert.Equal(1, create.ReadInt());
+    }
+
+    [Fact]
     public void StoppingTheGameInDevelopmentAsksThenClosesItsBar()
     {
         using GameRun run = AtOffice();
