@@ -330,6 +330,19 @@ public class BattleCityJobTests
         Assert.False(Active(City + "SmallMap/bantuInfo/3/suo"));
     }
 
+    [Fact]
+    public void BackFromALostMatchResumedOnEnteringTheMapOpensWithItsBar()
+    {
+        //进入时接着打五道口的比赛(地图还没打开过)：输了
+        using GameRun run = AtMainView("city", "city_lost");
+        Assert.True(Until(() => Active("Anchor/PvpResultSellGamePanel/ResultReward/info/okBtn"), 900));
+        Assert.Equal("挑战失败，老板请再接再厉。", Label("Anchor/PvpResultSellGamePanel/ResultReward/info/succesTxt"));
+        Send("send HidePvpResultSellGameHandle");
+        Assert.True(Until(() => Active(City + "SmallMap/bantuInfo/2/name"), 300));
+        Assert.Equal("PixelCo", CityText("MainPane/Top-Left-Btns/Center-logo/name"));
+        Assert.Equal("5000", CityText("MainPane/Top-Left-Btns/gold-btn/num"));
+    }
+
     static string CityText(string path)
     {
         return Label(City + path);

@@ -204,8 +204,8 @@ public class DecisionTasksJobTests
     {
         using GameRun run = InGame();
         Send("send OpenTaskBtn");
-        Assert.True(Shows(Story + "taskInfo: 人手不够了，再招几个人。"));
-        Assert.Equal("/3", Label(Story + "schedule/scheduleMax"));
+        Assert.True(Shows(Story + "taskInfo: 接个外包，赚点外快。"));
+        Assert.Equal("/1", Label(Story + "schedule/scheduleMax"));
         Assert.Equal("x3000", Label(Story + "rew/rew0/num"));
         GameObject claim = GameObject.Find(Story + "button/rew");
         Assert.False(Active(Story + "button/goto"));
@@ -213,7 +213,7 @@ public class DecisionTasksJobTests
 
         Assert.True(Shows("Anchor/LevelUpPanel/rewPanel/rew/rew0/rewNum: +5000"));
         Assert.Equal("2", Label("Anchor/MainPane/Top-Left-Btns/Center-logo/lv"));
-        Assert.False(MainScripts.playDataManage.taskManage.taskList.ContainsKey(100003));
+        Assert.False(MainScripts.playDataManage.taskManage.taskList.ContainsKey(100007));
         Send("send CloseLevelPanel");
         Assert.True(Shows("Anchor/MainPane/Top-Left-Btns/gold-btn/num: 8000"));
         Assert.True(Shows(Story + "taskInfo: 好的引擎能做出更好的游戏。"));
@@ -227,49 +227,50 @@ public class DecisionTasksJobTests
     public void TheServerPushesAStoryTasksProgressAndThatItIsDoneAndTheTaskTurnsClaimable()
     {
         using GameRun run = InGame("decision_tasks_progress");
-        Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList.ContainsKey(100004), 100));
+        Assert.True(Until(() => MainScripts.playDataManage.taskManage.taskList.ContainsKey(100007), 100));
         Send("send OpenTaskBtn");
-        Assert.True(Shows(Story + "taskInfo: 好的引擎能做出更好的游戏。"));
-        Assert.Equal("1", Label(Story + "schedule/schedule"));
-        Assert.Equal("/2", Label(Story + "schedule/scheduleMax"));
+        Assert.True(Shows(Story + "taskInfo: 接个外包，赚点外快。"));
+        Assert.Equal("0", Label(Story + "schedule/schedule"));
+        Assert.Equal("/1", Label(Story + "schedule/scheduleMax"));
         Assert.False(Active(Story + "button/rew"));
         Assert.False(Active(FinishTips));
 
-        //前往决策中心升级引擎：服务器推送任务进度(17 3)，再推送任务达成(17 1)
-        Send("send GoToEvent " + GameObject.Find(Story + "button/goto").GetComponent<UIGameButtonMessage>().index);
-        Send("send ChooseDecison 2");
+        //到决策中心升级引擎：服务器推送任务进度(17 3)，再推送任务达成(17 1)
+        Send("send CloseTaskPanel");
+        Send("send OpenDecisionView 2");
         Assert.True(Shows(Engine + "totalEngine: 5"));
         Send("send upgradeBtnClick");
         Assert.True(Until(() => Active(FinishTips), 200));
-        Task task = MainScripts.playDataManage.taskManage.taskList[100004];
-        Assert.Equal(2, task.schedule);
+        Task task = MainScripts.playDataManage.taskManage.taskList[100007];
+        Assert.Equal(1, task.schedule);
         Assert.Equal(TaskState.COMPLETE, task.taskState);
 
         Send("send CloseDecisionView");
         Send("send OpenTaskBtn");
-        Assert.True(Shows(Story + "schedule/schedule: 2"));
+        Assert.True(Shows(Story + "schedule/schedule: 1"));
         Assert.True(Active(Story + "button/rew"));
         Assert.False(Active(Story + "button/goto"));
-        Assert.Equal(100004, GameObject.Find(Story + "button/rew").GetComponent<UIGameButtonMessage>().index);
+        Assert.Equal(100007, GameObject.Find(Story + "button/rew").GetComponent<UIGameButtonMessage>().index);
     }
 
     [Fact]
     public void AStoryTaskNotDoneIsNotClaimedAndTheTaskButtonStillOpens()
     {
         using GameRun run = InGame();
-        MainScripts.playDataManage.taskManage.taskList[100003].taskState = TaskState.WAIT;
-        Send("send StoryGetRew 100003");
+        MainScripts.playDataManage.taskManage.taskList[100007].taskState = TaskState.WAIT;
+        Send("send StoryGetRew 100007");
         Send("send OpenTaskBtn");
         Assert.True(Until(() => Active(Story + "button/goto"), 30));
         Assert.DoesNotContain((17, 2), run.Sent());
+    }
 
-        //任务按钮是表里的第4个按钮(不是第3个研发的)：任务100002没做完也能打开
-        MainScripts.playDataManage.taskManage.taskList = new Dictionary<int, Task> { { 100002, new Task { taskId = 100002, taskType = TaskType.TASK } } };
-        Send("send CloseTaskPanel");
-        Until(() => false, 2);
+    [Fact]
+    public void TheStrategyButtonStaysShutBeforeTheTutorialsTaskAndSaysWhy()
+    {
+        using GameRun run = AtMainView();
         Send("send OpenTaskBtn");
-        Assert.True(Until(() => Active("Anchor/TaskPanel_new"), 30));
-        Assert.DoesNotContain(MainScripts.GetDataBase.cues[10202].m_text, Screen());
+        Assert.True(Shows("WindWorlds(Clone): 完成新手任务后开启主线任务"));
+        Assert.False(Active("Anchor/TaskPanel_new"));
     }
 
     const string Daily = "Anchor/ActivePanel/";

@@ -399,7 +399,7 @@ public class SocialShopJobTests
         Assert.True(Until(() => run.Sent().Contains((27, 4)) && Active("Anchor/WelfarePanel/bg/Welfare2/button/sigin"), 300));
         Assert.Equal("2", Text("WelfarePanel/bg/Welfare2/Label/DayNum"));
         Assert.Equal("获得1000资金", Text(Dial + "item1/Label"));
-        Assert.Equal("获得10钻石", Text(Dial + "item2/Label"));
+        Assert.Equal("获得两份奖励", Text(Dial + "item2/Label"));
         Assert.True(Active("Anchor/WelfarePanel/bg/Welfare2/zhizhen/zhizhen2"));
         //签到：服务器再发签到信息，得到一次转盘
         run.Server.Replace("27 4 -> 27 4 byte:1 byte:1 byte:3 short:8 byte:1 byte:1 byte:2 byte:1 byte:3 byte:1 byte:4 byte:1 byte:5 byte:1 byte:6 byte:1 byte:7 byte:1 byte:8 byte:1");
@@ -565,6 +565,48 @@ public class SocialShopJobTests
         Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得神秘员工，钻石+88"), 4000));
         Assert.True(Until(() => !Active("Anchor/SecretGiftPanel"), 10));
         Assert.True(Until(() => ClientSocketData.springFestival_Data.mysteriousGiftState_Read.state == 1, 300));
+    }
+
+    [Fact]
+    public void FromAPlainStartTheFosterViewAndWelfareOpenOnTheDefaultReplies()
+    {
+        using GameRun run = AtMainView();
+        //培训：还没有策划，窗口开完选中策划的页签
+        Send("send GoToPromote 2");
+        Assert.True(Until(() => GameObject.Find("Anchor/StaffFosterPanel/ChooseButton/Designer/Designer").GetComponent<UIToggle>().value, 30));
+        Assert.True(Active("Anchor/StaffFosterPanel/NoStaffPanel"));
+        Send("send OpenWelfareViewHandle 2");
+        Assert.Equal("0", Text("WelfarePanel/bg/Welfare2/Label/DayNum"));
+        Assert.Equal("获得1000资金", Text(Dial + "item1/Label"));
+        Send("send ChooseWelfareView 4");
+        Assert.Equal("0", Text("WelfarePanel/bg/Welfare4/info/pay"));
+    }
+
+    [Fact]
+    public void TheDialsDoubleGridShowsBothWinsAndLevelsThemUp()
+    {
+        using GameRun run = AtMainView("social_shop_welfare_double");
+        Send("send OpenWelfareViewHandle 2");
+        Assert.True(Until(() => Text("WelfarePanel/bg/Welfare2/zhizhen/zhizhen1/count") == "X1", 300));
+        Send("send SendLottery");
+        //两格同中：指针转到第2格(两份奖励)，再依次给第1格和第5格
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 获得1000资金"), 600));
+        Assert.True(Until(() => Text(Dial + "item5/Label") == "获得6000资金", 600));
+        Assert.Equal("获得2000资金", Text(Dial + "item1/Label"));
+        Assert.Equal("获得两份奖励", Text(Dial + "item2/Label"));
+    }
+
+    [Fact]
+    public void OnesOwnInviteCodeIsRefusedAndNotSent()
+    {
+        using GameRun run = AtMainView();
+        Send("send OpenFriendView 1");
+        Assert.True(Until(() => Text(Invite + "inviteCode") == "1001", 300));
+        Send("type GetRewardsPanel/Input 1001");
+        Send("send GetReward");
+        Assert.True(Until(() => Screen().Contains("WindWorlds(Clone): 不能填写自己的邀请码"), 100));
+        Until(() => false, 30);
+        Assert.DoesNotContain((24, 9), run.Sent());
     }
 
     const string Dial = "WelfarePanel/bg/Welfare2/dial/";

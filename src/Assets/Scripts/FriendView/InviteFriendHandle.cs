@@ -373,6 +373,7 @@ public class InviteFriendHandle : MonoBehaviour
 			if(invitationCode == ClientSocketData.friend_Data.inviteCode_Read.inviteCode)
 			{
 				MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds(MainScripts.GetDataBase.cues[10156].m_text);
+				return;
 			}
 			ClientSocketData.friend_Data.inputInvite_Write.Send(24, 9,
 			                                                    invitationCode, ClientSocketData.clientTcp_Game.clientTcp.writeCache);
