@@ -24,23 +24,20 @@ public class FirstGameJobTests
         Said("第一款游戏开始制作了！", 300);
         Assert.Contains((14, 1), run.Sent());
         Assert.False(Active("Anchor/incidentPanel/otherIncident/title"));
-        //三次分配：箭头指着确定，等它被点
+        //三次分配：箭头指着确定，点掉指引再分
         string[] bars = { "玩法、关卡和剧情", "原画、动作和特效", "画面渲染、人工智能和数据交互" };
         for (int i = 0; i < 3; i++)
         {
-            Assert.True(Until(() => Label(Arrow) == "拖动滑块分配" + bars[i] + "，再点这里确定", 1500));
+            Assert.True(Until(() => Label(Arrow) == "拖动滑块分配" + bars[i] + "，分好了点确定", 1500));
             Assert.Equal(bars[i].Split('、')[0], Label(Adjust + "Commons/staticTxt0"));
             Send("send ClickGuide @GuidePanel/guidePanel/Guide/GuideFrame");
-            Assert.False(Active("Anchor/GuidePanel"));
-            Assert.Equal("okBtn", MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
+            Assert.True(Until(() => !Active("Anchor/GuidePanel"), 30));
             Until(() => false, 90);
             foreach ((int bar, float value) in new[] { (0, 0.3f), (1, 0.3f), (2, 0.4f) })
             {
                 GameObject.Find(Adjust + "AdjustStage/bars/Bar" + bar).GetComponent<UISlider>().value = value;
             }
             run.Server.Replace(string.Format(Stage, 30 + 20 * i));
-            Send("click AdjustSchemePanelNew/contents/AdjustStage/okBtn");
-            Assert.Equal(string.Empty, MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
             Send("send AdjustSchemeOkBtnClick");
             Assert.True(Until(() => run.Sent().Count(s => s == (14, 5)) == i + 1, 100));
         }
