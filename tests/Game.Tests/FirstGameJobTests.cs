@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-///<summary>issue 26: a level-1 company's first game plays the guide (base_teach 1006-1014) at each point, from the new game to its sale</summary>
+///<summary>issue 26: a level-1 company's first game plays the guide (base_teach 1006-1015) at each point, from the new game to its sale</summary>
 [Collection("Engine")]
 public class FirstGameJobTests
 {
@@ -24,20 +24,23 @@ public class FirstGameJobTests
         Said("第一款游戏开始制作了！", 300);
         Assert.Contains((14, 1), run.Sent());
         Assert.False(Active("Anchor/incidentPanel/otherIncident/title"));
-        //三次分配：箭头指着确定，点掉指引再分
+        //三次分配：箭头指着确定，等它被点
         string[] bars = { "玩法、关卡和剧情", "原画、动作和特效", "画面渲染、人工智能和数据交互" };
         for (int i = 0; i < 3; i++)
         {
-            Assert.True(Until(() => Label(Arrow) == "拖动滑块分配" + bars[i] + "，分好了点确定", 1500));
+            Assert.True(Until(() => Label(Arrow) == "拖动滑块分配" + bars[i] + "，再点这里确定", 1500));
             Assert.Equal(bars[i].Split('、')[0], Label(Adjust + "Commons/staticTxt0"));
             Send("send ClickGuide @GuidePanel/guidePanel/Guide/GuideFrame");
-            Assert.True(Until(() => !Active("Anchor/GuidePanel"), 30));
+            Assert.False(Active("Anchor/GuidePanel"));
+            Assert.Equal("okBtn", MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
             Until(() => false, 90);
             foreach ((int bar, float value) in new[] { (0, 0.3f), (1, 0.3f), (2, 0.4f) })
             {
                 GameObject.Find(Adjust + "AdjustStage/bars/Bar" + bar).GetComponent<UISlider>().value = value;
             }
             run.Server.Replace(string.Format(Stage, 30 + 20 * i));
+            Send("click AdjustSchemePanelNew/contents/AdjustStage/okBtn");
+            Assert.Equal(string.Empty, MainScripts.GetAnchor.GetComponent<UIGuideHandle>().waitGuideButton);
             Send("send AdjustSchemeOkBtnClick");
             Assert.True(Until(() => run.Sent().Count(s => s == (14, 5)) == i + 1, 100));
         }
@@ -65,6 +68,7 @@ public class FirstGameJobTests
         Send("send ResultSalesOkBtnClick");
         Assert.True(Until(() => !Active("Anchor/ResultSalesPane"), 30));
         Assert.False(ClientSocketData.createGameData.newGameDataManager.isMakeGame);
+        Said("第一款游戏大功告成！", 100);
         Assert.Equal(25000, MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund]);
     }
 

@@ -68,6 +68,8 @@ public sealed class GameRun : IDisposable
         ClientSocketData.channel = Channel.HUAWEI;
         UIGameLoginHandle.isAudoSelectChannel = true;
         ClientSocketData.isAgainLink = false;
+        //按钮上次点击的时间是静态的：下一次启动的时钟从0开始，像重新打开程序一样
+        UIGameButtonMessage.CurClickTime = 0;
         //每个模块的数据是静态的：下一次启动从新的数据开始，像重新打开程序一样
         foreach (System.Reflection.FieldInfo field in typeof(ClientSocketData).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
         {
