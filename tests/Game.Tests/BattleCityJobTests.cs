@@ -343,6 +343,17 @@ public class BattleCityJobTests
         Assert.Equal("5000", CityText("MainPane/Top-Left-Btns/gold-btn/num"));
     }
 
+    [Fact]
+    public void BackFromAWonMatchResumedOnEnteringTheMapOpensOnTheNextArea()
+    {
+        //进入时接着打五道口的比赛(地图还没打开过)：赢了，上海的张江开启
+        using GameRun run = AtMainView("city_won");
+        Assert.True(Until(() => Active("Anchor/PvpResultSellGamePanel/ResultReward/info/okBtn"), 900));
+        Send("send HidePvpResultSellGameHandle");
+        Assert.True(Until(() => Active(City + "MainPane/Top-Left-Btns/Center-logo/name"), 300));
+        Assert.Equal("PixelCo", CityText("MainPane/Top-Left-Btns/Center-logo/name"));
+    }
+
     static string CityText(string path)
     {
         return Label(City + path);

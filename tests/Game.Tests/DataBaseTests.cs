@@ -50,7 +50,7 @@ public class DataBaseTests
         Assert.Equal(2, db.typeexpand[101].m_type);
         Assert.Equal(16, db.typeemphasisList.Count);
         Assert.Equal("公司达到{0}级开启该座位", db.cues[10076].m_text);
-        Assert.Equal(20, db.engine.Count);
+        Assert.Equal(21, db.engine.Count);
         Assert.Equal(100101, db.task[100001].m_teachid);
         Assert.Equal(0.5f, db.teach[100101].m_delay);
         Assert.Equal("恭喜获得年度最佳游戏！", db.rank[1].m_description1);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -65,6 +66,51 @@ public class StartTests
         Assert.Equal("player01", PlayerPrefs.GetString(SaveName.PlayAccount));
         Assert.Equal("127.0.0.1", login.GameServerList[1].gameServerIP);
         Assert.Equal(run.Server.GamePort, login.GameServerList[1].gameServerPort);
+    }
+
+    [Fact]
+    public void ANewCompanysOutsourcingEngineAndNewGameWindowsOpenOnTheDefaultReplies()
+    {
+        using GameRun run = AtMainView();
+        //外包：进游戏时推来的三个合同，都还没做
+        Assert.True(Until(() => !Active("Anchor/LoadingPanel"), 300));
+        Program.Run("send GoToUiSource", TextWriter.Null);
+        Assert.True(Until(() => Active("Anchor/outScourcingPanel/outSourcingList/outSourcingItem2"), 100));
+        Assert.Equal("汽车厂商", Label("Anchor/outScourcingPanel/outSourcingList/outSourcingItem2/companyName"));
+        Assert.False(Active("Anchor/outScourcingPanel/outSourcingList/outSourcingItem0/isFinish"));
+
+        //引擎：一个部件都没升级，停在第1个部件
+        const string Engine = "Anchor/DecisionPanel/engineUpgradePanel/Content/labels/";
+        TextWriter stderr = Console.Error;
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        Program.Run("send engineBtnClick", TextWriter.Null);
+        Console.SetError(stderr);
+        Assert.DoesNotContain("Exception:", log.ToString());
+        Assert.True(Until(() => Label(Engine + "coinCost") == "x2000", 200));
+        Assert.Equal("+5", Label(Engine + "nextEngine"));
+        Assert.Equal("0", Label(Engine + "totalEngine"));
+        run.Server.Replace("16 3 -> 16 3 byte:0 int:1");
+        Program.Run("send upgradeBtnClick", TextWriter.Null);
+        Assert.True(Until(() => Label(Engine + "totalEngine") == "5", 200));
+        Assert.True(Until(() => Active("Anchor/DecisionPanel/engineUpgradePanel/btns/upgradeBtn"), 200));
+
+        //新游戏：新公司的三个类型和三个主题，各往上拖一格选下面的校园、休闲
+        const string NewGame = "Anchor/CreateNewGamePanel/contents/";
+        Program.Run("send newGameBtnClick", TextWriter.Null);
+        Assert.True(Until(() => Active(NewGame + "ThemePanel/testPanel/ThemeListPanel/103"), 300));
+        Assert.Equal("休闲", Label(NewGame + "StylePanel/testPanel/StyleListPanel/3/nameTxt"));
+        Assert.Equal("第1款游戏", Label(NewGame + "NameItem/InputTxt/contentTxt"));
+        Program.Run("drag " + NewGame + "ThemePanel/testPanel/ThemeListPanel/102 0 60 6", TextWriter.Null);
+        Program.Run("drag " + NewGame + "StylePanel/testPanel/StyleListPanel/2 0 60 6", TextWriter.Null);
+        Assert.True(Until(() => GameObject.Find(NewGame + "StylePanel/testPanel/StyleListPanel/3/nameTxt").GetComponent<UILabel>().fontSize == 24, 30));
+        Program.Run("type CreateNewGamePanel/contents/NameItem/InputTxt 农场", TextWriter.Null);
+        Program.Run("send newGameOkBtnClick", TextWriter.Null);
+        Assert.True(Until(() => run.Sent().Contains((14, 1)), 300));
+        Read_Cache create = run.LastSent(14, 1);
+        Assert.Equal("农场", create.ReadString());
+        Assert.Equal(103, create.ReadInt());
+        Assert.Equal(3, create.ReadInt());
     }
 
     ///<summary>types into the registration field, sends RegisterJudge and reads its flag</summary>

@@ -424,7 +424,7 @@ public class InvasionCity : MonoBehaviour {
                     MainScripts.musicManage.PlaySingleMusic(eMusicState.music1047);
                 }
             }
-            else if (bPvp_Return == 1 && readPoint.m_area - MainScripts.GetDataBase.copycity[lastPos].m_area == 1 && readPoint.m_place == 1)
+            else if (bPvp_Return == 1 && lastPos != -2 && readPoint.m_area - MainScripts.GetDataBase.copycity[lastPos].m_area == 1 && readPoint.m_place == 1)
             {
                 StartCoroutine(SetEffectChange(temCopy, readPoint, 2));
                 MainScripts.musicManage.PlaySingleMusic(eMusicState.music1047);
