@@ -21,7 +21,8 @@ public class DevelopJobTests
     {
         using GameRun run = AtOffice("develop_nosuit");
         Send("send newGameBtnClick");
-        Assert.True(Until(() => Active(NewGame + "ThemePanel/testPanel/ThemeListPanel/102"), 300));
+        //默认回复(新公司)先到，再是这家公司的：做过2款
+        Assert.True(Until(() => Label(NewGame + "NameItem/InputTxt/contentTxt") == "第3款游戏", 300));
         string screen = Screen();
         //第3款游戏(已做过2款)；研发费 ceil(1/4)*500*(没在干活的老板1+陈策划2)^1.3
         Assert.Contains(NewGame + "NameItem/InputTxt/contentTxt: 第3款游戏", screen);
@@ -70,7 +71,8 @@ public class DevelopJobTests
     {
         using GameRun run = AtOffice();
         Send("send newGameBtnClick");
-        Assert.True(Until(() => Active(NewGame + "ThemePanel/testPanel/ThemeListPanel/102"), 300));
+        //默认回复(新公司)先到，再是这家公司的：做过2款
+        Assert.True(Until(() => Label(NewGame + "NameItem/InputTxt/contentTxt") == "第3款游戏", 300));
         //开在三国+角色扮演：没做过这个搭配，不显示匹配度
         Assert.Equal("h-？", GameObject.Find(NewGame + "match").GetComponent<UISprite>().spriteName);
         //两个列表各往下拖一格(60像素)：选中上面的武侠(101)、动作(1)
