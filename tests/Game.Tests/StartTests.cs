@@ -74,7 +74,7 @@ public class StartTests
         using GameRun run = AtMainView();
         //外包：进游戏时推来的三个合同，都还没做
         Assert.True(Until(() => !Active("Anchor/LoadingPanel"), 300));
-        Program.Run("send GoToUiSource", TextWriter.Null);
+        Send("send GoToUiSource");
         Assert.True(Until(() => Active("Anchor/outScourcingPanel/outSourcingList/outSourcingItem2"), 100));
         Assert.Equal("汽车厂商", Label("Anchor/outScourcingPanel/outSourcingList/outSourcingItem2/companyName"));
         Assert.False(Active("Anchor/outScourcingPanel/outSourcingList/outSourcingItem0/isFinish"));
@@ -84,28 +84,28 @@ public class StartTests
         TextWriter stderr = Console.Error;
         StringWriter log = new StringWriter();
         Console.SetError(log);
-        Program.Run("send engineBtnClick", TextWriter.Null);
+        Send("send engineBtnClick");
         Console.SetError(stderr);
         Assert.DoesNotContain("Exception:", log.ToString());
         Assert.True(Until(() => Label(Engine + "coinCost") == "x2000", 200));
         Assert.Equal("+5", Label(Engine + "nextEngine"));
         Assert.Equal("0", Label(Engine + "totalEngine"));
         run.Server.Replace("16 3 -> 16 3 byte:0 int:1");
-        Program.Run("send upgradeBtnClick", TextWriter.Null);
+        Send("send upgradeBtnClick");
         Assert.True(Until(() => Label(Engine + "totalEngine") == "5", 200));
         Assert.True(Until(() => Active("Anchor/DecisionPanel/engineUpgradePanel/btns/upgradeBtn"), 200));
 
         //新游戏：新公司的三个类型和三个主题，各往上拖一格选下面的校园、休闲
         const string NewGame = "Anchor/CreateNewGamePanel/contents/";
-        Program.Run("send newGameBtnClick", TextWriter.Null);
+        Send("send newGameBtnClick");
         Assert.True(Until(() => Active(NewGame + "ThemePanel/testPanel/ThemeListPanel/103"), 300));
         Assert.Equal("休闲", Label(NewGame + "StylePanel/testPanel/StyleListPanel/3/nameTxt"));
         Assert.Equal("第1款游戏", Label(NewGame + "NameItem/InputTxt/contentTxt"));
-        Program.Run("drag " + NewGame + "ThemePanel/testPanel/ThemeListPanel/102 0 60 6", TextWriter.Null);
-        Program.Run("drag " + NewGame + "StylePanel/testPanel/StyleListPanel/2 0 60 6", TextWriter.Null);
+        Send("drag " + NewGame + "ThemePanel/testPanel/ThemeListPanel/102 0 60 6");
+        Send("drag " + NewGame + "StylePanel/testPanel/StyleListPanel/2 0 60 6");
         Assert.True(Until(() => GameObject.Find(NewGame + "StylePanel/testPanel/StyleListPanel/3/nameTxt").GetComponent<UILabel>().fontSize == 24, 30));
-        Program.Run("type CreateNewGamePanel/contents/NameItem/InputTxt 农场", TextWriter.Null);
-        Program.Run("send newGameOkBtnClick", TextWriter.Null);
+        Send("type CreateNewGamePanel/contents/NameItem/InputTxt 农场");
+        Send("send newGameOkBtnClick");
         Assert.True(Until(() => run.Sent().Contains((14, 1)), 300));
         Read_Cache create = run.LastSent(14, 1);
         Assert.Equal("农场", create.ReadString());
