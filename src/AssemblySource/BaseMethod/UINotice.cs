@@ -166,6 +166,7 @@ public class NoticeCallBack
     public int time;
     public Result result = new Result();
 
+    [Serializable]
     public class Result
     {
         public string content;
