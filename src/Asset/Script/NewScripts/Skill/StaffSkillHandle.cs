@@ -172,7 +172,7 @@ public class StaffSkillHandle : MonoBehaviour
 			if (angelSurType.specialType == 1 || angelSurType.specialType == 0)
 			{
 				Debug.LogError("specialType" + angelSurType.staffId);
-				if (this.sceneStaffList[angelSurType.staffId] != null)
+				if (this.sceneStaffList.ContainsKey(angelSurType.staffId) && this.sceneStaffList[angelSurType.staffId] != null)
 				{
 					yield return base.StartCoroutine(this.Skill_AngelPlay(this.sceneStaffList[staff.m_SerialId]));
 				}
@@ -197,7 +197,7 @@ public class StaffSkillHandle : MonoBehaviour
 			if (angelSurType.specialType == 1 || angelSurType.specialType == 0)
 			{
 				Debug.LogError("specialType" + angelSurType.staffId);
-				if (this.sceneStaffList[angelSurType.staffId] != null)
+				if (this.sceneStaffList.ContainsKey(angelSurType.staffId) && this.sceneStaffList[angelSurType.staffId] != null)
 				{
 					yield return base.StartCoroutine(MainScripts.GetAnchor.GetComponent<PvpSkillHandle>().PvpSkill_Angel(staff.m_SerialId));
 				}
@@ -291,7 +291,7 @@ public class StaffSkillHandle : MonoBehaviour
 		effect1072_1.GetComponent<EffectHandle>().Auto_Destroy = true;
 		effect1072_1.transform.localPosition = new Vector3(0f, 0.01f, 0f);
 		effect1072_1.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
-		effect1072_1.transform.localEulerAngles = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
+		effect1072_1.transform.localScale = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
 		yield return new WaitForSeconds(2f);
 		Transform ToHeadPos = toRole.transform.FindChild("HeadPos");
 		GameObject effect1072_2 = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("effect1072_2", FromHeadPos, Resource_Type.Resource_Effect, true);
@@ -299,7 +299,7 @@ public class StaffSkillHandle : MonoBehaviour
 		effect1072_2.GetComponent<EffectHandle>().play_time = 1.5f;
 		effect1072_2.transform.localPosition = new Vector3(0f, 0.01f, 0f);
 		effect1072_2.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
-		effect1072_2.transform.localEulerAngles = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
+		effect1072_2.transform.localScale = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
 		Vector3 moveTarget = FromHeadPos.InverseTransformPoint(ToHeadPos.position);
 		TweenPosition.Begin(effect1072_2, 0.25f, moveTarget);
 		yield return new WaitForSeconds(0.3f);
@@ -307,7 +307,7 @@ public class StaffSkillHandle : MonoBehaviour
 		effect1072_3.GetComponent<EffectHandle>().Auto_Destroy = true;
 		effect1072_3.transform.localPosition = new Vector3(0f, 0.01f, 0f);
 		effect1072_3.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
-		effect1072_3.transform.localEulerAngles = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
+		effect1072_3.transform.localScale = new Vector3(0.01111111f, 0.01111111f, 0.01111111f);
 		toRole.staff.AngelSurTime = 0;
 		toRole.staff.SpecilaType = 1;
 		toRole.LoadHeadPosObj(toRole);
