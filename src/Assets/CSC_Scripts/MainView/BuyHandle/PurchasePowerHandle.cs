@@ -190,6 +190,7 @@ public class PurchasePowerHandle : MonoBehaviour
 			
 			canUsePowerNum = (int)MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyEnergy];
 			myPowerNum = companyPowerInfo_Read.m_powerNum;	
+			canLockNum = 6 - myPowerNum + AddPowerNumByRecharge();
 			
 			//已经最大数
 			if(myPowerNum >= POWER_MAX_NUM)
