@@ -205,6 +205,8 @@ public class BattleInfo
         OpenState = battleInfo.OpenState;
         Grade = battleInfo.Grade;
         special = battleInfo.special;
+        daka = battleInfo.daka;
+        mingxing = battleInfo.mingxing;
         commonStayFans = battleInfo.commonStayFans;
         specialStayFansLen = battleInfo.specialStayFansLen;
         specialStayFansArray = new SpecialFans[specialStayFansLen];
@@ -239,6 +241,8 @@ public class BattleInfo
                 battlePlayerInfoArray[i].specialFansArray[j].type = battleInfo.battlePlayerInfoArray[i].specialFansArray[j].type;
                 battlePlayerInfoArray[i].specialFansArray[j].num = battleInfo.battlePlayerInfoArray[i].specialFansArray[j].num;
             }
+            battlePlayerInfoArray[i].maxSale = battleInfo.battlePlayerInfoArray[i].maxSale;
+            battlePlayerInfoArray[i].makeGameNum = battleInfo.battlePlayerInfoArray[i].makeGameNum;
             battlePlayerInfoArray[i].nowGameName = battleInfo.battlePlayerInfoArray[i].nowGameName;
             battlePlayerInfoArray[i].nowGameType = battleInfo.battlePlayerInfoArray[i].nowGameType;
             battlePlayerInfoArray[i].nowGameTheme = battleInfo.battlePlayerInfoArray[i].nowGameTheme;
