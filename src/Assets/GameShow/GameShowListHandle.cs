@@ -41,24 +41,6 @@ public class GameShowListHandle : MonoBehaviour {
 		{
 			StartCoroutine(OpenGameShowListPane_Ie());
 		}
-		
-		if(openType==1)
-		{
-			int companyLevel=MainScripts.playDataManage.company.companyInfo.m_CompanyLevel;
-			double BaoShi=(System.Math.Ceiling((MainScripts.playDataManage.company.companyInfo.m_CompanyLevel*10.0)/5.0)/10.0);
-			
-			BaoShi=System.Math.Pow(BaoShi, 3.0)*5000;
-			
-			
-			string baoshiStr=BaoShi.ToString();
-			
-			if(BaoShi>10000)
-			{
-				baoshiStr=((int)BaoShi/10000)+"万".ToString();
-			}
-			
-			m_GameShowPanel.transform.FindChild ("contents/preinstall/cost/cost1").GetComponent<UILabel>().text = baoshiStr;
-		}
 	}
 	
 	void OpenGameShowListPane_editor()
@@ -137,6 +119,21 @@ public class GameShowListHandle : MonoBehaviour {
 		if(openType==1)
 		{
 			m_GameShowPanel.transform.FindChild("contents/preinstall").gameObject.SetActive(true);
+			
+			int companyLevel=MainScripts.playDataManage.company.companyInfo.m_CompanyLevel;
+			double BaoShi=(System.Math.Ceiling((MainScripts.playDataManage.company.companyInfo.m_CompanyLevel*10.0)/5.0)/10.0);
+			
+			BaoShi=System.Math.Pow(BaoShi, 3.0)*5000;
+			
+			
+			string baoshiStr=BaoShi.ToString();
+			
+			if(BaoShi>10000)
+			{
+				baoshiStr=((int)BaoShi/10000)+"万".ToString();
+			}
+			
+			m_GameShowPanel.transform.FindChild ("contents/preinstall/cost/cost1").GetComponent<UILabel>().text = baoshiStr;
 		}
 	}
 	
