@@ -166,8 +166,15 @@ public class DayRankHandle : MonoBehaviour {
                 }
                 string rank1 = myRank < 10 ? "0" + myRank : myRank.ToString();
                 myData.transform.FindChild("rank/rank").GetComponent<UILabel>().text = rank1.ToString();
-                myData.transform.FindChild("rew/rew1/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(MainScripts.GetDataBase.dailyrank[myRank].m_diamond);
-                myData.transform.FindChild("rew/rew2/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(MainScripts.GetDataBase.dailyrank[myRank].m_cash);
+                int myCash = 0;
+                int myDiamond = 0;
+                if (MainScripts.GetDataBase.dailyrank.ContainsKey(myRank))
+                {
+                    myCash = MainScripts.GetDataBase.dailyrank[myRank].m_cash;
+                    myDiamond = MainScripts.GetDataBase.dailyrank[myRank].m_diamond;
+                }
+                myData.transform.FindChild("rew/rew1/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(myDiamond);
+                myData.transform.FindChild("rew/rew2/num").GetComponent<UILabel>().text = "X" + CommonFunction.ResourceToStr(myCash);
                 myData.transform.FindChild("companyName/companyName").GetComponent<UILabel>().text = comName;
             }
             else
