@@ -402,8 +402,8 @@ public class InvasionCity : MonoBehaviour {
         }
 
         //创建小地图
-        BaseCopyCityTemplate readPoint = MainScripts.GetDataBase.copycity[copyUIRead.lastId];
-        if (bPvp_Return == 1 || bPvp_Return == 0)
+        BaseCopyCityTemplate readPoint = MainScripts.GetDataBase.copycity.ContainsKey(copyUIRead.lastId) ? MainScripts.GetDataBase.copycity[copyUIRead.lastId] : null;
+        if (readPoint != null && (bPvp_Return == 1 || bPvp_Return == 0))
         {
             Debug.Log("n_Pvp_ReturnID:" + n_Pvp_ReturnID + "n_BigCheckPointed:" + n_BigCheckPointed + "read.lastId:" + copyUIRead.lastId);
             BaseCopyCityTemplate temCopy = MainScripts.GetDataBase.copycity[n_Pvp_ReturnID];
@@ -424,7 +424,7 @@ public class InvasionCity : MonoBehaviour {
                     MainScripts.musicManage.PlaySingleMusic(eMusicState.music1047);
                 }
             }
-            else if (bPvp_Return == 1 && lastPos != -2 && readPoint.m_area - MainScripts.GetDataBase.copycity[lastPos].m_area == 1 && readPoint.m_place == 1)
+            else if (bPvp_Return == 1 && MainScripts.GetDataBase.copycity.ContainsKey(lastPos) && readPoint.m_area - MainScripts.GetDataBase.copycity[lastPos].m_area == 1 && readPoint.m_place == 1)
             {
                 StartCoroutine(SetEffectChange(temCopy, readPoint, 2));
                 MainScripts.musicManage.PlaySingleMusic(eMusicState.music1047);
