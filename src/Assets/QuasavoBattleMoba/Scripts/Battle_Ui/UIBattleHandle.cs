@@ -126,7 +126,7 @@ public class UIBattleHandle : MonoBehaviour
 
                 foreach (FanType fan in fansList)
                 {
-                    if (fan.pos == nowBattlePlayerInfo.pos)
+                    if (fan.pos == nowBattlePlayerInfo.pos && fan.state == FanType.FanState.common)
                     {
                         FunMoveToPos(fan, 0,0,false);
                         cutNum++;
@@ -190,6 +190,13 @@ public class UIBattleHandle : MonoBehaviour
                                         break;
                                     }
                                 }
+                            }
+                        }
+                        for (int k = 0; k < nowBattlePlayerInfo.specialFansLen; k++)
+                        {
+                            if (nowBattlePlayerInfo.specialFansArray[k].type == type)
+                            {
+                                nowBattlePlayerInfo.specialFansArray[k].num -= (short)cutnum;
                             }
                         }
                     }
@@ -1352,7 +1359,7 @@ public class UIBattleHandle : MonoBehaviour
         }
 
 
-        ShowNewPlayerInfo(nowBattleInfo.battlePlayerInfoArray[i]);
+        ShowNewPlayerInfo(battlePlayerInfo);
 
     }
     /// <summary>
@@ -1429,7 +1436,7 @@ public class UIBattleHandle : MonoBehaviour
                 }
             }
         }
-        JoinPlayer(TargetBattleInfo.battlePlayerInfoArray[i]);
+        JoinPlayer(TargetBattleInfo.battlePlayerInfoArray[PosToBattleInfoIndex(battleNewPlayer_Read.pos)]);
     }
     #endregion
 
@@ -2196,13 +2203,13 @@ public class UIBattleHandle : MonoBehaviour
             Transform result = m_battlePanel.transform.FindChild("battleResult/resultPanel");
             Transform getRewBtn = result.FindChild("getRew");
             getRewBtn.gameObject.SetActive(false);
+
+
+            MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds("获得资金" + rewzijin);
+            MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds("获得钻石" + rewzhuanshi);
+            Umeng.GA.Bonus("1006", 1, (double)rewzijin, Umeng.GA.BonusSource.Source10);
+            Umeng.GA.Bonus((double)rewzhuanshi, Umeng.GA.BonusSource.Source7);
         }
-
-
-       MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds("获得资金" + rewzijin);
-       MainScripts.GetAnchor.GetComponent<NewsHandle>().PlayWindWorlds("获得钻石" + rewzhuanshi);
-        Umeng.GA.Bonus("1006", 1, (double)rewzijin, Umeng.GA.BonusSource.Source10);
-        Umeng.GA.Bonus((double)rewzhuanshi, Umeng.GA.BonusSource.Source7);
     }
     #endregion
 }
