@@ -835,6 +835,7 @@ public class ChampionshipMatchHandle : MonoBehaviour
 				surTime = 79200 - time;
 			}
 		}
+		CancelInvoke("ShowCountDownHandle");
 		ShowCountDownHandle();
 	}
 
