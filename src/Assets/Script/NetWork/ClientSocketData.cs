@@ -404,6 +404,10 @@ public class ClientSocketData : MonoBehaviour {
     public void AgainLink()
     {
         isAgainLink = true;
+        if (stateList != null)
+        {
+            stateList.Clear();
+        }
         if (clientTcp != null)
         {
             clientTcp.clientTcp.SocketLinkState = Enum_SocketLinkState.Enum_SocketLinkState_None;
