@@ -53,6 +53,9 @@ public class UIGameMatchHandle : MonoBehaviour
     //关闭清除
     public void ExitGameMatch()
     {
+        StopCoroutine("ShowPrize");
+        StopCoroutine("PlayRotate");
+        ifShowPrize = false;
         if (m_GameMatch != null)
         {
             LoadingResourceType.DestoryObject(m_GameMatch);
@@ -325,7 +328,7 @@ public class UIGameMatchHandle : MonoBehaviour
             info.GetComponent<UILabel>().text = prizeInfo[flagInfo];
             yield return new WaitForSeconds(1);
             //显示奖品的旋转
-            yield return StartCoroutine(PlayRotate(gameMatchTopThree_Read.topThreeList[flagInfo]));
+            yield return StartCoroutine("PlayRotate", gameMatchTopThree_Read.topThreeList[flagInfo]);
             yield return new WaitForSeconds(2);
         }
         ifShowPrize = false;
@@ -410,7 +413,7 @@ public class UIGameMatchHandle : MonoBehaviour
         if (ClientSocketData.gameMatch_Data.isEnd && !ifShowPrize)
         {
             ifShowPrize = true;
-            StartCoroutine(ShowPrize());
+            StartCoroutine("ShowPrize");
             ClientSocketData.gameMatch_Data.isEnd = false;
         }
     }
