@@ -61,6 +61,7 @@ public class UIBossFosterHandle : MonoBehaviour
 		else
 		{
 			StartCoroutine(OpenBossFoster_IE());
+			return;
 		}
 		UpdateResource();
 	}
@@ -87,6 +88,7 @@ public class UIBossFosterHandle : MonoBehaviour
 			UpdateStaffInfo();
 			UpdateStaffInfo(m_BossFosterPanel.transform.FindChild("FosterPanel/StaffHead"),bossStaff);
 		}
+		UpdateResource();
 	}
 	int BossAddVaule(int grade)
 	{
