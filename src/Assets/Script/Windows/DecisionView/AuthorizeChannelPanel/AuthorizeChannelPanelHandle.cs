@@ -132,6 +132,11 @@ public class AuthorizeChannelPanelHandle : MonoBehaviour
 		}
 
 		yield return new WaitForSeconds(MoveTime);
+		if(m_channelPanel == null)
+		{
+			moveFlag = false;
+			yield break;
+		}
 		
 		//--------清空原先信息-------
 		for(int i = 0;i < m_channelPanel.transform.FindChild("cost").childCount;i++)
