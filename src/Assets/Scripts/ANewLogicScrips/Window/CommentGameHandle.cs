@@ -717,7 +717,7 @@ public class CommentGameHandle : MonoBehaviour {
 			{
 				startTotal += staff.staff.grade;
 			}
-			point = (int)((startTotal / MainScripts.playDataManage.company.sceneStaffList.Count) * a);
+			point = MainScripts.playDataManage.company.sceneStaffList.Count > 0 ? (int)((startTotal / MainScripts.playDataManage.company.sceneStaffList.Count) * a) : 0;
 		}
 		
 		if (point == 0)
@@ -776,6 +776,6 @@ public class CommentGameHandle : MonoBehaviour {
 				staffTypeStarTotal += staff.staff.grade;
 			}
 		}
-		return (float)staffTypeStarTotal / staffTypeNum;
+		return staffTypeNum > 0 ? (float)staffTypeStarTotal / staffTypeNum : 0f;
 	}
 }
