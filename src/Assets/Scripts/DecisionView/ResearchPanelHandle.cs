@@ -578,7 +578,7 @@ public class ResearchPanelHandle : MonoBehaviour
                 else
                 {
                     m_ResearchLabelItem = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject(
-                        "ResearchLabelItem", m_dataList.transform, Resource_Type.Resource_Windows, true);
+                        "ResearchLabelItem0", m_dataList.transform, Resource_Type.Resource_Windows, true);
                 }
 
                 m_ResearchLabelItem.transform.localPosition = new Vector3(3, -430, 0);
@@ -692,6 +692,7 @@ public class ResearchPanelHandle : MonoBehaviour
             {
                 ClientSocketData.decisionData.canUseTypeOrThemeResearch_Read.ThemeList.Add(researchId);
             }
+            m_selectedItem = typeAndThemeList.FindIndex(t => t.typeexpandTemplate.m_Id == researchId);
             showResearchTopBarHandle();
 
 
