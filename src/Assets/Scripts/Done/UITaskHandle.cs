@@ -41,7 +41,7 @@ public class UITaskHandle : MonoBehaviour
 
 	public IEnumerator ShowNextSection ()
 	{
-		StartCoroutine (OpenTask ());
+		yield return StartCoroutine (OpenTask ());
 		yield return new WaitForSeconds (0.5f);
 		ClientSocketData.taskData.taskList_Write.Send (ClientSocketData.clientTcp_Game.clientTcp.writeCache);
 		StartCoroutine (UpdateNextTask ());
