@@ -70,7 +70,7 @@ public class PopularizeResultHandle : MonoBehaviour {
         m_PopularizeResultPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("ResultPopularizePanel", MainScripts.GetAnchor.transform, Resource_Type.Resource_Windows, true);
 
         yield return StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle(string.Empty,"popularizeEvent100" + isShowType,Resource_Type.Resource_Windows));
-        eventPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("popularizeEvent100"+isShowType, MainScripts.GetAnchor.transform, Resource_Type.Resource_Windows, true);
+        eventPanel = MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().InstanceObject("popularizeEvent100"+isShowType, m_PopularizeResultPanel.transform, Resource_Type.Resource_Windows, true);
 
         initViewData();
     }
