@@ -310,7 +310,7 @@ public class MakeNewGameHandle : MonoBehaviour
                     m_ThemeItemList.Remove(temp);
                 }
                 temp = MainScripts.GetDataBase.typeexpand[theme];
-                m_ThemeItemList.Insert(1, temp);
+                m_ThemeItemList.Insert(Math.Min(1, m_ThemeItemList.Count), temp);
             }
 
             if (theme != 0)
@@ -320,7 +320,7 @@ public class MakeNewGameHandle : MonoBehaviour
                 {
                     m_ThemeItemList.Remove(temp);
                     temp = MainScripts.GetDataBase.typeexpand[theme];
-                    m_ThemeItemList.Insert(1, temp);
+                    m_ThemeItemList.Insert(Math.Min(1, m_ThemeItemList.Count), temp);
                 }
             }
 
@@ -332,7 +332,7 @@ public class MakeNewGameHandle : MonoBehaviour
                     m_StyleItemList.Remove(temp);
                 }
                 temp = MainScripts.GetDataBase.typeexpand[gameType];
-                m_StyleItemList.Insert(1, temp);
+                m_StyleItemList.Insert(Math.Min(1, m_StyleItemList.Count), temp);
             }
 
 
@@ -343,7 +343,7 @@ public class MakeNewGameHandle : MonoBehaviour
                 {
                     m_StyleItemList.Remove(temp);
                     temp = MainScripts.GetDataBase.typeexpand[gameType];
-                    m_StyleItemList.Insert(1, temp);
+                    m_StyleItemList.Insert(Math.Min(1, m_StyleItemList.Count), temp);
                 }
             }
             int count = m_ThemeItemList.Count;
