@@ -366,6 +366,7 @@ public class RankViewHandle : MonoBehaviour
             if (rank == 0)
             {
                 userItem.transform.FindChild("rank").gameObject.SetActive(false);
+                userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = string.Empty;
                 userItem.transform.FindChild("wsb").gameObject.SetActive(true);
             }
             else
@@ -373,6 +374,7 @@ public class RankViewHandle : MonoBehaviour
                 userItem.transform.FindChild("rankbg").gameObject.SetActive(false);
                 userItem.transform.FindChild("wsb").gameObject.SetActive(false);
                 userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = rank.ToString("D2");
+                userItem.transform.FindChild("rank").gameObject.SetActive(true);
                 for (int i = 0; i < 5; i++)
                 {
                     if (i < MainScripts.GetDataBase.staff[MainScripts.playDataManage.company.staffList[id].m_BaseId].m_grade)
@@ -417,6 +419,7 @@ public class RankViewHandle : MonoBehaviour
         if (rank == 0)
         {
             userItem.transform.FindChild("rank").gameObject.SetActive(false);
+            userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = string.Empty;
             userItem.transform.FindChild("wsb").gameObject.SetActive(true);
             userItem.transform.FindChild("rankbg").gameObject.SetActive(false);
         }
@@ -425,6 +428,7 @@ public class RankViewHandle : MonoBehaviour
             userItem.transform.FindChild("rankbg").gameObject.SetActive(false);
             userItem.transform.FindChild("wsb").gameObject.SetActive(false);
             userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = rank.ToString("D2");
+            userItem.transform.FindChild("rank").gameObject.SetActive(true);
         }
         Debug.LogError("companyrank =" + rank);
         userItem.transform.FindChild("company").gameObject.GetComponent<UILabel>().text = MainScripts.playDataManage.company.companyInfo.m_CompanyName;
@@ -447,6 +451,7 @@ public class RankViewHandle : MonoBehaviour
         if (rank == 0)
         {
             userItem.transform.FindChild("rank").gameObject.SetActive(false);
+            userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = string.Empty;
             userItem.transform.FindChild("wsb").gameObject.SetActive(true);
             userItem.transform.FindChild("rankbg").gameObject.SetActive(false);
         }
@@ -455,6 +460,7 @@ public class RankViewHandle : MonoBehaviour
             userItem.transform.FindChild("rankbg").gameObject.SetActive(false);
             userItem.transform.FindChild("wsb").gameObject.SetActive(false);
             userItem.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = rank.ToString("D2");
+            userItem.transform.FindChild("rank").gameObject.SetActive(true);
         }
         string gameName = ClientSocketData.rankData.rankInfo_Read.userRankInfo.userGames[index].gameName;
         Debug.Log("gameName = "+gameName);
