@@ -187,7 +187,7 @@ public class ScencShow : MonoBehaviour
     /// <param name="flyValue">Fly Value = " X" + flyValue.数值后缀</param>
     public void SetUIToUIMove2(ScencBugShowType type, GameObject startPos, GameObject targerPos, int effType = -1, int flyValue = 0)
     {
-        Vector3 targetPos = startPos.transform.InverseTransformPoint(targerPos.transform.position);
+        Vector3 targetPos = startPos.transform.parent.transform.InverseTransformPoint(targerPos.transform.position);
         targetPos = new Vector3(targetPos.x, targetPos.y, -220.0f);
 
         GameObject go = Instantiate(gameObjectTarger) as GameObject;
@@ -261,7 +261,7 @@ public class ScencShow : MonoBehaviour
     /// <param name="targerPos"></param>
     public void SetUIToUIMove3(ScencBugShowType type, GameObject startPos, GameObject targerPos, int effType = -1)
     {
-        Vector3 targetPos = startPos.transform.InverseTransformPoint(targerPos.transform.position);
+        Vector3 targetPos = startPos.transform.parent.transform.InverseTransformPoint(targerPos.transform.position);
         targetPos = new Vector3(targetPos.x, targetPos.y, -220.0f);
         GameObject go = Instantiate(gameObjectTarger) as GameObject;
         go.transform.parent = startPos.transform.parent.transform;
@@ -325,7 +325,7 @@ public class ScencShow : MonoBehaviour
                     targetPos = MainScripts.GetAnchor.GetComponent<MainViewHandle>().m_mainPane.transform.InverseTransformPoint(pos);
                     break;
                 case 3:
-                    pos = new Vector3(334, 295, -200);    //钻石坐标
+                    targetPos = new Vector3(334, 295, -200);    //钻石坐标
                     break;
                 case 4:	//res配置
                     pos = MainScripts.GetAnchor.GetComponent<MainViewHandle>().m_mainPane.transform.FindChild("Top-Right-Btns/jewel-btn/icon").TransformPoint(Vector3.zero);
