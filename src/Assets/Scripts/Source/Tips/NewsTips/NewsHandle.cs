@@ -451,6 +451,15 @@ public class NewsHandle : MonoBehaviour
     public void ShowChooseTipWindowWhileColor(string strInfo, string strCallBackFunction, TipClickOk_Type type = 0, string strTitle = "", string strCallBackFunctionCancel = "")
     {
         ShowChooseTipWindow(strInfo, strCallBackFunction, type, strTitle, strCallBackFunctionCancel);
+        StartCoroutine(ColorChooseTipLabel());
+    }
+
+    private IEnumerator ColorChooseTipLabel()
+    {
+        while (m_ChooseTipWindow == null)
+        {
+            yield return null;
+        }
         m_ChooseTipWindow.transform.FindChild("ChooseTipPanel_Label").GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
     }
 
@@ -532,7 +541,8 @@ public class NewsHandle : MonoBehaviour
     {
         if (m_resourceTips == null)
         {
-            StartCoroutine(LoadResourceTips());
+            StartCoroutine(ShowResourceTipsAfterLoad(info, type));
+            return;
         }
         UpdateResTipsInfo(info);
         switch (type)
@@ -549,6 +559,12 @@ public class NewsHandle : MonoBehaviour
                 break;
         }
     }
+    private IEnumerator ShowResourceTipsAfterLoad(string info, int type)
+    {
+        yield return StartCoroutine(LoadResourceTips());
+        ResourceTips(info, type);
+    }
+
     /// <summary>
     /// 加载资源提示窗口
     /// </summary>
