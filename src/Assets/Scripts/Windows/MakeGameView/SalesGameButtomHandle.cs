@@ -127,7 +127,7 @@ public class SalesGameButtomHandle : MonoBehaviour
         if (isShowAnimation && saleItemList.Count > curSaleIdx - 1 && saleList.Count > curSaleIdx - 1 && saleColumnHeightList.Count > curSaleIdx - 1)
         {
             curSaleColumnValue = saleItemList[curSaleIdx - 1].transform.Find("column").GetComponent<TweenHeight>().value;
-            curSaleValue = (int)(curSaleColumnValue * saleList[curSaleIdx - 1] / saleColumnHeightList[curSaleIdx - 1]);
+            curSaleValue = saleColumnHeightList[curSaleIdx - 1] != 0 ? (int)(curSaleColumnValue * saleList[curSaleIdx - 1] / saleColumnHeightList[curSaleIdx - 1]) : saleList[curSaleIdx - 1];
             saleItemList[curSaleIdx - 1].transform.Find("saleNum").GetComponent<UILabel>().text = ToolSet.RegularizationIntValue(curSaleValue);
             saleItemList[curSaleIdx - 1].transform.Find("saleNum").localPosition = new Vector3(-4f, COLUMN_Y + curSaleColumnValue + 12, 0);
             if (curSaleIdx > 1)
@@ -259,11 +259,11 @@ public class SalesGameButtomHandle : MonoBehaviour
             m_saleSlot.transform.Find("column").GetComponent<TweenHeight>().from = 0;
             if (saleColumnHeightList.Count > curSaleIdx)
             {
-                saleColumnHeightList[curSaleIdx] = (int)(COLUMN_HEIGHT * saleList[curSaleIdx] / maxSaleNum);
+                saleColumnHeightList[curSaleIdx] = maxSaleNum != 0 ? (int)(COLUMN_HEIGHT * saleList[curSaleIdx] / maxSaleNum) : 0;
             }
             else
             {
-                saleColumnHeightList.Add((int)(COLUMN_HEIGHT * saleList[curSaleIdx] / maxSaleNum));
+                saleColumnHeightList.Add(maxSaleNum != 0 ? (int)(COLUMN_HEIGHT * saleList[curSaleIdx] / maxSaleNum) : 0);
             }
             m_saleSlot.transform.Find("column").GetComponent<TweenHeight>().to = saleColumnHeightList[curSaleIdx];
             m_saleSlot.transform.Find("column").GetComponent<TweenHeight>().duration = 1;
