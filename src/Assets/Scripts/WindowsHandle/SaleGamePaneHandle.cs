@@ -406,6 +406,7 @@ public class SaleGamePaneHandle : MonoBehaviour {
 			pureSaleIdx = -1;
 			bool inited = false;
 			CreateGame_Data.SaleRecordDatail saleRtemp = null;
+			rankLen = gameList.Count;
 			for(int i = 0; i < rankLen; i ++)
 			{
 				if(recordList.Count > 0)
