@@ -41,6 +41,7 @@ public class FramesAnimationHandle : MonoBehaviour
 			textureList.Add (texture1);
 		}
 		if (texture!= null) {
+			isPlay = true;
 			StartCoroutine(PlayAnimation());
 		}
 	}
@@ -92,7 +93,7 @@ public class FramesAnimationHandle : MonoBehaviour
 			//--Recycling the animation-----
 			nowFrame = 1;
 		}
-		if (texture!= null) {
+		if (texture!= null && isPlay) {
 			StartCoroutine(PlayAnimation());
 		}
 	}
