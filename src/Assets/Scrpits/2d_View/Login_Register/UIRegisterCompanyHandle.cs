@@ -677,8 +677,8 @@ public class UIRegisterCompanyHandle : MonoBehaviour {
 			backIndex=MAXCOUNT;
 		}
 		Icon1.FindChild("icon").GetComponent<UISprite>().spriteName = logoImage.ToString();
-		Icon0.FindChild("icon").GetComponent<UISprite>().spriteName = nextIndex.ToString();
-		Icon2.FindChild("icon").GetComponent<UISprite>().spriteName = backIndex.ToString();
+		Icon0.FindChild("icon").GetComponent<UISprite>().spriteName = backIndex.ToString();
+		Icon2.FindChild("icon").GetComponent<UISprite>().spriteName = nextIndex.ToString();
 	}
 
 	Vector3[] iconPosArray = new Vector3[]
