@@ -17,11 +17,7 @@ public class VersionHandle : MonoBehaviour {
 	{
 		Login_Data.GetVersion_Read temp = ClientSocketData.loginData.getVersion_Read;
 		ClientSocketData.downLoadLink = temp.downloadLink;
-        string tem1 = ClientSocketData.version.Replace(".", "");
-        int id1 = int.Parse(tem1);
-        string tem2 = temp.nowVersion.Replace(".", "");
-        int id2 = int.Parse(tem2);
-        if (id2 > id1)
+        if (CompareVersion(temp.nowVersion, ClientSocketData.version) > 0)
         {
             if (versionPanel == null)
             {
@@ -40,6 +36,20 @@ public class VersionHandle : MonoBehaviour {
                 MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().LoginPanel.SetActive(false);
             }
         }
+	}
+
+	private int CompareVersion(string a, string b)
+	{
+		string[] pa = a.Split('.');
+		string[] pb = b.Split('.');
+		int n = Mathf.Max(pa.Length, pb.Length);
+		for (int i = 0; i < n; i++)
+		{
+			int x = i < pa.Length ? int.Parse(pa[i]) : 0;
+			int y = i < pb.Length ? int.Parse(pb[i]) : 0;
+			if (x != y) return x.CompareTo(y);
+		}
+		return 0;
 	}
 
 	void ExitGame_Version()
