@@ -864,7 +864,7 @@ public class MainViewHandle : MonoBehaviour{
 		}else{
 			if(m_mainPane != null){
 				LoadingResourceType.GetResourceLoad(out m_newsPane,"Windows/MainView/newsBtnPane",m_RightPane.transform,true);
-				m_newsPane.transform.Find("btns").localPosition = new Vector3(m_ButtomPane.transform.FindChild("newsBtn").localPosition.x -100,m_ButtomPane.transform.FindChild("newsBtn").localPosition.y-100,m_RightPane.transform.FindChild("newsBtn").localPosition.z);
+				m_newsPane.transform.Find("btns").localPosition = new Vector3(m_ButtomPane.transform.FindChild("newsBtn").localPosition.x -100,m_ButtomPane.transform.FindChild("newsBtn").localPosition.y-100,m_ButtomPane.transform.FindChild("newsBtn").localPosition.z);
 				if(ClientSocketData.mail_Data.mailInform_Read.mailNum > 0){
 					m_newsPane.transform.FindChild("btns/sellStaffBtn/newMessage").gameObject.SetActive(true);
 					m_newsPane.transform.FindChild("btns/sellStaffBtn/newMessage/newMessageLabel").GetComponent<UILabel>().text = ClientSocketData.mail_Data.mailInform_Read.mailNum.ToString();
@@ -1575,7 +1575,8 @@ public class MainViewHandle : MonoBehaviour{
 		for(int i=0;i < showBtns.Count;i++){
 			if(showBtns[i].Equals(btnName)){
 				Transform btn = btnParent.FindChild(showBtns[i]);
-				btn.localPosition = posArray[i];
+				if(i < posArray.Length)
+					btn.localPosition = posArray[i];
 				return;
 			}
 		}
@@ -1627,7 +1628,7 @@ public class MainViewHandle : MonoBehaviour{
 		}
 		for(int i=0;i < showBtns.Count;i++){
 			Transform btn = btnParent.FindChild(showBtns[i]);
-			if(!showBtns[i].Equals(btnName)){
+			if(!showBtns[i].Equals(btnName) && i < posArray.Length){
 				TweenPosition.Begin(btn.gameObject,1f,posArray[i]);
 			}
 		}
