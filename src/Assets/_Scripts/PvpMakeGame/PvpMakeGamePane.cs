@@ -54,11 +54,13 @@ public class PvpMakeGamePane : MonoBehaviour
     /// </summary>
     public void ChampionShipRivalHandle()
     {
+        bool wasWaitingRival = isWaitIngRival;
+        isWaitIngRival = false;
         if (m_PvpVsPanel != null)
         {
             ShowPvpVsPanel();
         }
-        if (!isWaitIngRival)
+        if (!wasWaitingRival)
         {
             return;
         }
