@@ -100,7 +100,7 @@ public class CommonFunction {
 	{
 		DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime( new System.DateTime(1970, 1, 1, 0, 0, 0));
 		
-		TimeSpan toNow = new TimeSpan((long)timeStamp);
+		TimeSpan toNow = new TimeSpan((long)timeStamp * TimeSpan.TicksPerSecond);
 		
 		DateTime targetDt = dtStart.Add(toNow);
 		
