@@ -316,6 +316,7 @@ public class StaffStateHandle : MonoBehaviour
 		{
 			
 			//打开可选员工界面
+			staffTabId = 0;
 			OpenChooseStaffPanel ();
 		}
 	}
