@@ -237,6 +237,8 @@ public class OutSideShowPanelHandle : MonoBehaviour
         {
             yield break;
         }
+        if (m_OutsideShowPanel != null)
+        {
         Transform iconFly = m_OutsideShowPanel.transform.FindChild("contents/iconFly");//外包的icon飞向技术、策划、美工 总览 的icon
         iconFly.gameObject.SetActive(true);
         string spriteName = "icon" + (1122 + staffTemplate.m_type);
@@ -262,6 +264,7 @@ public class OutSideShowPanelHandle : MonoBehaviour
         if(iconFly!=null)
         {
             iconFly.gameObject.SetActive(false);
+        }
         }
 
         if (CommonFunction.MakeGameType() == 1)
