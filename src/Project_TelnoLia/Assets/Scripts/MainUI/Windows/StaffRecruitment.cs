@@ -311,7 +311,7 @@ public class StaffRecruitment : MonoBehaviour
         RecruitmentObject.SetActive(true);
         if (CompleteRecuitment == null)
         {
-            CompleteRecuitment = RecruitmentObject.transform.FindChild("RecruitmentPanel").gameObject;
+            CompleteRecuitment = RecruitmentObject.transform.FindChild("StaffRecruitment/RecruitmentPanel").gameObject;
         }
 
         CompleteRecuitment.SetActive(false);
@@ -423,7 +423,7 @@ public class StaffRecruitment : MonoBehaviour
         if (CompleteRecuitment == null)
         {
             
-            CompleteRecuitment = RecruitmentObject.transform.FindChild("RecruitmentPanel").gameObject;
+            CompleteRecuitment = RecruitmentObject.transform.FindChild("StaffRecruitment/RecruitmentPanel").gameObject;
         }
 
         //招聘成功后就加进去
@@ -495,14 +495,14 @@ public class StaffRecruitment : MonoBehaviour
                 if (parent.FindChild("HiringOne").FindChild("RecruitmentMonery").GetComponent<UILabel>().text != "免 费")
                 {
                     string resourceNum = parent.FindChild("HiringOne").FindChild("RecruitmentMonery").GetComponent<UILabel>().text;
-                    Umeng.GA.Use("1016", 1, int.Parse(resourceNum.Replace("万", string.Empty)));
+                    Umeng.GA.Use("1016", 1, double.Parse(resourceNum.Replace("万", string.Empty)));
                 }
             }
             else
             {
                 Umeng.Analytics.Event("button3");
                 string resourceNum = parent.FindChild("HiringFive").FindChild("RecruitmentNMonery").GetComponent<UILabel>().text;
-                Umeng.GA.Use("1016", 1, int.Parse(resourceNum.Replace("万", string.Empty)));
+                Umeng.GA.Use("1016", 1, double.Parse(resourceNum.Replace("万", string.Empty)));
             }
         }
         else if (type == eRecruitmentType.JobFair)
@@ -514,14 +514,14 @@ public class StaffRecruitment : MonoBehaviour
                 if (parent.FindChild("HiringOne").FindChild("RecruitmentMonery").GetComponent<UILabel>().text != "免 费")
                 {
                     string resourceNum = parent.FindChild("HiringOne").FindChild("RecruitmentMonery").GetComponent<UILabel>().text;
-                    Umeng.GA.Use("1016", 1, int.Parse(resourceNum.Replace("万", string.Empty)));
+                    Umeng.GA.Use("1016", 1, double.Parse(resourceNum.Replace("万", string.Empty)));
                 }
             }
             else
             {
                 Umeng.Analytics.Event("button5");
                 string resourceNum = parent.FindChild("HiringFive").FindChild("RecruitmentNMonery").GetComponent<UILabel>().text;
-                Umeng.GA.Use("1016", 1, int.Parse(resourceNum.Replace("万", string.Empty)));
+                Umeng.GA.Use("1016", 1, double.Parse(resourceNum.Replace("万", string.Empty)));
             }
         }
         else if (type == eRecruitmentType.Headhunters)
