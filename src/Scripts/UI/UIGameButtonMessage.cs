@@ -149,8 +149,6 @@ public class UIGameButtonMessage : MonoBehaviour
 				Send();
 				mIsPress = false;
 				mPressTime = 0f;
-
-				Send ();
 			}
 
 			if (isPressed && trigger == Trigger.OnContinuousClick && !isPressNow) {
