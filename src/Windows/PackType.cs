@@ -72,7 +72,10 @@ public class PackType : MonoBehaviour
             ClearPack();
         }
         else {
-            SetGoods(MainScripts.GetDataBase.item[itemType.b_id].m_icon, this.num);
+            string icon = MainScripts.GetDataBase.item[itemType.b_id].m_icon;
+            if (type == 1)//如果为装备类原料
+                icon = MainScripts.GetDataBase.refine[itemType.b_id + itemType.grade-1].m_icon;
+            SetGoods(icon, this.num);
         }
         
     }
