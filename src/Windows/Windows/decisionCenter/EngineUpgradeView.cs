@@ -234,7 +234,7 @@ public class EngineUpgradeViewhHandle : MonoBehaviour
             totalEngine += engineData.m_score;
         }
         int processNum = (currentEngineId - 1) % 10 + 1;
-        int lv = currentEngineId / 10;
+        int lv = (currentEngineId - 1) / 10;
         for (int i = 1; i <= 10; i++)
         {
             string index = i.ToString("D2");
@@ -457,5 +457,10 @@ public class EngineUpgradeViewhHandle : MonoBehaviour
 
 
         StopAllCoroutines();
+        isUpgrading = false;
+        m_enginePanel.transform.parent.FindChild("closeBtn").gameObject.GetComponent<UIGameButtonMessage>().enabled = true;
+
+        m_enginePanel.transform.FindChild("btns/upgradeBtn").gameObject.SetActive(true);
+        m_enginePanel.transform.FindChild("btns/fastupgradeBtn").gameObject.SetActive(true);
     }
 }
