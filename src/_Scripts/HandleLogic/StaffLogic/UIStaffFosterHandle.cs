@@ -95,7 +95,10 @@ public class UIStaffFosterHandle : MonoBehaviour {
                 LoadingResourceType.GetResourceLoad(out m_StaffFoster, "Windows/StaffView/StaffFosterPanel", MainScripts.GetAnchor.transform, true);
 			}
 		} else {
-			StartCoroutine(OpenStaffFoster_IE());
+			if(m_StaffFoster == null) {
+				StartCoroutine(OpenStaffFosterAfterLoad(openStaffId));
+				return;
+			}
 		}
 		
 		nowHandleStaff = null;
@@ -141,6 +144,11 @@ public class UIStaffFosterHandle : MonoBehaviour {
 		m_StaffFoster.transform.FindChild("ChooseButton/" + clickName).GetComponent<UIToggle>().isChecked = true;
 	}
 	
+	private IEnumerator OpenStaffFosterAfterLoad(int openStaffId) {
+		yield return StartCoroutine(OpenStaffFoster_IE());
+		if(m_StaffFoster != null) OpenStaffFoster(openStaffId);
+	}
+
 	private IEnumerator OpenStaffFoster_IE() {	
 		if(m_StaffFoster == null) {
 			yield return StartCoroutine(MainScripts.GetAnchor.GetComponent<LoadingAssetBundle>().DownLoadBundle(
@@ -464,7 +472,7 @@ public class UIStaffFosterHandle : MonoBehaviour {
 		UpdateSkillPanel();
 		UpdateStaffInfo();
 		UpdateResource();
-		GoToStaffTab(nowHandleStaff.m_SerialId);
+		if(nowHandleStaff != null) GoToStaffTab(nowHandleStaff.m_SerialId);
 		UpdateArrowsFlag();
 	}
 	#endregion
@@ -880,6 +888,10 @@ public class UIStaffFosterHandle : MonoBehaviour {
 		}
 
 		yield return new WaitForSeconds(1.7f);
+		LoadChooseStaffList();
+		UpdateFosterPanelFirst();
+		UpdateSkillPanel();
+		UpdateStaffInfo();
 		LoadFireStaffDate();
 	}
 
