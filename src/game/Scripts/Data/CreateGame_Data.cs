@@ -659,6 +659,7 @@ public class CreateGame_Data
             {
                 staffDic = new Dictionary<int, SchemeStaff>();
             }
+            staffDic.Clear();
             allValue = 0;
             SchemeStaff staff = null;
             for (int i = 0; i < staffLen; i++)
