@@ -67,6 +67,8 @@ public class DecisionTasksJobTests
         Assert.True(Shows(Research + "ResearchLabelItem0/nameTxt: 三国"));
         Send("send SelectThemeItemClick 0");
         Send("send ResearchTypeOrThemeClick");
+        //回复到来之前选了另一项：研究完去掉的仍是送去研究的那一项
+        Send("send SelectThemeItemClick 1");
 
         Assert.True(Shows("[三国]主题获得"));
         Assert.Contains(102, ClientSocketData.decisionData.canUseTypeOrThemeResearch_Read.ThemeList);
@@ -83,6 +85,8 @@ public class DecisionTasksJobTests
         Send("send upgradeBtnClick");
         Assert.True(Shows(Engine + "totalEngine: 10"));
         Assert.Equal(0, ClientSocketData.decisionData.engineyUpgrade_Write.upLevelType);
+        //跳过填充动画：升级按钮回来
+        Send("send skipUpgradeEffect");
         Assert.True(Until(() => Active("Anchor/DecisionPanel/engineUpgradePanel/btns/fastupgradeBtn"), 200));
 
         //立即升级：服务器升级后重新取引擎信息，总分按新的引擎重算
@@ -114,6 +118,20 @@ public class DecisionTasksJobTests
         Assert.True(Shows("渠道授权成功"));
         Assert.True(Shows(Channel + "pageNum: (1/3）"));
         Assert.Contains((14, 9), run.Sent());
+    }
+
+    [Fact]
+    public void ClosingTheChannelsWhileTheyMoveLeavesTheArrowsWorkingOnReopening()
+    {
+        using GameRun run = AtDecision(1);
+        Assert.True(Shows(Channel + "pageNum: (1/4）"));
+        Send("send AuthorizeChannelRightBtnClick");
+        Send("send AuthorizeChannelCloseBtnClick");
+        Until(() => false, 60);
+        Send("send ChooseDecison 1");
+        Assert.True(Shows(Channel + "pageNum: (1/4）"));
+        Send("send AuthorizeChannelRightBtnClick");
+        Assert.True(Shows(Channel + "pageNum: (4/4）"));
     }
 
     [Fact]
