@@ -218,6 +218,11 @@ public class SocialShopJobTests
         Send("send ClickChooseRank 104");
         Assert.True(Until(() => Text(Rank + "ItemListPanel/RankCompanyItem(Clone)/company") == "EveSoft", 300));
         Assert.Equal("02", Text(Rank + "RankCompanyItem(Clone)/rank"));
+        //资金榜未上榜，回到粉丝榜又是第2
+        Send("send ClickChooseDetailRank 5");
+        Assert.False(Active("Anchor/" + Rank + "RankCompanyItem(Clone)/rank"));
+        Send("send ClickChooseDetailRank 4");
+        Assert.Equal("02", Text(Rank + "RankCompanyItem(Clone)/rank"));
         Send("send ClickChooseRank 207");
         Assert.True(Until(() => Text(Rank + "ItemListPanel/RankGameItem(Clone)/game") == "Pong", 300));
         Send("send ClickChooseRank 300");
@@ -727,5 +732,18 @@ public class SocialShopJobTests
         Assert.True(Until(() => Text("DayRankPanel/mySale/rank/rank") == "12", 300));
         Assert.Equal("X3", Text("DayRankPanel/mySale/rew/rew1/num"));
         Assert.Equal("X2000", Text("DayRankPanel/mySale/rew/rew2/num"));
+    }
+
+    [Fact]
+    public void TheDayChartBeyondTheRewardedRanksShowsMyRowWithoutRewardAndTheTopThree()
+    {
+        using GameRun run = AtMainView();
+        //第55名：奖励表只到第50名
+        run.Server.Replace("19 5 -> 19 5 string:\"侠客行\" int:3000 short:55 int:60 short:1 int:3001 string:\"EveSoft\" int:9000 byte:0 int:2 int:5 short:1 int:3001 string:\"Pong\" string:\"EveSoft\" int:9000 byte:0 byte:0");
+        Send("send DayRankBtnClick");
+        Assert.True(Until(() => Text("DayRankPanel/mySale/rank/rank") == "55", 300));
+        Assert.Equal("X0", Text("DayRankPanel/mySale/rew/rew1/num"));
+        Assert.Equal("PixelCo", Text("DayRankPanel/mySale/companyName/companyName"));
+        Assert.Equal("EveSoft", Text("DayRankPanel/TopThree/top0/companyName"));
     }
 }

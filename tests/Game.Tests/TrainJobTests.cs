@@ -73,6 +73,9 @@ public class TrainJobTests
         Assert.True(Until(() => !Active(Foster + "FirePanel/fireStaffList/fireStaffItem12"), 600));
         Assert.Equal("林小策", Label(Foster + "FirePanel/fireStaffList/fireStaffItem11/name"));
         Assert.False(MainScripts.playDataManage.company.staffList.ContainsKey(12));
+        //培养页：头像里只剩林小策
+        Send("send ChooseStaffPanele 0");
+        Assert.Equal("林小策", Label(Foster + "staffInfo/name/nameLabel"));
     }
 
     [Fact]
