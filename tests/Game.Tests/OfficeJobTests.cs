@@ -234,9 +234,13 @@ public class OfficeJobTests
     [Fact]
     public void ADroppedConnectionReconnectsAndTheServerSaysTheAccountChanged()
     {
-        using GameRun run = AtMainView("office");
-        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel"), 200);
+        using GameRun run = AtMainView("office", "contest_expo_match");
+        Until(() => !Active("SystemRoot/Camera/Anchor/LoadingPanel") && ClientSocketData.gameMatch_Data.isOpenNow, 200);
         GameObject boss = GameObject.Find(Seats + "seatBoss/staff001");
+        //比赛界面打开时问的倒计时(23 1)还没有回复
+        Send("send ActivityGameMatchBtnClick");
+        Assert.True(Until(() => run.Sent().Contains((23, 1)), 100));
+        Send("send ExitGameMatch");
         int enters = run.Sent().Count(s => s == (10, 4));
         //断线重连：服务器重发公司信息，进入游戏的结果，再通知账号信息已变更(13 6)
         run.Server.Replace("10 4 -> 13 1 int:1001 string:\"PixelCo\" int:1 int:0 int:5 short:1 int:1700000000 byte:0 byte:0\n10 4 -> 10 4 short:1\n10 4 -> 13 6 short:0");
@@ -249,6 +253,9 @@ public class OfficeJobTests
         Assert.Same(boss, GameObject.Find(Seats + "seatBoss/staff001"));
         Assert.Contains("Anchor/MainPane/Top-Left-Btns/Center-logo/name: PixelCo", Screen());
         Assert.True(Until(() => Label("Anchor/TipsPanel/Info") == "账号信息已变更，请重新启动游戏", 100));
+        //断线前没回的请求，重连后可以再发
+        Send("send ActivityGameMatchBtnClick");
+        Assert.True(Until(() => run.Sent().Count(s => s == (23, 1)) == 2, 100));
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static GameRun;
@@ -18,9 +19,21 @@ public class StartTests
         Assert.Equal(UIGameLoginHandle.PlateformLoginData.GetAccname(), MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo.playAccount);
         Program.Run("send VerifyBoss_Click", TextWriter.Null);
         Program.Run("type RegisterCompany/CompanyNamePanel/nameInput PixelCo", TextWriter.Null);
+        //标志往左划一格：右边的滑到正中
+        Transform icons = GameObject.Find("Anchor/RegisterCompany/CompanyNamePanel/iconList").transform;
+        Program.Run("drag Anchor/RegisterCompany/CompanyNamePanel/iconList -100 0 5", TextWriter.Null);
+        Until(() => false, 30);
+        string centred = icons.Cast<Transform>().Single(t => t.localPosition == Vector3.zero).Find("icon").GetComponent<UISprite>().spriteName;
         Program.Run("send CreatCompany_Event", TextWriter.Null);
 
         Assert.True(Until(() => Screen().Contains("Anchor/MainPane/Top-Left-Btns/gold-btn/num: 5000"), 1000));
+        //发给服务器的标志是正中那个
+        Read_Cache create = run.LastSent(10, 3);
+        create.ReadLong();
+        create.ReadString();
+        create.ReadInt();
+        create.ReadShort();
+        Assert.Equal(centred, create.ReadInt().ToString());
         string screen = Screen();
         Assert.Contains("Anchor/MainPane/Top-Left-Btns/Center-logo/name: PixelCo", screen);
         Assert.Contains("Anchor/MainPane/Top-Left-Btns/fans-btn/num: 120", screen);
