@@ -4,7 +4,7 @@ using Xunit;
 using static GameRun;
 
 ///<summary>
-/// issue 16: the battlefield (UIBattleHandle, Battle_Data 26). replies/battle_city.txt brings the battlefield on opening:
+/// the battlefield (UIBattleHandle, Battle_Data 26). replies/battle_city.txt brings the battlefield on opening:
 /// PixelCo and 对手公司, skill 100001 ready and 100002 cooling, the 大咖 bonus to claim.
 /// The city conquest (InvasionCity, Copy_City_Data 28): replies/city.txt opens the map at 望京 (中关村 beaten),
 /// 五道口 held by 对手公司

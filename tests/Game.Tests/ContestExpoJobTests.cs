@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-///<summary>issue 15: outsourcing, the game contest, the game expo, the staff auction, the Spring Festival (replies/contest_expo*.txt)</summary>
+///<summary>outsourcing, the game contest, the game expo, the staff auction, the Spring Festival (replies/contest_expo*.txt)</summary>
 [Collection("Engine")]
 public class ContestExpoJobTests
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-///<summary>issues 11 and 12: the decision centre, market intelligence and the tips; tasks, daily activity, achievements and the tutorial</summary>
+///<summary>the decision centre, market intelligence and the tips; tasks, daily activity, achievements and the tutorial</summary>
 [Collection("Engine")]
 public class DecisionTasksJobTests
 {

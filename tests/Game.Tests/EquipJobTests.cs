@@ -4,7 +4,7 @@ using Xunit;
 using static GameRun;
 
 ///<summary>
-/// issue 8: equipment and the backpack (EquipHandle, Equip_Data 29). replies/equip.txt brings the backpack
+/// equipment and the backpack (EquipHandle, Equip_Data 29). replies/equip.txt brings the backpack
 /// (201 策划笔记本 and 3 资金袋 in it; 林小策 wears 202 203 204, the rest of the suit) and the staff on entering
 ///</summary>
 [Collection("Engine")]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-///<summary>issue 26: a level-1 company's first game plays the guide (base_teach 1006-1015) at each point, from the new game to its sale</summary>
+///<summary>a level-1 company's first game plays the guide (base_teach 1006-1015) at each point, from the new game to its sale</summary>
 [Collection("Engine")]
 public class FirstGameJobTests
 {

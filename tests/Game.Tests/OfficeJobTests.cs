@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static GameRun;
 
-///<summary>issue 17: entering the office, the main view, the office scene, moving, leaving and reconnecting (replies/office.txt)</summary>
+///<summary>entering the office, the main view, the office scene, moving, leaving and reconnecting (replies/office.txt)</summary>
 [Collection("Engine")]
 public class OfficeJobTests
 {

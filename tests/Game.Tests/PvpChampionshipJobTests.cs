@@ -3,7 +3,7 @@ using Xunit;
 using static GameRun;
 
 ///<summary>
-/// issue 16: the championship (ChampionshipsHandle, ChampionshipMatchHandle, Championships_Data 31) and its PvP duel
+/// the championship (ChampionshipsHandle, ChampionshipMatchHandle, Championships_Data 31) and its PvP duel
 /// (PvpMakeGamePane, PvpMakeGameTopBarHandle, PvpResultSellGamePanel). replies/championship.txt: the semi-finals' bracket
 /// (PixelCo against 对手公司, 星火游戏 against 绿叶工作室) and the match played on 武侠+动作; championship_round.txt: the quarter-finals' bracket; sell.txt: the staff (boss, 陈策划, 刘画师, 孙架构)
 ///</summary>

@@ -3,7 +3,7 @@ using Xunit;
 using static GameRun;
 
 ///<summary>
-/// issue 7: train staff (UIStaffFosterHandle, the older UIGameStaffHandle) and train the boss (UIBossFosterHandle), from the main view
+/// train staff (UIStaffFosterHandle, the older UIGameStaffHandle) and train the boss (UIBossFosterHandle), from the main view
 /// against the stand-in (replies/train.txt: four staff, company level 10, 300 experience, a company met at random)
 ///</summary>
 [Collection("Engine")]
