@@ -286,8 +286,7 @@ public class ContestExpoJobTests
         Assert.True(Until(() => Active("Anchor/MainPane/Right-Btns/springFestivalBtn/newMessage"), 100));
         MainScripts.GetAnchor.SendMessage("OpenSpringFestival", 0);
         Assert.True(Until(() => Screen().Contains(Spring + "rechargeReapck/bg/total: 60"), 100));
-        string screen = Screen();
-        Assert.Contains(Spring + "rechargeReapck/packList/rechargeItem1/vaule: 6", screen);
+        Assert.Contains(Spring + "rechargeReapck/packList/rechargeItem1/vaule: 6", Screen());
         Assert.True(Active(Spring + "rechargeReapck/packList/rechargeItem1/button/get"));
         Assert.True(Active(Spring + "mainpanel/left/chooseButton/redPacked/flag"));
         MainScripts.GetAnchor.SendMessage("SendGetRechargeRew", 1);

@@ -63,8 +63,7 @@ public class DataBaseTests
     [Fact]
     public void EveryTalkThatTheOfficeDrawsAndEveryChampionshipRoundRewardHasARow()
     {
-        string errors;
-        DataBase db = Load(SrcFolder(), out errors);
+        DataBase db = Load(SrcFolder(), out _);
 
         //员工自言自语：StaffActionEvent.StaffTalkMyself随机取80001-80023；吵架(scene 2)和相撞(scene 3)从各自的行里取
         for (int id = 80001; id < 80024; id++)

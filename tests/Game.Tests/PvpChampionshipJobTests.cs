@@ -43,7 +43,7 @@ public class PvpChampionshipJobTests
         Assert.Equal("第3款游戏", create.ReadString());
         Assert.Equal(101, create.ReadInt());
         Assert.Equal(1, create.ReadInt());
-        Assert.Equal(8, create.ReadByte());
+        Assert.Equal(ConfigurationChange.CHAM_STYLE, create.ReadByte());
 
         //对阵界面，然后双方本阶段的员工上场(策划、美术、程序；对手的运营不上)
         Assert.True(Until(() => Active("Anchor/PvpVsPanel/player1/name"), 300));

@@ -15,7 +15,7 @@ public class StaffJobTests
     {
         GameRun run = AtMainView("staff");
         ClientSocketData.staffData.staffEnterQueue.Clear();
-        Until(() => MainScripts.playDataManage.company.companyInfo.companyResource.ContainsKey(6) && MainScripts.playDataManage.company.staffList.ContainsKey(13), 300);
+        Until(() => MainScripts.playDataManage.company.companyInfo.companyResource.ContainsKey(CompanyResource.CompanyYueLi) && MainScripts.playDataManage.company.staffList.ContainsKey(13), 300);
         Until(() => false, 5);
         return run;
     }

@@ -17,14 +17,14 @@ public class StartTests
 
         Assert.True(Until(() => Active("Anchor/RegisterCompany/ChooseBossPanel"), 3000));
         Assert.Equal(UIGameLoginHandle.PlateformLoginData.GetAccname(), MainScripts.GetAnchor.GetComponent<UIGameLoginHandle>().playerInfo.playAccount);
-        Program.Run("send VerifyBoss_Click", TextWriter.Null);
-        Program.Run("type RegisterCompany/CompanyNamePanel/nameInput PixelCo", TextWriter.Null);
+        Send("send VerifyBoss_Click");
+        Send("type RegisterCompany/CompanyNamePanel/nameInput PixelCo");
         //标志往左划一格：右边的滑到正中
         Transform icons = GameObject.Find("Anchor/RegisterCompany/CompanyNamePanel/iconList").transform;
-        Program.Run("drag Anchor/RegisterCompany/CompanyNamePanel/iconList -100 0 5", TextWriter.Null);
+        Send("drag Anchor/RegisterCompany/CompanyNamePanel/iconList -100 0 5");
         Until(() => false, 30);
         string centred = icons.Cast<Transform>().Single(t => t.localPosition == Vector3.zero).Find("icon").GetComponent<UISprite>().spriteName;
-        Program.Run("send CreatCompany_Event", TextWriter.Null);
+        Send("send CreatCompany_Event");
 
         Assert.True(Until(() => Screen().Contains("Anchor/MainPane/Top-Left-Btns/gold-btn/num: 5000"), 1000));
         //发给服务器的标志是正中那个
@@ -51,30 +51,30 @@ public class StartTests
         //第一次启动：机器码注册并登录，到服务器列表
         Assert.True(Until(() => Active("Anchor/LoginPanel/Server/serverList/serverItem0/ServerLabel"), 300));
 
-        Program.Run("send RegisterClick", TextWriter.Null);
+        Send("send RegisterClick");
         Assert.True(Active("Anchor/LoginPanel/Register"));
         Assert.Equal("wrong", Judge(1, "account", "abc"));
         Assert.Equal("wrong", Judge(1, "account", ""));
         Assert.Equal("right", Judge(1, "account", "player01"));
         Assert.Equal("wrong", Judge(2, "password", "12345678901234567"));
         Assert.Equal("right", Judge(2, "password", "secret01"));
-        Program.Run("type LoginPanel/Register/registerInfo/affirmPassword/Input secret02", TextWriter.Null);
-        Program.Run("send Register_Event", TextWriter.Null);
+        Send("type LoginPanel/Register/registerInfo/affirmPassword/Input secret02");
+        Send("send Register_Event");
         Assert.Equal("密码不一致", Prompt());
-        Program.Run("type LoginPanel/Register/registerInfo/account/Input", TextWriter.Null);
-        Program.Run("type LoginPanel/Register/registerInfo/affirmPassword/Input secret01", TextWriter.Null);
-        Program.Run("send Register_Event", TextWriter.Null);
+        Send("type LoginPanel/Register/registerInfo/account/Input");
+        Send("type LoginPanel/Register/registerInfo/affirmPassword/Input secret01");
+        Send("send Register_Event");
         Assert.Equal("账号格式不对", Prompt());
 
-        Program.Run("type LoginPanel/Register/registerInfo/account/Input player01", TextWriter.Null);
-        Program.Run("send Register_Event", TextWriter.Null);
+        Send("type LoginPanel/Register/registerInfo/account/Input player01");
+        Send("send Register_Event");
         //注册成功：回到登录面板，填着新账号
         Assert.True(Until(() => Active("Anchor/LoginPanel/Login"), 300));
         Assert.Equal("player01", login.LoginPanel.transform.Find("Login/PlayerInfo/account/Input").GetComponent<UIInput>().value);
         Assert.Equal("secret01", login.LoginPanel.transform.Find("Login/PlayerInfo/password/Input").GetComponent<UIInput>().value);
 
         login.GameServerList = null;
-        Program.Run("send Login_Event", TextWriter.Null);
+        Send("send Login_Event");
         Assert.True(Until(() => login.GameServerList != null && Active("Anchor/LoginPanel/Server"), 300));
         Assert.Equal("player01", PlayerPrefs.GetString(SaveName.PlayAccount));
         Assert.Equal("127.0.0.1", login.GameServerList[1].gameServerIP);
@@ -129,8 +129,8 @@ public class StartTests
     ///<summary>types into the registration field, sends RegisterJudge and reads its flag</summary>
     static string Judge(int flag, string field, string text)
     {
-        Program.Run("type LoginPanel/Register/registerInfo/" + field + "/Input " + text, TextWriter.Null);
-        Program.Run("send RegisterJudge " + flag, TextWriter.Null);
+        Send("type LoginPanel/Register/registerInfo/" + field + "/Input " + text);
+        Send("send RegisterJudge " + flag);
         return GameObject.Find("Anchor/LoginPanel/Register/registerInfo/" + field + "/flag").GetComponent<UISprite>().spriteName;
     }
 
