@@ -83,20 +83,20 @@ public   class FriendDetailInfoHandle : MonoBehaviour {
     {
         if(m_dataList != null)
         {
-             companyAdditionalInfo = ClientSocketData.companyData.companyAdditionalInfo_Read;
+             Rank_Data.PlayerInfo_Read friendInfo = ClientSocketData.rankData.playerInfo_Read;
              Transform information = m_friendDetailInfoPanel.transform.FindChild("Information/data");
-             int companyLevel = MainScripts.playDataManage.company.companyInfo.m_CompanyLevel;
+             int companyLevel = friendInfo.companyLv;
              information.FindChild("lv").gameObject.GetComponent<UILabel>().text = companyLevel.ToString();
-             information.FindChild("fund").gameObject.GetComponent<UILabel>().text = MainScripts.playDataManage.company.companyInfo.companyResource[CompanyResource.CompanyFund].ToString();
-             information.FindChild("experiencePan/pan").gameObject.GetComponent<UISprite>().fillAmount = (float)MainScripts.playDataManage.company.companyInfo.m_CompanyExp / (float)MainScripts.GetDataBase.lvup[companyLevel + 1].m_exp;
-             information.FindChild("games").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_gameNum.ToString();
-             information.FindChild("kind").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_typeNum.ToString();
-             information.FindChild("theme").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_themeNum.ToString();
-             information.FindChild("rewards").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_rewardsNum.ToString();
-             information.FindChild("channel").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_ChannelNum.ToString();
-             information.FindChild("experiencePan/numLabel").gameObject.GetComponent<UILabel>().text = MainScripts.playDataManage.company.companyInfo.m_CompanyExp + "/" + MainScripts.GetDataBase.lvup[companyLevel + 1].m_exp;
-             m_friendDetailInfoPanel.transform.FindChild("Information/record/salas").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_totalSalas.ToString() + "套";
-				m_friendDetailInfoPanel.transform.FindChild("Information/record/visits").gameObject.GetComponent<UILabel>().text = companyAdditionalInfo.m_totalVisit.ToString() + "人";
+             information.FindChild("fund").gameObject.GetComponent<UILabel>().text = friendInfo.companyFund.ToString();
+             information.FindChild("experiencePan/pan").gameObject.GetComponent<UISprite>().fillAmount = (float)friendInfo.companyExprience / (float)MainScripts.GetDataBase.lvup[companyLevel + 1].m_exp;
+             information.FindChild("games").gameObject.GetComponent<UILabel>().text = friendInfo.companyGameCount.ToString();
+             information.FindChild("kind").gameObject.GetComponent<UILabel>().text = friendInfo.companyTypeCount.ToString();
+             information.FindChild("theme").gameObject.GetComponent<UILabel>().text = friendInfo.companyThemeCount.ToString();
+             information.FindChild("rewards").gameObject.GetComponent<UILabel>().text = friendInfo.companyAwardCount.ToString();
+             information.FindChild("channel").gameObject.GetComponent<UILabel>().text = friendInfo.companyChannelCount.ToString();
+             information.FindChild("experiencePan/numLabel").gameObject.GetComponent<UILabel>().text = friendInfo.companyExprience + "/" + MainScripts.GetDataBase.lvup[companyLevel + 1].m_exp;
+             m_friendDetailInfoPanel.transform.FindChild("Information/record/salas").gameObject.GetComponent<UILabel>().text = friendInfo.highestSalas.ToString() + "套";
+				m_friendDetailInfoPanel.transform.FindChild("Information/record/visits").gameObject.GetComponent<UILabel>().text = friendInfo.visitorCounts.ToString() + "人";
         }
     }
 
