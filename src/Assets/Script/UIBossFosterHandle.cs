@@ -75,6 +75,9 @@ public class UIBossFosterHandle : MonoBehaviour
 		}
 
 		m_BossFosterPanel = m_BossFosterObj.transform.FindChild("BossFoster").gameObject;
+		m_BossStadyPanel = m_BossFosterObj.transform.FindChild("BossStady").gameObject;
+		ExamPanel = m_BossFosterObj.transform.FindChild("ExamPanel");
+		skillPanel = m_BossFosterObj.transform.FindChild("skillPanel");
 		staffList = MainScripts.playDataManage.company.staffList;
 		foreach (Staff staff in staffList.Values) {
 			if(staff.staffType == StaffType.Boss)
