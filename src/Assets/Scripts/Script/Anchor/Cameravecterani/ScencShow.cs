@@ -116,6 +116,7 @@ public class ScencShow : MonoBehaviour
         go.GetComponent<UISprite>().spriteName = type.ToString();
         go.GetComponent<UISprite>().depth = 13;
         TweenPosition.Begin(go, speedTime1, targerPos.transform.localPosition);
+        Destroy(go, speedTime1);
         UILabel u = targerPos.GetComponent<UILabel>();
         if (u != null)
         {
