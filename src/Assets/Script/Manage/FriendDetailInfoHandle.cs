@@ -106,18 +106,18 @@ public   class FriendDetailInfoHandle : MonoBehaviour {
     /// 
     public void updateCompanyGames()
     {
-		GameList = ClientSocketData.companyData.companyGames_Read;
+		System.Collections.Generic.List<Rank_Data.CompanyGamesTemplate> friendGames = ClientSocketData.rankData.playerInfo_Read.gameList;
         GameObject Grade = null;
         m_dataList.gameObject.GetComponent<UIScrollView>().ResetPosition();
-        for(int i = 0;i < GameList.gameList.Length;i++ )
+        for(int i = 0;i < friendGames.Count;i++ )
         {
             Grade = Object.Instantiate(GradeObj) as GameObject;
             Grade.transform.parent = m_dataList.transform;
             Grade.transform.localPosition = new Vector3(0f, (float)(i * -90 - 190), 0f);
             Grade.transform.name = "ResearchLabelItem" + i;
             Grade.transform.FindChild("rank").gameObject.GetComponent<UILabel>().text = (i + 1) + ".";
-            Grade.transform.FindChild("gameNameTxt").gameObject.GetComponent<UILabel>().text = GameList.gameList[i].name;
-            Grade.transform.FindChild("salas").gameObject.GetComponent<UILabel>().text = GameList.gameList[i].salas.ToString();
+            Grade.transform.FindChild("gameNameTxt").gameObject.GetComponent<UILabel>().text = friendGames[i].name;
+            Grade.transform.FindChild("salas").gameObject.GetComponent<UILabel>().text = friendGames[i].salas.ToString();
             Grade.transform.localScale = Vector3.one;
             Grade.transform.GetComponent<UIGameButtonMessage>().index = i;
         }
