@@ -7,8 +7,6 @@ public   class FriendDetailInfoHandle : MonoBehaviour {
 	private GameObject m_friendDetailInfoPanel;
 
     private GameObject m_dataList;
-    private Company_Data.CompanyGames_Read GameList;
-    private Company_Data.CompanyAdditionalInfo_Read companyAdditionalInfo;
     private GameObject GradeObj;
 
 
